@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MailClientServiceUI : MonoBehaviour
+{
+	void Start ()
+    {
+	    
+	}
+	
+	void Update ()
+    {
+	
+	}
+}

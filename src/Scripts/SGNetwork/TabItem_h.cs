@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class TabItem_h : MonoBehaviour
+{
+	public enum ParentPos
+	{
+		parent,
+		grandparent
+	};
+	
+	public TabManager_h root;
+	public string Resource;	
+	public string Handler;
+	public  int tab_index = -1;
+	
+	void Awake () {
+		root.SetItem(tab_index, this, Resource, Handler);
+	}
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	
+	public void OnClick ()
+	{
+		root.ClickItem (tab_index);
+	}
+}
