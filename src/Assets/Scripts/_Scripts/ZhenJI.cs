@@ -1,10 +1,9 @@
 using UnityEngine;
-using Duplicate;
 
 public class ZhenJI : MonoBehaviour {
 	[SerializeField] private Transform[] N;
 	//设置征集
-	public void SetZhengJiInfo(CLevyRequest[] _lrInfo) {
+	public void SetZhengJiInfo(Duplicate.CLevyRequest[] _lrInfo) {
 		if (_lrInfo.Length <= N.Length) {
 			for (int i = 0; i < _lrInfo.Length; ++i) {
 				N[i].name = _lrInfo[i].id.ToString();

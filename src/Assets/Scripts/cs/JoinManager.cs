@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.game.module.test;
 using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 using System;
-using UIHelper;
-using SfsDataHelper;
-using HightLight;
 
 
 /// <summary>

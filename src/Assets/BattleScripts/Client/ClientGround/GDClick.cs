@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Pathfinding.Serialization.JsonFx;
-using Pathfinding;
 using Sfs2X.Entities.Data;
 
 public class GDClick:MonoBehaviour {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Pathfinding.Serialization.JsonFx;
-using Pathfinding;
 using Sfs2X.Entities.Data;
 
 public class GDManager : MonoBehaviour {

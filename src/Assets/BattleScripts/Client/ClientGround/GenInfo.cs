@@ -1,6 +1,4 @@
 using UnityEngine;
-using Pathfinding.Serialization.JsonFx;
-using Pathfinding;
 
 public class GenInfo : MonoBehaviour {
 	[SerializeField]

@@ -4,8 +4,6 @@ using Sfs2X;
 using Sfs2X.Util;
 using Sfs2X.Requests;
 using Sfs2X.Entities.Data;
-using Holoville.HOTween;
-using Holoville.HOTween.Plugins;
 using LitJson;
 using System.Collections.Generic;
 

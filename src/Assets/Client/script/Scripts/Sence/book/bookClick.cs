@@ -1,5 +1,4 @@
 using UnityEngine;
-using msg;
 
 
 public class book_click : MonoBehaviour {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using msg;
 using System.Collections.Generic;
 
 public class choose_country : MonoBehaviour {
