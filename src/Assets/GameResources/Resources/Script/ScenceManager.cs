@@ -4,8 +4,12 @@ using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 using LitJson;
 
-public class ScenceGanager : MonoBehaviour
+public class ScenceManager : MonoBehaviour
 {
+    public static ScenceManager Instation;
+    public static BuildingManager Building;      // 场景建筑管理（子物体 Building）
+    public static bool isClickScenceBuilding = false;
+    public Vector3 ScenceStartFarPos;
     public LuckyTreeScence Resoure;
     public Camera _camera;
     public ScenceEffic scenceEffect;
@@ -34,6 +38,12 @@ public class ScenceGanager : MonoBehaviour
     private static Dictionary<string, int> trackEventData;
     private static Dictionary<string, int> analyticsEventData;
 
+
+    void Awake()
+    {
+        Instation = this;
+        Building = transform.FindChild("Building").GetComponent<BuildingManager>();
+    }
 
     void Start()
     {
