@@ -213,7 +213,7 @@ public class ArmyBossInfo : MonoBehaviour {
         switch (ArmyBoss.state) {
             //boss剩余时间为0并且没有杀死，弹出提示框
             case 3:
-                GameObject objs = UISystemManager.uiManager.GetComponent<PopUpsManager>().InstancePopUps();
+                GameObject objs = UISystemManager.uiManager.GetComponent<PopUpsManager>().InstancePopUps().gameObject;
                 PopUps showPopUps = objs.GetComponent<PopUps>();
                 showPopUps.InitInfo("确定", "chance", TipExplain[4], PopUps.EnType.singleType, PopUps.EnScence.Scenc, PopUps.ActionType.activityClose);
                 break;

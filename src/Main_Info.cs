@@ -54,6 +54,7 @@ public class Main_Info : MonoBehaviour
     Vector3 sc = new Vector3(0.015f, 0.015f, 0.015f);
 
     public static int activity_icon_cout = 0;
+    public static float UIBit = 1f;//UI缩放比（屏幕/设计分辨率）
 
 
     int setps = -1;

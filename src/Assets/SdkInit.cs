@@ -54,6 +54,7 @@ public class SdkInit : MonoBehaviour {
         ONESEVENSY,
         PIPA,
         P9P9,
+        none,           //没有接SDK
         end
     }
 

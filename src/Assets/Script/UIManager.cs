@@ -804,6 +804,11 @@ public class UIManager : MonoBehaviour
 
     }
 
+    public void set_enable(Transform _tran, bool type)
+    {
+        set_enable(_tran, type, true);
+    }
+
     public void set_enable(Transform _tran, bool type, bool set_own)
     {
         if (_tran == null)
@@ -960,6 +965,11 @@ public class UIManager : MonoBehaviour
         gg.transform.FindChild("Label").GetComponent<UILabel>().text = text;
         gg.transform.GetComponent<MessageBox>().SetConfirmEventHandler(parent, callback);
         her = null;
+    }
+
+    public static void ConfirmMessageBox(Transform parent, string text, string confirmCallback)
+    {
+        ConfirmMessageBox(parent, text, confirmCallback, "OnTipsDialgCancelEvent");
     }
 
     public static void ConfirmMessageBox(Transform parent, string text, string confirmCallback, string cancelCallback)

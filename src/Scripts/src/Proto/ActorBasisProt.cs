@@ -23,4 +23,5 @@ public enum fm_type
     perfect = 1,		// 已经完美阵型
     open = 2,			// 开启
     now=3,				//当前战友同伴(刷新)
+    up=4,				//可升级
 }
