@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+
+//战斗管理器（场景物体 BattlerManager，_System.battle）：2D 战斗相机 Camera2D 是它的子物体
+public class BattlerManager : MonoBehaviour
+{
+    public CShowRole showRole;          //界面上的 3D 人物展示
+    public MyActionInfo actionInfo;     //战斗播放
+    public Battler battle;              //战斗播放状态，同一物体上有 WeaponsList
+    public BattleReward battleReward;   //本场战斗的结算（战斗返回时填写）
+
+    //回放：关掉结算界面，用本场的攻守双方重新播一遍
+    public IEnumerator SetPlayBack(Transform rewardUI)
+    {
+        NetWorld net = _System.netWorld;
+        if (net.attackInfo == null || net.GetDefendInfo() == null)
+        {
+            yield break;
+        }
+        if (rewardUI != null)
+        {
+            Destroy(rewardUI.gameObject);
+        }
+        actionInfo.AllDeleteObj();
+        battle.isPlayBattle = true;
+        yield return StartCoroutine(actionInfo.InitBattlerInfo(net.attackInfo, net.GetDefendInfo(), net.effectTips));
+    }
+}
