@@ -7,8 +7,6 @@ using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities;
 using Sfs2X.Requests;
-using Sfs2X.Util;
-using Sfs2X.Logging;
 using Sfs2X.Entities.Data;
 
 public class _System : MonoBehaviour {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Sfs2X;
-using Sfs2X.Logging;
-using Sfs2X.Util;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;

@@ -2,7 +2,6 @@ using System;
 using Sfs2X;
 using Sfs2X.Entities.Data;
 using Sfs2X.Core;
-using Sfs2X.Util;
 using Sfs2X.Requests;
 using Sfs2X.Entities;
 

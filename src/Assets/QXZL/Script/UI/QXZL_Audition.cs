@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Sfs2X;
-using Sfs2X.Util;
 using Sfs2X.Requests;
 using Sfs2X.Entities.Data;
 using LitJson;

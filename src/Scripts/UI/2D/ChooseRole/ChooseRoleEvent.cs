@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using Sfs2X;
-using Sfs2X.Util;
 using Sfs2X.Entities.Data;
 using Sfs2X.Entities;
-using Sfs2X.Bitswarm;
-using Sfs2X.Logging;
 using UnityEngine;
 using LitJson;
 
