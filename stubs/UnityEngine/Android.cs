@@ -1,0 +1,29 @@
+// Stand-in for the Android bridge (AndroidJNI, AndroidJavaClass/Object): a device that does nothing;
+// calls return defaults, and an object asked for is another such stand-in.
+using System;
+
+namespace UnityEngine
+{
+	public static class AndroidJNI
+	{
+		public static int AttachCurrentThread() => 0;
+	}
+
+	public class AndroidJavaObject : IDisposable
+	{
+		public AndroidJavaObject(string className, params object[] args) { }
+		static T Answer<T>() => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("") : default(T);
+		public void Call(string methodName, params object[] args) { }
+		public T Call<T>(string methodName, params object[] args) => Answer<T>();
+		public void CallStatic(string methodName, params object[] args) { }
+		public T CallStatic<T>(string methodName, params object[] args) => Answer<T>();
+		public T Get<T>(string fieldName) => Answer<T>();
+		public T GetStatic<T>(string fieldName) => Answer<T>();
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+}

@@ -1,0 +1,133 @@
+// Stand-in for Application, Time, Screen, Input, Physics, PlayerPrefs (in memory), Debug (prints), Caching,
+// AsyncOperation and the script attributes.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { None = 0, Escape = 27, A = 97 }
+
+	public static class Application
+	{
+		internal static bool quitting;
+		public static string loadedLevelName { get; internal set; } = "";
+		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		public static void Quit() { quitting = true; }
+		public static void OpenURL(string url) { Console.WriteLine("open url: " + url); }
+		public static void LoadLevel(string name) { Engine.levelToLoad = name; }
+		public static AsyncOperation LoadLevelAsync(string name)
+		{
+			Engine.levelToLoad = name;
+			return Engine.levelOp = new AsyncOperation();
+		}
+	}
+
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone { get; internal set; }
+		public float progress { get; internal set; }
+	}
+
+	public static class Time
+	{
+		public static float time { get; internal set; }
+		public static float deltaTime { get; internal set; }
+		public static int frameCount { get; internal set; }
+		public static float realtimeSinceStartup => time;
+	}
+
+	public static class Screen
+	{
+		public static int width = 960, height = 640;
+	}
+
+	public struct Touch
+	{
+		public int fingerId, tapCount;
+		public Vector2 position, deltaPosition;
+		public TouchPhase phase;
+	}
+
+	// The mouse rests at the screen centre; a tap from the start (Engine.Tap) presses and releases button 0 in one frame.
+	public static class Input
+	{
+		public static Vector3 mousePosition => new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		public static Vector3 acceleration => Vector3.zero;
+		public static int touchCount => 0;
+		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+		public static bool GetMouseButtonDown(int button) => button == 0 && Engine.tapped != null;
+		public static bool GetMouseButtonUp(int button) => button == 0 && Engine.tapped != null;
+		public static bool GetMouseButton(int button) => button == 0 && Engine.tapped != null;
+		public static bool GetKeyUp(KeyCode key) => false;
+		public static bool GetKeyDown(KeyCode key) => false;
+	}
+
+	// Raycast hits what the start taps this frame (its collider, when the layer mask lets it through).
+	public static class Physics
+	{
+		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, Mathf.Infinity, -1);
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) => Raycast(ray, out hit, distance, -1);
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
+		{
+			hit = new RaycastHit();
+			GameObject go = Engine.tapped;
+			if (!go || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) return false;
+			hit.collider = go.GetComponent<Collider>();
+			if (hit.collider == null || !hit.collider.enabled) return false;
+			hit.point = go.transform.position;
+			hit.distance = Vector3.Distance(ray.origin, hit.point);
+			return true;
+		}
+	}
+
+	public static class PlayerPrefs
+	{
+		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
+		static T Get<T>(string key, T def) => prefs.TryGetValue(key, out object v) && v is T t ? t : def;
+		public static int GetInt(string key) => Get(key, 0);
+		public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
+		public static float GetFloat(string key) => Get(key, 0f);
+		public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
+		public static string GetString(string key) => Get(key, "");
+		public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
+		public static void SetInt(string key, int value) => prefs[key] = value;
+		public static void SetFloat(string key, float value) => prefs[key] = value;
+		public static void SetString(string key, string value) => prefs[key] = value;
+		public static bool HasKey(string key) => prefs.ContainsKey(key);
+		public static void DeleteKey(string key) => prefs.Remove(key);
+		public static void DeleteAll() => prefs.Clear();
+		public static void Save() { }
+	}
+
+	public static class Debug
+	{
+		static string Text(object m) => m == null ? "Null" : m.ToString();
+		public static void Log(object message) => Console.WriteLine("log: " + Text(message));
+		public static void Log(object message, Object context) => Log(message);
+		public static void LogWarning(object message) => Console.WriteLine("warning: " + Text(message));
+		public static void LogError(object message) => Console.WriteLine("error: " + Text(message));
+		public static void LogError(object message, Object context) => LogError(message);
+		public static void LogException(Exception ex) => Engine.Report(ex);
+	}
+
+	public static class Caching
+	{
+		public static long maximumAvailableDiskSpace = 4L << 30;
+		public static bool CleanCache() => true;
+	}
+
+	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
+	public sealed class ExecuteInEditMode : Attribute { }
+	public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public Type m_Type0, m_Type1;
+		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+	}
+}

@@ -1,0 +1,133 @@
+// Stand-in for Resources and the assets: views (<path>.prefab) come back as template GameObjects, data files as
+// TextAssets; missing art (textures, materials, fonts, audio and animation clips) is a blank placeholder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		static readonly string[] textExts = { ".txt", ".csv", ".bytes", ".json", ".xml" };
+		static readonly Dictionary<string, Type> artExts = new Dictionary<string, Type> {
+			{ ".png", typeof(Texture2D) }, { ".jpg", typeof(Texture2D) }, { ".mat", typeof(Material) }, { ".ttf", typeof(Font) },
+			{ ".ogg", typeof(AudioClip) }, { ".wav", typeof(AudioClip) }, { ".mp3", typeof(AudioClip) }, { ".anim", typeof(AnimationClip) } };
+
+		public static Object Load(string path) => Load(path, typeof(Object));
+		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+
+		public static Object Load(string path, Type type)
+		{
+			if (path == null) return null;
+			if (!loaded.TryGetValue(path, out Object asset) || !asset)
+			{
+				asset = Read(path);
+				if (asset != null) loaded[path] = asset;
+			}
+			if (asset is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+			if (asset != null && type.IsInstanceOfType(asset)) return asset;
+			return IsArt(type) ? Placeholder(type, path) : null;
+		}
+
+		static Object Read(string path)
+		{
+			string file = Path.Combine(Engine.ResourcesRoot, path);
+			string name = Path.GetFileName(path);
+			if (File.Exists(file + ".prefab"))
+			{
+				List<GameObject> roots = ViewReader.Read(File.ReadAllText(file + ".prefab"), path);
+				return roots.Count > 0 ? roots[0] : null;
+			}
+			foreach (string ext in textExts)
+				if (File.Exists(file + ext)) return new TextAsset(File.ReadAllBytes(file + ext)) { name = name };
+			foreach (var art in artExts)
+				if (File.Exists(file + art.Key)) return Placeholder(art.Value, path);
+			return null;
+		}
+
+		static bool IsArt(Type t) => typeof(Texture).IsAssignableFrom(t) || t == typeof(Material) || t == typeof(Font)
+			|| t == typeof(AudioClip) || t == typeof(AnimationClip);
+
+		static Object Placeholder(Type type, string path)
+		{
+			Object o = (Object)Activator.CreateInstance(type == typeof(Texture) ? typeof(Texture2D) : type, true);
+			o.name = Path.GetFileName(path);
+			return o;
+		}
+
+		public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
+		public static Object[] LoadAll(string path, Type type)
+		{
+			var all = new List<Object>();
+			string dir = Path.Combine(Engine.ResourcesRoot, path);
+			if (!Directory.Exists(dir)) return all.ToArray();
+			var names = new SortedSet<string>(StringComparer.Ordinal);
+			foreach (string f in Directory.GetFiles(dir)) names.Add(Path.GetFileNameWithoutExtension(f));
+			foreach (string n in names)
+			{
+				Object o = Load(path.TrimEnd('/') + "/" + n, type);
+				if (o != null) all.Add(o);
+			}
+			return all.ToArray();
+		}
+
+		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1 };
+		public static void UnloadAsset(Object asset) { }
+	}
+
+	public class TextAsset : Object
+	{
+		readonly byte[] data;
+		public TextAsset() : this(new byte[0]) { }
+		internal TextAsset(byte[] data) { this.data = data; }
+		public byte[] bytes => data;
+		public string text => new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF');
+		public override string ToString() => text;
+	}
+
+	public class Texture : Object
+	{
+		public int width, height;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D() { }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public bool LoadImage(byte[] data) => true;
+		public void Apply() { }
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name) => new Shader { name = name };
+	}
+
+	public class Material : Object
+	{
+		public Shader shader;
+		public Texture mainTexture;
+		public Color color = Color.white;
+		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
+		public Material() { }
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; name = source.name; }
+	}
+
+	public class Font : Object { }
+
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+
+	// A bundle here is a file holding a view: its main asset is the view's template GameObject.
+	public class AssetBundle : Object
+	{
+		public Object mainAsset { get; internal set; }
+		public Object Load(string name) => mainAsset != null && mainAsset.name == name ? mainAsset : null;
+		public void Unload(bool unloadAllLoadedObjects) { if (unloadAllLoadedObjects && mainAsset) Engine.Kill(mainAsset); }
+	}
+}
