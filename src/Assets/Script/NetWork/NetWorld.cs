@@ -1,0 +1,399 @@
+using UnityEngine;
+using System.Collections;
+using Sfs2X;
+using Sfs2X.Core;
+using Sfs2X.Requests;
+using Sfs2X.Entities.Data;
+
+/*
+ * 挂在 _System 上：和游戏服务器的连接
+ *   连接、登录事件交给场景里的 LoginServer
+ *   发请求：SendQuestionScenceInfo / Sendqestion，每个命令一个 ExtensionRequest
+ *   服务器返回：按到达顺序，先打开命令对应的界面，再交给各界面的处理方法（Response，各功能区一段）
+ *
+ * 发请求的 bool（isSwitch，默认 false）：这次请求要切换界面，发出时盖上切换遮罩（UISwitchLoading），
+ * 返回处理完再去掉。打开界面不看这个 bool：每个返回都经过 UIManager.GetCurLoadUI(cmd)，
+ * 命令有对应界面（UIMessage、SingleInterface，returnName 里的除外）且界面没打开才打开
+ * （登录时 User.mainData 用 false 发，也要打开 Main_UI）。小菊花（SetLoading）由调用者自己开，
+ * 收到返回时关掉。
+ */
+public partial class NetWorld : MonoBehaviour
+{
+    public static int OneType = 0;          //0 自己的主城，1 拜访/战斗
+    public static bool msgSock = false;     //小菊花转着，在等服务器返回；15 秒超时时清掉
+    public static bool ingame = false;      //已登录游戏服务器
+
+    public SmartFox smartFox;
+    public bool haveTo = false;             //true：登录界面不自动登录，只显示保存的账号
+
+    [SerializeField]
+    string serverLost = "与服务器的连接已断开";
+
+    //服务器地址（和选服写的 LoginServer.serverIp 是同一个）
+    public string serverIp
+    {
+        get { return LoginServer.serverIp; }
+        set { LoginServer.serverIp = value; }
+    }
+
+    //当前战斗的攻方、守方和效果提示（战斗返回时填写，战斗界面和回放读取）
+    public MyActionInfo.CBattlerRoleInfo attackInfo;
+    public MyActionInfo.CBattlerRoleInfo defendInfo;
+    public string effectTips = string.Empty;
+
+    ArrayList dicMsgList = new ArrayList();//收到还没处理的返回 {cmd, params}
+    bool isResponding = false;
+
+    void Awake()
+    {
+        smartFox = SmartFoxConnection.Connection;
+    }
+
+    void Update()
+    {
+        if (smartFox != null)
+        {
+            smartFox.ProcessEvents();
+        }
+    }
+
+    #region 连接和登录
+
+    //连接（断线后重连）到选好的服务器
+    public void StartLink()
+    {
+        smartFox = SmartFoxConnection.Connection;
+        smartFox.RemoveAllEventListeners();
+        smartFox.AddEventListener(SFSEvent.CONNECTION, OnConnection);
+        smartFox.AddEventListener(SFSEvent.CONNECTION_LOST, OnConnectionLost);
+        smartFox.AddEventListener(SFSEvent.LOGIN, OnLogin);
+        smartFox.AddEventListener(SFSEvent.LOGIN_ERROR, OnLoginError);
+        smartFox.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnExtensionResponse);
+        if (smartFox.IsConnected)
+        {
+            return;
+        }
+        smartFox.Connect(LoginServer.serverIp, LoginServer.serverPort);
+    }
+
+    //登录界面（UI 根下的 Login）
+    LoginServer GetLoginServer()
+    {
+        Transform login = UISystemManager.uiManager.transform.FindChild("Login");
+        if (login == null)
+        {
+            return null;
+        }
+        return login.GetComponent<LoginServer>();
+    }
+
+    void OnConnection(BaseEvent evt)
+    {
+        if (!(bool)evt.Params["success"])
+        {
+            SetLoading(false);
+            SeverMessage(serverLost);
+            return;
+        }
+        LoginServer login = GetLoginServer();
+        if (login != null)
+        {
+            login.OnConnection(evt);
+            return;
+        }
+        //没有登录界面：用平台登录（SdkInit）得到的账号和登录 key 登录
+        ISFSObject data = new SFSObject();
+        data.PutBool("isQuickGame", false);
+        smartFox.Send(new LoginRequest(SdkInit.g_userName, SdkInit.g_loginKey, LoginServer.zone, data));
+    }
+
+    //登录成功：返回数据里有角色（userRoleId 大于 0）进游戏，没有去创建角色
+    void OnLogin(BaseEvent evt)
+    {
+        SetLoading(false);
+        ingame = true;
+        ISFSObject data = evt.Params.ContainsKey("data") ? (ISFSObject)evt.Params["data"] : new SFSObject();
+        bool haveRole = data.GetInt("userRoleId") > 0;
+        LoginServer login = GetLoginServer();
+        if (login != null)
+        {
+            login.OnLogin(haveRole);
+        }
+        else if (haveRole)
+        {
+            _System.loadRes.LoadMain();
+            StartCoroutine(_System.loadRes.LoadScencManager());
+        }
+        else
+        {
+            StartCoroutine(_System.loadRes.LoadChooseRole());
+        }
+    }
+
+    void OnLoginError(BaseEvent evt)
+    {
+        SetLoading(false);
+        LoginServer login = GetLoginServer();
+        if (login != null)
+        {
+            login.SendMessage("OnloginError", evt);
+            return;
+        }
+        SeverMessage((string)evt.Params["errorMessage"]);
+    }
+
+    void OnConnectionLost(BaseEvent evt)
+    {
+        SetLoading(false);
+        LoginServer login = GetLoginServer();
+        if (login != null)
+        {
+            login.OnConnectionLost(evt);
+        }
+        if (ingame)
+        {
+            //游戏中掉线：确定后重连（UIManager.lost_server）
+            ingame = false;
+            UISystemManager.uiManager.MessageBox(UISystemManager.uiManager.transform, serverLost, "lost_server");
+        }
+    }
+
+    //服务器提示（连不上、登录失败）
+    public void SeverMessage(string message)
+    {
+        Transform root = UISystemManager.uiManager.transform;
+        ClickTip.tipType = TipType.tip;
+        root.GetComponent<ShowTip>().InitTip(message, root, eShowTipType.one);
+    }
+
+    #endregion
+
+    #region 发请求
+
+    public void SendQuestionScenceInfo(string cmd)
+    {
+        Sendqestion(cmd, new SFSObject(), false);
+    }
+
+    public void SendQuestionScenceInfo(string cmd, bool isSwitch)
+    {
+        Sendqestion(cmd, new SFSObject(), isSwitch);
+    }
+
+    public void Sendqestion(string cmd, ISFSObject param)
+    {
+        Sendqestion(cmd, param, false);
+    }
+
+    //isSwitch：要切换界面，盖上切换遮罩直到返回处理完
+    public void Sendqestion(string cmd, ISFSObject param, bool isSwitch)
+    {
+        if (smartFox == null || !smartFox.IsConnected)
+        {
+            Debug.LogWarning("not connected, " + cmd + " not sent");
+            return;
+        }
+        if (isSwitch)
+        {
+            UISwitchLoading.StartLoading();
+        }
+        smartFox.Send(new ExtensionRequest(cmd, param));
+    }
+
+    //小菊花（UI 根上的 LoadingType），15 秒没有返回就提示断线
+    public void SetLoading(bool isShow)
+    {
+        msgSock = isShow;
+        LoadingType loading = UISystemManager.uiManager.GetComponent<LoadingType>();
+        if (isShow)
+        {
+            loading.InitLoading();
+        }
+        else
+        {
+            loading.DeleteObject();
+        }
+    }
+
+    //剧情战斗：向服务器要剧情的战斗
+    public void setstorybattle()
+    {
+        SendQuestionScenceInfo("Battle.show");
+    }
+
+    //关闭界面时丢掉还没处理的返回
+    public void ClearDicMsgList()
+    {
+        dicMsgList.Clear();
+    }
+
+    public MyActionInfo.CBattlerRoleInfo GetDefendInfo()
+    {
+        return defendInfo;
+    }
+
+    public void ClearBattleInfo()
+    {
+        attackInfo = null;
+        defendInfo = null;
+        effectTips = string.Empty;
+    }
+
+    #endregion
+
+    #region 服务器返回
+
+    void OnExtensionResponse(BaseEvent evt)
+    {
+        dicMsgList.Add(new object[] { evt.Params["cmd"], evt.Params["params"] });
+        if (!isResponding)
+        {
+            StartCoroutine(ResponseRoutine());
+        }
+    }
+
+    //一个一个处理：命令对应的界面打开以后再交给处理方法
+    IEnumerator ResponseRoutine()
+    {
+        isResponding = true;
+        try
+        {
+            while (dicMsgList.Count > 0)
+            {
+                object[] msg = (object[])dicMsgList[0];
+                dicMsgList.RemoveAt(0);
+                string cmd = (string)msg[0];
+                ISFSObject result = (ISFSObject)msg[1];
+
+                SetLoading(false);
+                yield return StartCoroutine(UISystemManager.uiManager.GetCurLoadUI(cmd));
+                Response(cmd, result);
+                UISwitchLoading.StopLoading();
+            }
+        }
+        finally
+        {
+            isResponding = false;
+        }
+    }
+
+    //路由：命令 → 处理方法。每个功能区一段，新命令写在自己那段的标记下面
+    void Response(string cmd, ISFSObject result)
+    {
+        UIManager ui = UISystemManager.uiManager;
+        switch (cmd)
+        {
+            // F1 Login
+
+            // F2 Main
+            case "User.mainData":
+                _System.gamedate.SetMainDate(result);
+                if (ui.mainInfo != null)
+                {
+                    StartCoroutine(ui.mainInfo.Set_Main_Activitys(result));
+                }
+                break;
+
+            // F3 City
+
+            // F4 Mail
+
+            // F5 Chat
+
+            // F6 Friends
+
+            // F7 Legion
+
+            // F8 Legion boss and legion war
+
+            // F9 World boss
+
+            // F10 Lucky tree
+
+            // F11 Palace
+
+            // F12 Hero hall
+
+            // F13 Blacksmith
+
+            // F14 Jade
+
+            // F15 Dungeons
+
+            // F16 Hero trial
+
+            // F17 Arena and rankings
+
+            // F18 Relay
+
+            // F19 Treasure hunt
+
+            // F20 Tasks
+
+            // F21 Activities
+
+            // F22 Camp team war
+
+            // F23 Payment
+
+            // F24 Bag
+
+            // F25 Guides and story
+
+            // F26 Battle
+
+            // F27 Sound
+
+            default:
+                Debug.Log("no handler for " + cmd);
+                break;
+        }
+    }
+
+    #endregion
+
+    #region 几个功能区共用的数据解析
+
+    //服务器的道具/装备 → CitemInfo
+    public CitemInfo getb_item(ISFSObject equipment)
+    {
+        CitemInfo item = new CitemInfo();
+        item.myToolId = equipment.GetInt("myToolId");
+        item.toolIndexName = equipment.GetUtfString("toolIndexName");
+        item.name = equipment.GetUtfString("name");
+        item.tooDesc = equipment.GetUtfString("tooDesc");
+        item.quality = equipment.GetInt("quality");
+        item.subtype = equipment.GetInt("subType");
+        item.count = equipment.GetInt("count");
+        item.strengthenLevel = equipment.GetInt("strengthenLevel");
+        item.attack = equipment.GetFloat("attack");
+        item.defense = equipment.GetFloat("defense");
+        item.life = equipment.GetFloat("life");
+        item.power = equipment.GetFloat("power");
+        item.command = equipment.GetFloat("command");
+        item.intelligence = equipment.GetFloat("intelligence");
+        item.hitrate = equipment.GetFloat("hitRate");
+        item.critrate = equipment.GetFloat("critRate");
+        item.dodgerate = equipment.GetFloat("dodgeRate");
+        item.fight = equipment.GetFloat("fight");
+        item.fight_speed = equipment.GetFloat("fight_speed");
+        item.fengmoLevel = equipment.GetInt("fengmoLevel");
+        if (equipment.ContainsKey("fengmoValues"))
+        {
+            item.fengmoValues = getb_item(equipment.GetSFSObject("fengmoValues"));
+        }
+        item.holeCount = equipment.GetInt("holeCount");
+        if (equipment.ContainsKey("holes"))
+        {
+            ISFSArray holes = equipment.GetSFSArray("holes");
+            item.holes = new CitemInfo[holes.Count];
+            for (int i = 0; i < holes.Count; i++)
+            {
+                item.holes[i] = getb_item(holes.GetSFSObject(i));
+            }
+        }
+        return item;
+    }
+
+    #endregion
+}
