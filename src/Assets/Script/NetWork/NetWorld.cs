@@ -43,6 +43,7 @@ public partial class NetWorld : MonoBehaviour
 
     ArrayList dicMsgList = new ArrayList();//收到还没处理的返回 {cmd, params}
     bool isResponding = false;
+    bool isOpening = false;
 
     void Awake()
     {
@@ -256,25 +257,39 @@ public partial class NetWorld : MonoBehaviour
     IEnumerator ResponseRoutine()
     {
         isResponding = true;
-        try
+        while (dicMsgList.Count > 0)
         {
-            while (dicMsgList.Count > 0)
-            {
-                object[] msg = (object[])dicMsgList[0];
-                dicMsgList.RemoveAt(0);
-                string cmd = (string)msg[0];
-                ISFSObject result = (ISFSObject)msg[1];
+            object[] msg = (object[])dicMsgList[0];
+            dicMsgList.RemoveAt(0);
+            string cmd = (string)msg[0];
+            ISFSObject result = (ISFSObject)msg[1];
 
+            isOpening = true;
+            StartCoroutine(OpenUI(cmd));
+            float start = Time.time;
+            while (isOpening && Time.time - start < 5f)
+            {
+                yield return null;
+            }
+            try
+            {
                 SetLoading(false);
-                yield return StartCoroutine(UISystemManager.uiManager.GetCurLoadUI(cmd));
                 Response(cmd, result);
                 UISwitchLoading.StopLoading();
             }
+            catch (System.Exception ex)
+            {
+                Debug.LogError(cmd + ": " + ex.GetType().Name + ": " + ex.Message);
+            }
         }
-        finally
-        {
-            isResponding = false;
-        }
+        isResponding = false;
+    }
+
+    //命令对应的界面没打开就打开（打不开的 5 秒后不再等）
+    IEnumerator OpenUI(string cmd)
+    {
+        yield return StartCoroutine(UISystemManager.uiManager.GetCurLoadUI(cmd));
+        isOpening = false;
     }
 
     //路由：命令 → 处理方法。每个功能区一段，新命令写在自己那段的标记下面
