@@ -2,7 +2,7 @@
  *   Engine.ResourcesRoot = dir      folder that Resources.Load reads: <dir>/<path>.prefab (views), .txt/.csv/.bytes/.json
  *   Engine.SceneBuilder = name=>..  builds the named scene; Application.LoadLevel calls it at the end of the frame,
  *                                   after destroying the scene objects not kept by DontDestroyOnLoad
- *   Engine.Build(viewText)          builds the objects of a view text (several roots allowed) straight into the scene,
+ *   Engine.Build(text[, source])    builds the objects of a view text (several roots allowed) straight into the scene,
  *                                   fields set as in views; Awake/OnEnable run once all of them exist; returns the roots
  *   Engine.Frame(dt)                runs one frame of dt seconds of game time
  *   Engine.Run(seconds)             runs frames of 1/30 s for that much game time
@@ -37,9 +37,9 @@ namespace UnityEngine
 
 		internal class Invocation { public MonoBehaviour who; public string method; public float at, every; }
 
-		public static GameObject[] Build(string viewText)
+		public static GameObject[] Build(string viewText, string source = "scene")
 		{
-			List<GameObject> roots = ViewReader.Read(viewText, "scene");
+			List<GameObject> roots = ViewReader.Read(viewText, source);
 			foreach (GameObject r in roots) Enter(r);
 			foreach (GameObject r in roots) if (r && r.activeInHierarchy) Activate(r, true);
 			return roots.ToArray();

@@ -80,6 +80,7 @@ namespace UnityEngine
 				foreach (Type need in new[] { r.m_Type0, r.m_Type1 })
 					if (need != null && GetComponent(need) == null) AddComponent(need);
 			var c = (Component)Activator.CreateInstance(type, true);
+			InitSerialized(c, 0);
 			Attach(c);
 			if (c is MonoBehaviour mb && !asset && activeInHierarchy) Engine.Wake(mb);
 			return c;

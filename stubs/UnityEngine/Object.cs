@@ -123,6 +123,26 @@ namespace UnityEngine
 			}
 		}
 
+		// Unity never leaves a serialized field null: text is "", arrays and lists are empty, serializable classes are made.
+		internal static void InitSerialized(object o, int depth)
+		{
+			for (Type t = o.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					if (!Serialized(f) || f.GetValue(o) != null || typeof(Object).IsAssignableFrom(ft)) continue;
+					if (ft == typeof(string)) f.SetValue(o, "");
+					else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType) f.SetValue(o, Activator.CreateInstance(ft));
+					else if (depth < 7 && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						object v = Activator.CreateInstance(ft);
+						InitSerialized(v, depth + 1);
+						f.SetValue(o, v);
+					}
+				}
+		}
+
 		internal static bool Serialized(FieldInfo f) =>
 			(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && !f.IsLiteral && SerializedType(f.FieldType);
 

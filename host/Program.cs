@@ -1,0 +1,72 @@
+// The start: does Unity's part. It builds the root objects of each scene the engine asks for (Scenes/<name>.scene,
+// in the view format), runs frames, and reads typed commands from stdin, one a line, until the input ends:
+//   click <path>     OnClick to that object (SendMessage, as NGUI's camera does)
+//   tap <path>       a 3D tap: the next frame's Physics.Raycast hits that object
+//   wait <seconds>   runs frames for that much game time
+//   type, show       (not available yet)      reply (not available yet)
+// After each command it runs frames for 0.1 s of game time. <path> is an object path from a root, e.g. "UI Root/Mail".
+// It ends when the input ends or the game calls Application.Quit.
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+static class Program
+{
+	static int Main()
+	{
+		Engine.ResourcesRoot = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
+		Engine.SceneBuilder = BuildScene;
+		Application.LoadLevel("Game");
+		Engine.Run(0.1f);
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			if (line.Trim().Length == 0) continue;
+			Console.WriteLine("> " + line.Trim());
+			Command(line.Trim());
+			Engine.Run(0.1f);
+		}
+		if (!Engine.QuitRequested) { Application.Quit(); Engine.Frame(1f / 30); }
+		return 0;
+	}
+
+	static void BuildScene(string name)
+	{
+		string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", name + ".scene");
+		if (!File.Exists(file)) { Console.WriteLine("note: no scene " + name + ", nothing built"); return; }
+		Engine.Build(File.ReadAllText(file), "scene " + name);
+	}
+
+	static void Command(string line)
+	{
+		string[] parts = line.Split(new[] { ' ' }, 2);
+		string arg = parts.Length > 1 ? parts[1].Trim() : "";
+		switch (parts[0])
+		{
+			case "click":
+				if (Find(arg) is GameObject target) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				break;
+			case "tap":
+				if (Find(arg) is GameObject tapped) Engine.Tap(tapped);
+				break;
+			case "wait":
+				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Run(seconds);
+				else Console.WriteLine("note: wait takes seconds");
+				break;
+			case "type": case "show": case "reply":
+				Console.WriteLine("note: " + parts[0] + " is not available yet");
+				break;
+			default:
+				Console.WriteLine("note: unknown command " + parts[0]);
+				break;
+		}
+	}
+
+	static GameObject Find(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		if (go == null) Console.WriteLine("note: no active object " + path);
+		return go;
+	}
+}
