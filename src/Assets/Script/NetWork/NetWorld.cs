@@ -228,6 +228,11 @@ public partial class NetWorld : MonoBehaviour
         dicMsgList.Clear();
     }
 
+    public MyActionInfo.CBattlerRoleInfo GetAttackInfo()
+    {
+        return attackInfo;
+    }
+
     public MyActionInfo.CBattlerRoleInfo GetDefendInfo()
     {
         return defendInfo;
