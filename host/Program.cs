@@ -48,7 +48,11 @@ static class Program
 				if (Find(arg) is GameObject target) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				break;
 			case "tap":
-				if (Find(arg) is GameObject tapped) Engine.Tap(tapped);
+				if (Find(arg) is GameObject tapped)
+				{
+					if (tapped.GetComponent<Collider>() == null) Console.WriteLine("note: " + arg + " has no collider, a raycast cannot hit it");
+					Engine.Tap(tapped);
+				}
 				break;
 			case "wait":
 				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Run(seconds);

@@ -50,7 +50,8 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	// The mouse rests at the screen centre; a tap from the start (Engine.Tap) presses and releases button 0 in one frame.
+	// The mouse rests at the screen centre; a tap from the start (Engine.Tap) presses and releases button 0 in one frame,
+// a key from the start (Engine.Key) is down and up in one frame. No touches (not a phone here).
 	public static class Input
 	{
 		public static Vector3 mousePosition => new Vector3(Screen.width / 2, Screen.height / 2, 0);
@@ -60,8 +61,9 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) => button == 0 && Engine.tapped != null;
 		public static bool GetMouseButtonUp(int button) => button == 0 && Engine.tapped != null;
 		public static bool GetMouseButton(int button) => button == 0 && Engine.tapped != null;
-		public static bool GetKeyUp(KeyCode key) => false;
-		public static bool GetKeyDown(KeyCode key) => false;
+		public static bool GetKeyUp(KeyCode key) => key != KeyCode.None && key == Engine.key;
+		public static bool GetKeyDown(KeyCode key) => key != KeyCode.None && key == Engine.key;
+		public static bool GetKey(KeyCode key) => key != KeyCode.None && key == Engine.key;
 	}
 
 	// Raycast hits what the start taps this frame (its collider, when the layer mask lets it through).

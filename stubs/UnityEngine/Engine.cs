@@ -7,6 +7,7 @@
  *   Engine.Frame(dt)                runs one frame of dt seconds of game time
  *   Engine.Run(seconds)             runs frames of 1/30 s for that much game time
  *   Engine.Tap(go)                  the next frame has a mouse down and up at the screen centre and Physics.Raycast hits go
+ *   Engine.Key(key)                 the next frame has that key pressed and released (e.g. KeyCode.Escape, the back button)
  *   Engine.QuitRequested            true once the game called Application.Quit
  * A frame: FixedUpdate, Start (for scripts that have not started), Update, Invoke, coroutines, LateUpdate,
  * end-of-frame coroutines, then Destroy and a pending level load. Exceptions in game code are printed and the frame goes on.
@@ -31,6 +32,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 		static GameObject tapNext;
 		internal static GameObject tapped;
+		static KeyCode keyNext;
+		internal static KeyCode key;
 		internal static string levelToLoad;
 		internal static AsyncOperation levelOp;
 		static bool quitSent;
@@ -46,6 +49,7 @@ namespace UnityEngine
 		}
 
 		public static void Tap(GameObject go) { tapNext = go; }
+		public static void Key(KeyCode k) { keyNext = k; }
 
 		public static void Run(float seconds)
 		{
@@ -56,6 +60,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = dt; Time.time += dt; Time.frameCount++;
 			tapped = tapNext; tapNext = null;
+			key = keyNext; keyNext = KeyCode.None;
 			Each("FixedUpdate");
 			Resume(2);
 			foreach (MonoBehaviour mb in Running())
@@ -80,7 +85,7 @@ namespace UnityEngine
 			foreach (var d in doomed.ToArray()) if (d.Value <= Time.time) { doomed.Remove(d); Kill(d.Key); }
 			if (levelToLoad != null) LoadLevelNow();
 			if (Application.quitting && !quitSent) { quitSent = true; Each("OnApplicationQuit"); }
-			tapped = null;
+			tapped = null; key = KeyCode.None;
 		}
 
 		static void LoadLevelNow()
