@@ -1,0 +1,17 @@
+// Stand-in for NGUI's NGUITools: only the helpers the game calls.
+using UnityEngine;
+
+public static class NGUITools
+{
+	// The first component of type T on the object or on one of its parents.
+	public static T FindInParents<T>(GameObject go) where T : Component
+	{
+		if (go == null) return null;
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			T comp = t.GetComponent<T>();
+			if (comp != null) return comp;
+		}
+		return null;
+	}
+}
