@@ -3,12 +3,12 @@ using UnityEngine;
 
 namespace EasyMotion2D
 {
-	public class Sprite : ScriptableObject
+	public class Sprite : Object
 	{
 		public string spriteName = "";
 	}
 
-	public class SpriteGroup : ScriptableObject
+	public class SpriteGroup : Object
 	{
 		public Sprite[] frames = new Sprite[0];
 	}

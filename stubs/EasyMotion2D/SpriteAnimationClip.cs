@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace EasyMotion2D
 {
-	public class SpriteAnimationClip : ScriptableObject
+	public class SpriteAnimationClip : UnityEngine.Object
 	{
 		public WrapMode wrapMode = WrapMode.Once;
 		public SpriteAnimationComponent[] subComponents = new SpriteAnimationComponent[0];
