@@ -1,22 +1,48 @@
 // The start: does Unity's part. It builds the root objects of each scene the engine asks for (Scenes/<name>.scene,
-// in the view format), runs frames, and reads typed commands from stdin, one a line, until the input ends:
-//   click <path>     OnClick to that object (SendMessage, as NGUI's camera does)
-//   tap <path>       a 3D tap: the next frame's Physics.Raycast hits that object
-//   wait <seconds>   runs frames for that much game time
-//   type, show       (not available yet)      reply (not available yet)
+// in the view format), points the game server's address at this machine, runs frames, and reads typed commands
+// from stdin, one a line, until the input ends:
+//   click <path>        OnClick to that object (SendMessage, as NGUI's camera does)
+//   tap <path>          a 3D tap: the next frame's Physics.Raycast hits that object
+//   type <path> <text>  types into the UIInput at path (then the enter key)
+//   show [path]         prints the active labels and sprite names under path (every root without one)
+//   reply <cmd> <json>  the game-server stand-in answers cmd with these params (an EXTENSION_RESPONSE)
+//   wait <seconds>      runs frames for that much game time
 // After each command it runs frames for 0.1 s of game time. <path> is an object path from a root, e.g. "UI Root/Mail".
+// Each request the game-server stand-in gets prints as "request: <cmd> <json>".
+// Setting: --server=<address> is the game server's address (default 127.0.0.1); the game's own address is never used.
+// The sign-in stand-in listens on 127.0.0.1 (a free port) and SdkInit's addresses point at it.
 // It ends when the input ends or the game calls Application.Quit.
 using System;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
+using Sfs2X;
+using Sfs2X.Entities.Data;
+using SignIn;
 using UnityEngine;
 
 static class Program
 {
-	static int Main()
+	static int Main(string[] args)
 	{
+		string server = "127.0.0.1";
+		foreach (string a in args)
+			if (a.StartsWith("--server=")) server = a.Substring("--server=".Length);
+
 		Engine.ResourcesRoot = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
 		Engine.SceneBuilder = BuildScene;
+		GameServer.Host = server;
+		GameServer.LoginHandler = Login;
+		// the sign-in stand-in on this machine, and SdkInit's addresses pointed at it
+		string signIn = SignInServer.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "News"), GameServer.Port) + SignInServer.ServicePath;
+		SetStatic("SdkInit", "g_verificationServer", signIn + "GetGameVersion");
+		SetStatic("SdkInit", "g_VerifyServer", signIn + "clientLogin");
+		SetStatic("SdkInit", "g_noticeServer", signIn + "GetGameNews");
+		SetStatic("SdkInit", "g_updateServer", SignInServer.BaseAddress + "update");
+		GameServer.RequestReceived += r => Console.WriteLine("request: " + r);
+		SetStatic("LoginServer", "serverIp", server);
+		SetStatic("LoginServer", "serverPort", GameServer.Port);
+
 		Application.LoadLevel("Game");
 		Engine.Run(0.1f);
 		string line;
@@ -28,6 +54,7 @@ static class Program
 			Engine.Run(0.1f);
 		}
 		if (!Engine.QuitRequested) { Application.Quit(); Engine.Frame(1f / 30); }
+		SignInServer.Stop();
 		return 0;
 	}
 
@@ -36,6 +63,25 @@ static class Program
 		string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", name + ".scene");
 		if (!File.Exists(file)) { Console.WriteLine("note: no scene " + name + ", nothing built"); return; }
 		Engine.Build(File.ReadAllText(file), "scene " + name);
+	}
+
+	// The game server's check of a LoginRequest: the sign-in stand-in's accounts (a quick game makes a guest).
+	// The game server's role store is not served: every account signed in has role 1 (LOGIN data "userRoleId").
+	static GameServer.LoginResult Login(string user, string password, string zone, ISFSObject param)
+	{
+		if (param.GetBool("isQuickGame") && string.IsNullOrEmpty(user)) user = SignInServer.NewQuickAccount(out password);
+		if (!SignInServer.CheckLogin(user, password, out string error)) return GameServer.LoginResult.Error(error);
+		ISFSObject data = new SFSObject();
+		data.PutInt("userRoleId", 1);
+		return GameServer.LoginResult.Ok(data);
+	}
+
+	// A static field of a game class (left alone when the class is not in the build yet).
+	static void SetStatic(string type, string field, object value)
+	{
+		FieldInfo f = System.Type.GetType(type + ", Game")?.GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+		if (f == null) { Console.WriteLine("note: no " + type + "." + field + " to set"); return; }
+		f.SetValue(null, value);
 	}
 
 	static void Command(string line)
@@ -54,17 +100,38 @@ static class Program
 					Engine.Tap(tapped);
 				}
 				break;
+			case "type":
+				Type(arg);
+				break;
+			case "show":
+				ViewCommands.Show(arg);
+				break;
+			case "reply":
+				string[] reply = arg.Split(new[] { ' ' }, 2);
+				if (reply[0].Length == 0) { Console.WriteLine("note: reply takes a command and its params as JSON"); break; }
+				if (!GameServer.IsClientConnected) Console.WriteLine("note: no client is connected to the game server");
+				try { GameServer.Reply(reply[0], reply.Length > 1 ? reply[1] : ""); }
+				catch (Exception ex) { Console.WriteLine("note: reply params: " + ex.Message); }
+				break;
 			case "wait":
 				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Run(seconds);
 				else Console.WriteLine("note: wait takes seconds");
-				break;
-			case "type": case "show": case "reply":
-				Console.WriteLine("note: " + parts[0] + " is not available yet");
 				break;
 			default:
 				Console.WriteLine("note: unknown command " + parts[0]);
 				break;
 		}
+	}
+
+	// "type <path> <text>": the path is the shortest leading part that names an object with a UIInput.
+	static void Type(string arg)
+	{
+		for (int i = arg.IndexOf(' '); i > 0; i = arg.IndexOf(' ', i + 1))
+		{
+			GameObject go = GameObject.Find(arg.Substring(0, i));
+			if (go != null && go.GetComponent<UIInput>() != null) { ViewCommands.Type(arg.Substring(0, i), arg.Substring(i + 1)); return; }
+		}
+		Console.WriteLine("note: type takes the path of an input and the text");
 	}
 
 	static GameObject Find(string path)

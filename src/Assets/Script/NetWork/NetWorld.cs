@@ -43,7 +43,7 @@ public partial class NetWorld : MonoBehaviour
 
     ArrayList dicMsgList = new ArrayList();//收到还没处理的返回 {cmd, params}
     bool isResponding = false;
-    bool isOpening = false;
+    bool isAnswered = false;
 
     void Awake()
     {
@@ -258,7 +258,7 @@ public partial class NetWorld : MonoBehaviour
         }
     }
 
-    //一个一个处理：命令对应的界面打开以后再交给处理方法
+    //按到达顺序一个一个处理：先放好界面要读的数据（Prepare），再打开命令对应的界面，然后交给处理方法（Response）
     IEnumerator ResponseRoutine()
     {
         isResponding = true;
@@ -269,35 +269,64 @@ public partial class NetWorld : MonoBehaviour
             string cmd = (string)msg[0];
             ISFSObject result = (ISFSObject)msg[1];
 
-            isOpening = true;
-            StartCoroutine(OpenUI(cmd));
+            isAnswered = false;
+            StartCoroutine(OpenAndAnswer(cmd, result));
             float start = Time.time;
-            while (isOpening && Time.time - start < 5f)
+            while (!isAnswered && Time.time - start < 5f)
             {
                 yield return null;
             }
-            try
+            if (!isAnswered)
             {
-                SetLoading(false);
-                Response(cmd, result);
-                UISwitchLoading.StopLoading();
-            }
-            catch (System.Exception ex)
-            {
-                Debug.LogError(cmd + ": " + ex.GetType().Name + ": " + ex.Message);
+                //界面打不开：不再等，直接交给处理方法
+                Answer(cmd, result);
             }
         }
         isResponding = false;
     }
 
-    //命令对应的界面没打开就打开（打不开的 5 秒后不再等）
-    IEnumerator OpenUI(string cmd)
+    IEnumerator OpenAndAnswer(string cmd, ISFSObject result)
     {
+        try
+        {
+            Prepare(cmd, result);
+        }
+        catch (System.Exception ex)
+        {
+            Debug.LogError(cmd + ": " + ex.GetType().Name + ": " + ex.Message);
+        }
         yield return StartCoroutine(UISystemManager.uiManager.GetCurLoadUI(cmd));
-        isOpening = false;
+        Answer(cmd, result);
     }
 
-    //路由：命令 → 处理方法。每个功能区一段，新命令写在自己那段的标记下面
+    void Answer(string cmd, ISFSObject result)
+    {
+        isAnswered = true;
+        try
+        {
+            SetLoading(false);
+            Response(cmd, result);
+            UISwitchLoading.StopLoading();
+        }
+        catch (System.Exception ex)
+        {
+            Debug.LogError(cmd + ": " + ex.GetType().Name + ": " + ex.Message);
+        }
+    }
+
+    //界面打开以前就要放好的数据（界面的 Start 会读它）：各功能区在这里加 case，前面写上区的标记
+    void Prepare(string cmd, ISFSObject result)
+    {
+        switch (cmd)
+        {
+            // F2 Main
+            case "User.mainData":
+                _System.gamedate.SetMainDate(result);
+                break;
+        }
+    }
+
+    //路由：命令 → 处理方法（界面已打开）。每个功能区一段，新命令写在自己那段的标记下面
     void Response(string cmd, ISFSObject result)
     {
         UIManager ui = UISystemManager.uiManager;
@@ -307,7 +336,6 @@ public partial class NetWorld : MonoBehaviour
 
             // F2 Main
             case "User.mainData":
-                _System.gamedate.SetMainDate(result);
                 if (ui.mainInfo != null)
                 {
                     StartCoroutine(ui.mainInfo.Set_Main_Activitys(result));

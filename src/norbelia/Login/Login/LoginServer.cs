@@ -147,14 +147,14 @@ public class LoginServer : MonoBehaviour
         {
 			_System.loadRes.DestryLogin();
 			_System.loadRes.LoadMain();
-            _System.loadRes.LoadScencManager();
+            _System.loadRes.StartCoroutine(_System.loadRes.LoadScencManager());
 
         }
 		else
 		{
 
 			_System.loadRes.DestryLogin();
-			_System.loadRes.LoadChooseRole();
+			_System.loadRes.StartCoroutine(_System.loadRes.LoadChooseRole());
             _System.netWorld.haveTo = false;
 		}
     }
