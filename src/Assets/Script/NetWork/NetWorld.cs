@@ -7,13 +7,17 @@ using Sfs2X.Entities.Data;
 
 /*
  * 挂在 _System 上：和游戏服务器的连接
- *   连接、登录事件交给场景里的 LoginServer
+ *   连接、登录事件交给 UI 根下的登录界面 LoginServer；没有登录界面时用平台登录（SdkInit）的账号和登录 key 登录，
+ *   登录返回的数据里有角色（userRoleId 大于 0）进主城，没有去创建角色
  *   发请求：SendQuestionScenceInfo / Sendqestion，每个命令一个 ExtensionRequest
- *   服务器返回：按到达顺序，先打开命令对应的界面，再交给各界面的处理方法（Response，各功能区一段）
+ *   服务器返回：按到达顺序，先放好界面 Start 要读的数据（Prepare），再打开命令对应的界面，
+ *   再交给界面的处理方法（Response）。两个 switch 都按功能区分段（// F1 Login ... // F27 Sound），
+ *   新命令写在自己区的标记下面；几个区共用的数据解析（getb_item ...）写在本文件最后，
+ *   只有一个区用的可以写在 partial class NetWorld 的分区文件里。
  *
  * 发请求的 bool（isSwitch，默认 false）：这次请求要切换界面，发出时盖上切换遮罩（UISwitchLoading），
  * 返回处理完再去掉。打开界面不看这个 bool：每个返回都经过 UIManager.GetCurLoadUI(cmd)，
- * 命令有对应界面（UIMessage、SingleInterface，returnName 里的除外）且界面没打开才打开
+ * 命令前缀（returnName 里的命令用整个命令）在 UIMessage 里有界面、且界面没打开时才打开
  * （登录时 User.mainData 用 false 发，也要打开 Main_UI）。小菊花（SetLoading）由调用者自己开，
  * 收到返回时关掉。
  */
@@ -314,15 +318,67 @@ public partial class NetWorld : MonoBehaviour
         }
     }
 
-    //界面打开以前就要放好的数据（界面的 Start 会读它）：各功能区在这里加 case，前面写上区的标记
+    //界面打开以前就要放好的数据（界面的 Start 会读它）
     void Prepare(string cmd, ISFSObject result)
     {
         switch (cmd)
         {
+            // F1 Login
+
             // F2 Main
             case "User.mainData":
                 _System.gamedate.SetMainDate(result);
                 break;
+
+            // F3 City
+
+            // F4 Mail
+
+            // F5 Chat
+
+            // F6 Friends
+
+            // F7 Legion
+
+            // F8 Legion boss and legion war
+
+            // F9 World boss
+
+            // F10 Lucky tree
+
+            // F11 Palace
+
+            // F12 Hero hall
+
+            // F13 Blacksmith
+
+            // F14 Jade
+
+            // F15 Dungeons
+
+            // F16 Hero trial
+
+            // F17 Arena and rankings
+
+            // F18 Relay
+
+            // F19 Treasure hunt
+
+            // F20 Tasks
+
+            // F21 Activities
+
+            // F22 Camp team war
+
+            // F23 Payment
+
+            // F24 Bag
+
+            // F25 Guides and story
+
+            // F26 Battle
+
+            // F27 Sound
         }
     }
 
