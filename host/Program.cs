@@ -3,7 +3,8 @@
 //   click <path>     OnClick to that object (SendMessage, as NGUI's camera does)
 //   tap <path>       a 3D tap: the next frame's Physics.Raycast hits that object
 //   wait <seconds>   runs frames for that much game time
-//   type, show       (not available yet)      reply (not available yet)
+//   type <path> <text>  types into the UIInput there       show [path]  prints the visible labels and sprites under path
+//   reply (not available yet)
 // After each command it runs frames for 0.1 s of game time. <path> is an object path from a root, e.g. "UI Root/Mail".
 // It ends when the input ends or the game calls Application.Quit.
 using System;
@@ -58,7 +59,17 @@ static class Program
 				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Run(seconds);
 				else Console.WriteLine("note: wait takes seconds");
 				break;
-			case "type": case "show": case "reply":
+			case "type":
+				// the path may hold spaces ("UI Root/..."): the longest leading words that name an object
+				int cut = arg.Length;
+				while (cut > 0 && GameObject.Find(arg.Substring(0, cut)) == null) cut = arg.LastIndexOf(' ', cut - 1);
+				if (cut <= 0) cut = arg.IndexOf(' ') < 0 ? arg.Length : arg.IndexOf(' ');
+				ViewCommands.Type(arg.Substring(0, cut), cut < arg.Length ? arg.Substring(cut + 1) : "");
+				break;
+			case "show":
+				ViewCommands.Show(arg);
+				break;
+			case "reply":
 				Console.WriteLine("note: " + parts[0] + " is not available yet");
 				break;
 			default:
