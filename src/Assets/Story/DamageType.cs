@@ -1,0 +1,6 @@
+//加血还是减血
+public enum DamageType
+{
+	plus,
+	minus,
+}
