@@ -30,6 +30,8 @@ static class Program
 			if (a.StartsWith("--server=")) server = a.Substring("--server=".Length);
 
 		Engine.ResourcesRoot = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
+		// the device folder UpdateSystem loads its asset bundles from: here the views under Resources
+		Engine.BundleFolder = "/mnt/sdcard/selsaren/";
 		Engine.SceneBuilder = BuildScene;
 		GameServer.Host = server;
 		GameServer.LoginHandler = Login;

@@ -47,8 +47,10 @@ namespace UnityEngine
 			return null;
 		}
 
+		// art: the engine's textures, materials, fonts, sounds and clips, and the asset types of outside libraries (e.g. sprite clips)
 		static bool IsArt(Type t) => typeof(Texture).IsAssignableFrom(t) || t == typeof(Material) || t == typeof(Font)
-			|| t == typeof(AudioClip) || t == typeof(AnimationClip);
+			|| t == typeof(AudioClip) || t == typeof(AnimationClip)
+			|| t.Assembly != typeof(Object).Assembly && typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t);
 
 		static Object Placeholder(Type type, string path)
 		{
