@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Sfs2X.Entities.Data;
 
 //战斗管理器（场景物体 BattlerManager，_System.battle）：2D 战斗相机 Camera2D 是它的子物体
 public class BattlerManager : MonoBehaviour
@@ -9,7 +10,20 @@ public class BattlerManager : MonoBehaviour
     public Battler battle;              //战斗播放状态，同一物体上有 WeaponsList
     public BattleReward battleReward;   //本场战斗的结算（战斗返回时填写）
 
-    //回放：关掉结算界面，用本场的攻守双方重新播一遍
+    ISFSArray actions;                  //本场的出手顺序（回放再用）
+
+    //战斗返回（战斗界面已打开）：摆好双方，再按出手顺序播放
+    public IEnumerator StartBattle(ISFSArray _actions)
+    {
+        NetWorld net = _System.netWorld;
+        actions = _actions;
+        battle.isPlayBattle = true;
+        yield return StartCoroutine(actionInfo.InitBattlerInfo(net.attackInfo, net.GetDefendInfo(), net.effectTips));
+        GetComponent<BattleInputManager>().SetInit(true);
+        yield return StartCoroutine(battle.PlayBattle(actions));
+    }
+
+    //回放：关掉结算界面，把双方重新摆好，再播一遍
     public IEnumerator SetPlayBack(Transform rewardUI)
     {
         NetWorld net = _System.netWorld;
@@ -21,8 +35,11 @@ public class BattlerManager : MonoBehaviour
         {
             Destroy(rewardUI.gameObject);
         }
-        actionInfo.AllDeleteObj();
+        actionInfo.ClearScenceRole();
         battle.isPlayBattle = true;
-        yield return StartCoroutine(actionInfo.InitBattlerInfo(net.attackInfo, net.GetDefendInfo(), net.effectTips));
+        yield return null;
+        yield return StartCoroutine(actionInfo.InitBattleRoleInfo(net.attackInfo, net.GetDefendInfo()));
+        GetComponent<BattleInputManager>().SetInit(true);
+        yield return StartCoroutine(battle.PlayBattle(actions));
     }
 }

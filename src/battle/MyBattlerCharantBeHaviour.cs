@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
+using EasyMotion2D;
 
 //战斗角色模型("Role")上的行为：血量、士气、buff、伤害数字、技能特效、点击弹出信息
 public class MyBattlerCharantBeHaviour : MonoBehaviour
@@ -72,7 +74,7 @@ public class MyBattlerCharantBeHaviour : MonoBehaviour
 
 	void PlaySkillEffect(string _name, int _obj, int _change, MyBattlerCharantBeHaviour[] _targets)
 	{
-		if(_name == null || _name == string.Empty)
+		if(_name == null || _name == string.Empty || !SkillEffectLoaded(_name))
 		{
 			return;
 		}
@@ -91,6 +93,24 @@ public class MyBattlerCharantBeHaviour : MonoBehaviour
 				_targets[i].buff.OpenOtherEffects(_name, skillType.other, _change);
 			}
 		}
+	}
+
+	//技能特效已载入(Buff 按名字在同一个表里找)
+	bool SkillEffectLoaded(string _name)
+	{
+		List<SpriteAnimationClip> list = _System.battle.actionInfo.GetSingleBattleSkillEffectList();
+		for(int i = 0; i < list.Count; i++)
+		{
+			if(list[i] == null)
+			{
+				return false;
+			}
+			if(list[i].name == _name)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	void ShowSkillName(string _skillName)
@@ -131,7 +151,8 @@ public class MyBattlerCharantBeHaviour : MonoBehaviour
 			SetBloodBar();
 		}
 		SetFight(_fight);
-		if(buff != null && _buff > 0)
+		Dictionary<int, SpriteAnimationClip> buffList = _System.battle.actionInfo.GetSingleBattleBuffList();
+		if(buff != null && _buff > 0 && buffList.ContainsKey(_buff) && buffList[_buff] != null)
 		{
 			StartCoroutine(buff.AddBuffType(_buff));
 		}

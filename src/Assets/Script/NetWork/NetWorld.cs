@@ -377,6 +377,20 @@ public partial class NetWorld : MonoBehaviour
             // F25 Guides and story
 
             // F26 Battle
+            case "Challenge.challenge":
+            case "Challenge.getFightReplay":
+            case "Dungeons.attackStrongHold":
+            case "Dungeons.attackMaster":
+            case "Dungeons.attackHeroDungeons":
+            case "HeroQuest.challenge":
+            case "LegionBoss.challageLegionBoss":
+            case "WorldBoss.challageWorldBoss":
+            case "LegionWar.getLegionWarFightingData":
+            case "CampTeamWar.getCampTeamWarFightingData":
+            case "Battle.show":
+            case "Battle.getHeader":
+                SetBattleInfo(result);
+                break;
 
             // F27 Sound
         }
@@ -445,6 +459,20 @@ public partial class NetWorld : MonoBehaviour
             // F25 Guides and story
 
             // F26 Battle
+            case "Challenge.challenge":
+            case "Challenge.getFightReplay":
+            case "Dungeons.attackStrongHold":
+            case "Dungeons.attackMaster":
+            case "Dungeons.attackHeroDungeons":
+            case "HeroQuest.challenge":
+            case "LegionBoss.challageLegionBoss":
+            case "WorldBoss.challageWorldBoss":
+            case "LegionWar.getLegionWarFightingData":
+            case "CampTeamWar.getCampTeamWarFightingData":
+            case "Battle.show":
+            case "Battle.getHeader":
+                _System.battle.StartCoroutine(_System.battle.StartBattle(result.GetSFSArray("actions")));
+                break;
 
             // F27 Sound
 
