@@ -46,6 +46,7 @@ public class BattleRewardManager :MonoBehaviour
 
 	public IEnumerator SetBattleRewardInfo()
 	{
+		if(_System.battle.battleReward == null) yield break;
 		yield return SetItemIcon(_System.battle.battleReward.GetCReward().goodsindex);
 
 		if(_System.battle.battleReward != null)

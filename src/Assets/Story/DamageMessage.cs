@@ -24,7 +24,7 @@ public class DamageMessage : MonoBehaviour {
 	public void SetText(string _text,bool _isAtlas,bool isPlay)
 	{
 		isTrue = true;
-		CreateSprite(_text,true,isPlay);
+		CreateSprite(_text,_isAtlas,isPlay);
 		
 	}
 	void CreateSprite(string _name,bool isAtlas,bool isPlay)

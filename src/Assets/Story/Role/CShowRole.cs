@@ -100,7 +100,7 @@ public class CShowRole : MonoBehaviour
 		loadObj.transform.parent = transform;
 		loadObj.transform.localScale = RoleScale;
 		loadObj.transform.localPosition = RolePos;
-		loadObj.name = loadObj.name;
+		loadObj.name = InstanObj.name;
 		SethiddenRoleInfo(loadObj.transform);
 		StartCoroutine(_System.battle.battle.transform.GetComponent<WeaponsList>().SetRoleWeapons(loadObj.transform,_weaponIndex,_path));
 		_System.netWorld.SetLoading(false);
