@@ -23,7 +23,7 @@ public class BattlerManager : MonoBehaviour
         yield return StartCoroutine(battle.PlayBattle(actions));
     }
 
-    //回放：关掉结算界面，把双方重新摆好，再播一遍
+    //回放：关掉结算界面，把双方重新摆好，再播一遍（点的按钮在结算界面上，播放挂在 BattlerManager 上）
     public IEnumerator SetPlayBack(Transform rewardUI)
     {
         NetWorld net = _System.netWorld;
@@ -31,10 +31,16 @@ public class BattlerManager : MonoBehaviour
         {
             yield break;
         }
+        StartCoroutine(PlayBack());
         if (rewardUI != null)
         {
             Destroy(rewardUI.gameObject);
         }
+    }
+
+    IEnumerator PlayBack()
+    {
+        NetWorld net = _System.netWorld;
         actionInfo.ClearScenceRole();
         battle.isPlayBattle = true;
         yield return null;
