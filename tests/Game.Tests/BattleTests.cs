@@ -1,0 +1,51 @@
+using Xunit;
+
+// F26 Battle: a battle reply (here the arena's Challenge.challenge) opens the battle screen, places both sides and plays
+// the rounds back (damage, morale, a tapped role's pop-up) to the result screen; Close skips, Playback replays, OK leaves.
+public class BattleTests
+{
+	const string Login = "click UI Root/Login/LoginUI/fastGame\nwait 1\n" +
+		"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":12,\"curExperience\":40,\"maxExperience\":100," +
+		"\"contryId\":1,\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
+		"\"newbidGuideData\":{\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}}}\nwait 1\n";
+
+	// LiuBei (the player's role, slot 0) and Guan Yu (hero 1, slot 1) against CaoCao (slot 9); two rounds.
+	static string Battle(int result, string reward) =>
+		"reply Challenge.challenge {\"attacker\":{\"type\":1,\"roleInfo\":{\"name\":\"LiuBei\",\"sex\":1,\"type\":1,\"level\":12,\"speed\":120}," +
+		"\"heros\":[{\"id\":0,\"htes\":100,\"maxhies\":100,\"fight\":50,\"quality\":2,\"pos\":0,\"level\":12},{\"id\":1,\"htes\":80,\"maxhies\":80,\"fight\":50,\"quality\":3,\"pos\":1,\"level\":10}]}," +
+		"\"defender\":{\"type\":1,\"roleInfo\":{\"name\":\"CaoCao\",\"sex\":2,\"type\":2,\"level\":11,\"speed\":100},\"heros\":[{\"id\":0,\"htes\":90,\"maxhies\":90,\"fight\":50,\"quality\":2,\"pos\":0,\"level\":11}]}," +
+		"\"actions\":[{\"round\":1,\"pos\":0,\"fight\":75,\"hits\":[{\"pos\":9,\"hurt\":-30,\"fight\":60}]},{\"round\":1,\"pos\":9,\"fight\":75,\"hits\":[{\"pos\":1,\"hurt\":-20}]}," +
+		"{\"round\":2,\"pos\":1,\"skill\":1,\"fight\":0,\"hits\":[{\"pos\":9,\"hurt\":-60}]}],\"result\":" + result + ",\"reward\":" + reward + "}\n";
+
+	[Fact]
+	public void BattleIsPlayedBackToItsResult()
+	{
+		string output = HostRun.Run(Login + Battle(1, "{\"score\":2,\"exp\":20,\"asset\":500,\"goodsindex\":[\"jingyandan\"],\"goodscount\":[2]}") +
+			"wait 1.2\nshow UI Root/BattlerUI\ntap BattlerManager/Enemy/0/Role\nshow UI Root/CombatWindow\n" +
+			"wait 1.5\nshow UI Root/BattlerUI/Battleinfo(Clone)/round\nwait 1.5\nshow UI Root/BattleReward\n" +
+			"click UI Root/BattleReward/Playback\nwait 0.5\nshow UI Root/BattleReward\nwait 3.5\nshow UI Root/BattleReward/result\n");
+		Assert.Contains("UI Root/BattlerUI/Battleinfo(Clone)/Name01: \"LiuBei\"", output);
+		Assert.Contains("UI Root/BattlerUI/Battleinfo(Clone)/Name02: \"CaoCao\"", output);
+		Assert.Contains("UI Root/BattlerUI/Battleinfo(Clone)/round: \"第1回合\"", output);
+		Assert.Contains("UI Root/CombatWindow/t_blood: \"60/90\"", output);
+		Assert.Contains("UI Root/BattlerUI/Battleinfo(Clone)/round: \"第2回合\"", output);
+		Assert.Contains("UI Root/BattleReward/result: [Win]", output);
+		Assert.Contains("UI Root/BattleReward/stars/star2: [icon_star0]", output);
+		Assert.Contains("UI Root/BattleReward/stars/star3: [icon_star1]", output);
+		Assert.Contains("UI Root/BattleReward/des: \"经验+20 银两+500 \"", output);
+		Assert.Contains("UI Root/BattleReward/ItemReward/list/RewardItem(Clone)/Label: \"经验丹x2\"", output);
+		Assert.Contains("no object at UI Root/BattleReward\n", output.Replace("\r", ""));
+		Assert.EndsWith("UI Root/BattleReward/result: [Win]\n", output.Replace("\r", ""));
+		Assert.DoesNotContain("exception:", output);
+	}
+
+	[Fact]
+	public void LostBattleShowsLoseAndCloseSkipsToIt()
+	{
+		string output = HostRun.Run(Login + Battle(0, "{\"score\":0,\"exp\":5}") +
+			"wait 1\nclick UI Root/BattlerUI/Battleinfo(Clone)/Close\nwait 0.5\nshow UI Root/BattleReward\n");
+		Assert.Contains("UI Root/BattleReward/result: [Lose]", output);
+		Assert.Contains("UI Root/BattleReward/stars/star1: [icon_star1]", output);
+		Assert.Contains("UI Root/BattleReward/des: \"经验+5 \"", output);
+	}
+}
