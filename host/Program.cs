@@ -3,6 +3,7 @@
 // from stdin, one a line, until the input ends:
 //   click <path>        OnClick to that object (SendMessage, as NGUI's camera does)
 //   tap <path>          a 3D tap: the next frame's Physics.Raycast hits that object
+//   tap <path> at <x>,<y>  the same, touching that screen point (pixels from the bottom left; else the centre)
 //   type <path> <text>  types into the UIInput at path (then the enter key)
 //   show [path]         prints the active labels and sprite names under path (every root without one)
 //   reply <cmd> <json>  the game-server stand-in answers cmd with these params (an EXTENSION_RESPONSE)
@@ -94,10 +95,20 @@ static class Program
 				if (Find(arg) is GameObject target) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				break;
 			case "tap":
+				// "tap <path> at <x>,<y>": the touch at that screen point (pixels from the bottom left), else the centre
+				Vector2 at = new Vector2(Screen.width / 2, Screen.height / 2);
+				int a = arg.LastIndexOf(" at ");
+				string[] xy = a > 0 ? arg.Substring(a + 4).Split(',') : new string[0];
+				if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+					&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+				{
+					at = new Vector2(x, y);
+					arg = arg.Substring(0, a);
+				}
 				if (Find(arg) is GameObject tapped)
 				{
 					if (tapped.GetComponent<Collider>() == null) Console.WriteLine("note: " + arg + " has no collider, a raycast cannot hit it");
-					Engine.Tap(tapped);
+					Engine.Tap(tapped, at);
 				}
 				break;
 			case "type":

@@ -50,11 +50,12 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	// The mouse rests at the screen centre; a tap from the start (Engine.Tap) presses and releases button 0 in one frame,
+	// The mouse rests at the screen centre; a tap from the start (Engine.Tap) presses and releases button 0 in one frame
+	// at the point it names,
 // a key from the start (Engine.Key) is down and up in one frame. No touches (not a phone here).
 	public static class Input
 	{
-		public static Vector3 mousePosition => new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		public static Vector3 mousePosition => Engine.tapped != null ? new Vector3(Engine.tapAt.x, Engine.tapAt.y, 0) : new Vector3(Screen.width / 2, Screen.height / 2, 0);
 		public static Vector3 acceleration => Vector3.zero;
 		public static int touchCount => 0;
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }

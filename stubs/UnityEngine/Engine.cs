@@ -7,6 +7,7 @@
  *   Engine.Frame(dt)                runs one frame of dt seconds of game time
  *   Engine.Run(seconds)             runs frames of 1/30 s for that much game time
  *   Engine.Tap(go)                  the next frame has a mouse down and up at the screen centre and Physics.Raycast hits go
+ *   Engine.Tap(go, at)              the same, with the mouse at that screen point (pixels from the bottom left)
  *   Engine.Key(key)                 the next frame has that key pressed and released (e.g. KeyCode.Escape, the back button)
  *   Engine.QuitRequested            true once the game called Application.Quit
  * A frame: FixedUpdate, Start (for scripts that have not started), Update, Invoke, coroutines, LateUpdate,
@@ -32,6 +33,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 		static GameObject tapNext;
 		internal static GameObject tapped;
+		static Vector2 tapAtNext;
+		internal static Vector2 tapAt;
 		static KeyCode keyNext;
 		internal static KeyCode key;
 		internal static string levelToLoad;
@@ -48,7 +51,8 @@ namespace UnityEngine
 			return roots.ToArray();
 		}
 
-		public static void Tap(GameObject go) { tapNext = go; }
+		public static void Tap(GameObject go) { Tap(go, new Vector2(Screen.width / 2, Screen.height / 2)); }
+		public static void Tap(GameObject go, Vector2 at) { tapNext = go; tapAtNext = at; }
 		public static void Key(KeyCode k) { keyNext = k; }
 
 		public static void Run(float seconds)
@@ -59,7 +63,7 @@ namespace UnityEngine
 		public static void Frame(float dt)
 		{
 			Time.deltaTime = dt; Time.time += dt; Time.frameCount++;
-			tapped = tapNext; tapNext = null;
+			tapped = tapNext; tapNext = null; tapAt = tapAtNext;
 			key = keyNext; keyNext = KeyCode.None;
 			Each("FixedUpdate");
 			Resume(2);
