@@ -9,7 +9,8 @@ public static class ViewCommands
 {
 	// Prints, in hierarchy order, each enabled and visible widget on the active objects under path
 	// (every root when path is empty): `a/b/c: "text"` for a label, `a/b/c: [sprite]` for a sprite,
-	// `a/b/c: <texture>` for a texture. Returns the printed lines.
+	// `a/b/c: <texture>` for a texture, `a/b/c: (mesh)` for a 3D mesh, `a/b/c: camera at (x, y, z) facing (x, y, z)`
+	// for a camera (position and Euler angles). Returns the printed lines.
 	public static string Show(string path)
 	{
 		StringBuilder sb = new StringBuilder();
@@ -75,6 +76,11 @@ public static class ViewCommands
 			else if (w is UITexture && ((UITexture)w).mainTexture != null)
 				sb.AppendLine(path + ": <" + ((UITexture)w).mainTexture.name + ">");
 		}
+		// the 3D scene: an enabled mesh shows, an enabled camera shows the scene from where it stands
+		foreach (Renderer r in t.GetComponents<Renderer>())
+			if (r.enabled) sb.AppendLine(path + ": (mesh)");
+		Camera cam = t.GetComponent<Camera>();
+		if (cam != null && cam.enabled) sb.AppendLine(path + ": camera at " + t.position + " facing " + t.eulerAngles);
 		for (int i = 0; i < t.childCount; i++)
 		{
 			Transform c = t.GetChild(i);
