@@ -399,6 +399,23 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F3 City
+            case "LuckyTree.getLuckyTreeInfo":
+                _System.scence.Resoure.SetGetLuckyTreeInfo(result);
+                break;
+            case "LuckyTree.getDropDownReward":
+                _System.scence.Resoure.SetGetDropDownReward(result);
+                break;
+            case "LuckyTree.oneKeyPickUp":
+                //一键拾取：服务器每拾取一个道具返回一次（toolIndexName, count），场景里去掉这个道具
+                _System.scence.Resoure.SeverDeliveryNoticePick(result);
+                break;
+            case "WorldBoss.getWorldBossDeadRewardInfo":
+                //Boss 被击败：Boss 倒下，30 秒后掉落奖励
+                if (ui.worldBoss != null)
+                {
+                    ui.worldBoss.SetgetWorldBossDeadRewardInfo(result);
+                }
+                break;
 
             // F4 Mail
 
@@ -413,6 +430,18 @@ public partial class NetWorld : MonoBehaviour
             // F9 World boss
 
             // F10 Lucky tree
+            case "LuckyTree.getLuckyTreeMainInfo":
+                ui.lucktree.SetOneselfLuckTree(result);
+                break;
+            case "LuckyTree.getLuckyTreeMainInfoOther":
+                ui.lucktree.SetotherLuckTree(result);
+                break;
+            case "LuckyTree.waterTree":
+                ui.lucktree.SetwaterTree(result);
+                break;
+            case "LuckyTree.getRuyiguo":
+                ui.lucktree.SetgetRuyiguo(result);
+                break;
 
             // F11 Palace
 
