@@ -401,9 +401,9 @@ public class LuckyTreeManager : MonoBehaviour
 			{
 				LuckyFruit.spriteName = "LuckyFruit_1";
 				warmming2.enabled = false;
+				transform.FindChild("xingynuguo").GetComponent<UISprite>().color = new Color(1f,1f,1f,1f);
 			}
 			xingyunguo.enabled = true;
-			transform.FindChild("xingynuguo").GetComponent<UISprite>().color = new Color(1f,1f,1f,1f);
 			LuckyFruit.GetComponent<BoxCollider>().enabled = true;
 			luckyfruit_haveNum.enabled = true;
 			luckyfruit_haveNum.text = "x" + oneselfLuckTree.ruyiguoCount.ToString();

@@ -117,7 +117,7 @@ public class LuckyTreeScence : MonoBehaviour
         for (int i = 0; isShieldingRangePos(rang.x, rang.z, seed) && i < 3; i++)
         {
             var r = new System.Random();
-            var RTD = r.Next(0, 2);
+            var RTD = r.Next(0, 3);
             if (RTD == 1)
             {
                 rang.x = RangPosX.x;

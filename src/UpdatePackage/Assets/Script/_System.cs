@@ -290,7 +290,7 @@ public class _System : MonoBehaviour {
 		int time = LuckyTreeTimer > 60 ? 60 : LuckyTreeTimer;
 		yield return new WaitForSeconds ( time );
 		LuckyTreeTimer = LuckyTreeTimer - time;
-		StartCoroutine (ScenceLuckyTreeTimer());
+		StartCoroutine ("ScenceLuckyTreeTimer");
 	}
 
 

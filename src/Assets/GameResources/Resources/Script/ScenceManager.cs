@@ -230,6 +230,7 @@ public class ScenceManager : MonoBehaviour
                 isTheResources = true;
                 ClickBuildingEffect();
                 yield return new WaitForSeconds(0.5f);
+                isTheResources = false;
             }
 
             switch (hit.transform.name)
