@@ -22,6 +22,16 @@ public class CityTests
 	}
 
 	[Fact]
+	public void NewPlayersCityHasOnlyTheOpenedBuildings()
+	{
+		string output = HostRun.Run(Login().Replace("\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}",
+			"\"isNewbie\":true,\"newbieGuideType\":0,\"openBuilding\":{\"hero\":[]}") + "show Scence/Building/blacksmith\nshow Scence/Effect\n");
+		Assert.Contains("no object at Scence/Building/blacksmith", output);
+		Assert.Contains("Scence/Effect/hero_fire0: (mesh)", output);
+		Assert.DoesNotContain("Scence/Effect/blacksmith_smoke", output);
+	}
+
+	[Fact]
 	public void TapsInTheHudCornerAreIgnored()
 	{
 		string output = HostRun.Run(Login() + "tap Scence/Building/hero/DJT at 100,50\nwait 1\n");
