@@ -1,4 +1,4 @@
-// Stand-in for Application, Time, Screen, Input, Physics, PlayerPrefs (in memory), Debug (prints), Caching,
+// Stand-in for Application, Time, Screen, Input, Physics, PlayerPrefs (in memory, or a file the start names), Debug (prints), Caching,
 // AsyncOperation and the script attributes.
 using System;
 using System.Collections.Generic;
@@ -87,6 +87,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
+		static string file;   // the device's copy (Engine.PlayerPrefsFile): read when set, written by Save and at quit
 		static T Get<T>(string key, T def) => prefs.TryGetValue(key, out object v) && v is T t ? t : def;
 		public static int GetInt(string key) => Get(key, 0);
 		public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
@@ -100,7 +101,26 @@ namespace UnityEngine
 		public static bool HasKey(string key) => prefs.ContainsKey(key);
 		public static void DeleteKey(string key) => prefs.Remove(key);
 		public static void DeleteAll() => prefs.Clear();
-		public static void Save() { }
+		public static void Save()
+		{
+			if (file == null) return;
+			var o = new System.Text.Json.Nodes.JsonObject();
+			foreach (var p in prefs)
+				o[p.Key] = p.Value is int i ? new System.Text.Json.Nodes.JsonArray("i", i)
+					: p.Value is float f ? new System.Text.Json.Nodes.JsonArray("f", f) : new System.Text.Json.Nodes.JsonArray("s", (string)p.Value);
+			System.IO.File.WriteAllText(file, o.ToJsonString());
+		}
+
+		internal static void Open(string path)
+		{
+			file = path;
+			if (path == null || !System.IO.File.Exists(path)) return;
+			foreach (var p in System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(path)).AsObject())
+			{
+				string type = (string)p.Value[0];
+				prefs[p.Key] = type == "i" ? (int)p.Value[1] : type == "f" ? (float)p.Value[1] : (object)(string)p.Value[1];
+			}
+		}
 	}
 
 	public static class Debug

@@ -9,6 +9,7 @@
  *   Engine.Tap(go)                  the next frame has a mouse down and up at the screen centre and Physics.Raycast hits go
  *   Engine.Key(key)                 the next frame has that key pressed and released (e.g. KeyCode.Escape, the back button)
  *   Engine.QuitRequested            true once the game called Application.Quit
+ *   Engine.PlayerPrefsFile = path   the device keeps PlayerPrefs in this file: read now, written by Save and at quit
  * A frame: FixedUpdate, Start (for scripts that have not started), Update, Invoke, coroutines, LateUpdate,
  * end-of-frame coroutines, then Destroy and a pending level load. Exceptions in game code are printed and the frame goes on.
  */
@@ -25,6 +26,7 @@ namespace UnityEngine
 		public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static Action<string> SceneBuilder;
 		public static bool QuitRequested => Application.quitting;
+		public static string PlayerPrefsFile { set { PlayerPrefs.Open(value); } }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -84,7 +86,7 @@ namespace UnityEngine
 			Resume(1);
 			foreach (var d in doomed.ToArray()) if (d.Value <= Time.time) { doomed.Remove(d); Kill(d.Key); }
 			if (levelToLoad != null) LoadLevelNow();
-			if (Application.quitting && !quitSent) { quitSent = true; Each("OnApplicationQuit"); }
+			if (Application.quitting && !quitSent) { quitSent = true; Each("OnApplicationQuit"); PlayerPrefs.Save(); }
 			tapped = null; key = KeyCode.None;
 		}
 
