@@ -23,6 +23,9 @@ namespace SignIn
 		public static int ServerCondition = 1;
 		public static string ServerDescription = string.Empty;
 		public static string Zone = "Selsaren";
+		// the game server's address in the list; false: the list is empty (no server open to this client)
+		public static string ServerIp = "127.0.0.1";
+		public static bool ServerListed = true;
 		// null: every client version is current; otherwise another version is told to update (errorCode 2)
 		public static string CurrentVersion = null;
 
@@ -243,13 +246,13 @@ namespace SignIn
 			JsonObject server = new JsonObject();
 			server["serverId"] = 1;
 			server["serverName"] = "本机服务器";
-			server["serverIp"] = "127.0.0.1";
+			server["serverIp"] = ServerIp;
 			server["serverPort"] = gamePort;
 			server["condition"] = ServerCondition;
 			server["isNew"] = 1;
 			server["description"] = ServerDescription;
 			server["zoneName"] = Zone;
-			r["serverList"] = new JsonArray(server);
+			r["serverList"] = ServerListed ? new JsonArray(server) : new JsonArray();
 			return r;
 		}
 
