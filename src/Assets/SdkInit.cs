@@ -207,7 +207,7 @@ public class SdkInit : MonoBehaviour {
             case LoginStatus.VersionCheck:
                 {
                     SetTips(string.Empty);
-                    ShowNextBackground();
+                    if (!ShowNextBackground()) StartCoroutine(ShowBgFlash());   //没有闪屏图（selsaren）也要等版本校验
                     break;
                 }
             case LoginStatus.SdkLogin:
@@ -713,6 +713,7 @@ public class SdkInit : MonoBehaviour {
 
     public static void CallAndroidSdkObjFun(string methodName, params object[] args)
     {
+        if (Application.platform != RuntimePlatform.Android) return;   //渠道 SDK 只在安卓手机上
         g_sdkObject.Call(methodName, args);
     }
 

@@ -114,7 +114,7 @@ public class UpdateHandle : MonoBehaviour {
 	IEnumerator ShowTips() {
 		WarmmingInfo[] wm = _warmming;
 		int count = wm.Length;
-		int index = UnityEngine.Random.Range(0,count -1);
+		int index = UnityEngine.Random.Range(0,count);
 		m_spriteTips.enabled = true;
         m_labelTips.text = "[228B22]" + wm[index].tex;
 		yield return new WaitForSeconds(m_tipsIntervalTime);
@@ -174,13 +174,17 @@ public class UpdateHandle : MonoBehaviour {
 						updateInfo.www = null;
 
 						if(m_status != UpdateStatus.secondupdate) {
+							m_firstDownList.RemoveAt(0);
 							m_secondDownList.Add(m_curLoadPos);
-						}
-						UpdateNext();
+							UpdateNext();
+						} else m_status = UpdateStatus.end;						// 第二次下载超时 终止
 					}
 				} else {														// 下载出错 稍后再下
-					m_secondDownList.Add(m_curLoadPos);
-					UpdateNext();
+					if(m_status != UpdateStatus.secondupdate) {
+						m_firstDownList.RemoveAt(0);
+						m_secondDownList.Add(m_curLoadPos);
+						UpdateNext();
+					} else m_status = UpdateStatus.end;							// 第二次还出错 终止
 				}
 			}
 		}

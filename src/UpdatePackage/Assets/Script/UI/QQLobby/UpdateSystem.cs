@@ -38,6 +38,8 @@ public class UpdateSystem : MonoBehaviour {
 		return null;
 	}
 
+	public static string g_localPath = "/mnt/sdcard/selsaren/";	//本地存放更新包的目录（手机的 sd 卡）
+
 	public static string GetRemotePath(string path) {
 		return SdkInit.g_updateServer + "/" + path.TrimStart(new char[]{'/'});
 	}
@@ -55,13 +57,13 @@ public class UpdateSystem : MonoBehaviour {
 		fileName = fileName.Replace(' ', '_');
 
 		string result = string.Empty;
-		result = "file:///mnt/sdcard/selsaren/" + dir + fileName + ".unity3d";
+		result = "file://" + g_localPath + dir + fileName + ".unity3d";
 		return result;
 	}
 
 	public static string GetFileSystemPath(string path) {
 		string result = string.Empty;
-		result = "/mnt/sdcard/selsaren/" + path;
+		result = g_localPath + path;
 		return result;
 	}
 
