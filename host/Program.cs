@@ -1,18 +1,30 @@
 // The start: does Unity's part. It builds the root objects of each scene the engine asks for (Scenes/<name>.scene,
-// in the view format), points the game server's address at this machine, runs frames, and reads typed commands
-// from stdin, one a line, until the input ends:
+// in the view format), from the opening ("Loading") as a player's copy starts, points the servers' addresses at this
+// machine, runs frames, and reads typed commands from stdin, one a line, until the input ends:
 //   click <path>        OnClick to that object (SendMessage, as NGUI's camera does)
 //   tap <path>          a 3D tap: the next frame's Physics.Raycast hits that object
 //   type <path> <text>  types into the UIInput at path (then the enter key)
+//   choose <path> <item> picks an item of the UIPopupList at path (its drop-down)
+//   key <name>          presses a key for one frame (Escape: the phone's back key)
 //   show [path]         prints the active labels and sprite names under path (every root without one)
 //   reply <cmd> <json>  the game-server stand-in answers cmd with these params (an EXTENSION_RESPONSE)
+//   drop                the game server drops the connection
 //   wait <seconds>      runs frames for that much game time
 // After each command it runs frames for 0.1 s of game time. <path> is an object path from a root, e.g. "UI Root/Mail".
 // Each request the game-server stand-in gets prints as "request: <cmd> <json>".
-// Setting: --server=<address> is the game server's address (default 127.0.0.1); the game's own address is never used.
+// Settings (the game's own addresses are never used):
+//   --server=<address>     the game server's address (default 127.0.0.1), as the sign-in service lists it
+//   --account=<name>:<pw>  an account the sign-in service has, whose player has a role on the game server (repeatable)
+//   --version=<v>          the client version the sign-in service calls current (default: any; the client is "3")
+//   --maintenance=<text>   the server is listed as under maintenance, with this text
+//   --no-server            the sign-in service lists no server
+//   --update=<dir>         the update server's folder (default Update/ beside the start), read through file://
+//   --storage=<dir>        the phone's storage (update files, PlayerPrefs), kept between runs; default: a fresh
+//                          folder for this run only, as a new install
 // The sign-in stand-in listens on 127.0.0.1 (a free port) and SdkInit's addresses point at it.
 // It ends when the input ends or the game calls Application.Quit.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
@@ -23,27 +35,57 @@ using UnityEngine;
 
 static class Program
 {
+	// the game server's roles: accounts whose player has created a role (a new account has none until User.createUserRole)
+	static readonly Dictionary<string, int> roles = new Dictionary<string, int>();
+	static string signedIn;
+
 	static int Main(string[] args)
 	{
-		string server = "127.0.0.1";
+		string server = "127.0.0.1", storage = null, update = System.IO.Path.Combine(AppContext.BaseDirectory, "Update");
 		foreach (string a in args)
-			if (a.StartsWith("--server=")) server = a.Substring("--server=".Length);
+		{
+			string v = a.Contains('=') ? a.Substring(a.IndexOf('=') + 1) : "";
+			if (a.StartsWith("--server=")) server = v;
+			else if (a.StartsWith("--storage=")) storage = System.IO.Path.GetFullPath(v);
+			else if (a.StartsWith("--update=")) update = System.IO.Path.GetFullPath(v);
+			else if (a.StartsWith("--version=")) SignInServer.CurrentVersion = v;
+			else if (a.StartsWith("--maintenance=")) { SignInServer.ServerCondition = 0; SignInServer.ServerDescription = v; }
+			else if (a == "--no-server") SignInServer.ServerListed = false;
+			else if (!a.StartsWith("--account=")) Console.WriteLine("note: unknown setting " + a);
+		}
+		bool fresh = storage == null;
+		if (fresh) storage = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "selsaren-" + Environment.ProcessId);
+		Directory.CreateDirectory(storage);
+		Engine.PlayerPrefsFile = System.IO.Path.Combine(storage, "PlayerPrefs.json");
 
 		Engine.ResourcesRoot = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
 		Engine.SceneBuilder = BuildScene;
 		GameServer.Host = server;
 		GameServer.LoginHandler = Login;
-		// the sign-in stand-in on this machine, and SdkInit's addresses pointed at it
-		string signIn = SignInServer.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "News"), GameServer.Port) + SignInServer.ServicePath;
+		GameServer.RequestReceived += r =>
+		{
+			Console.WriteLine("request: " + r);
+			if (r.Cmd == "User.createUserRole" && signedIn != null && !roles.ContainsKey(signedIn)) roles[signedIn] = roles.Count + 1;
+		};
+		// the sign-in stand-in on this machine, and SdkInit's addresses pointed at it; the update server is a folder
+		SignInServer.ServerIp = server;
+		string signIn = SignInServer.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "News"), GameServer.Port, 0, update) + SignInServer.ServicePath;
+		foreach (string a in args)
+			if (a.StartsWith("--account=") && a.IndexOf(':') > 0)
+			{
+				string[] account = a.Substring("--account=".Length).Split(new[] { ':' }, 2);
+				SignInServer.Register(account[0], account[1]);
+				roles[account[0]] = roles.Count + 1;
+			}
 		SetStatic("SdkInit", "g_verificationServer", signIn + "GetGameVersion");
 		SetStatic("SdkInit", "g_VerifyServer", signIn + "clientLogin");
 		SetStatic("SdkInit", "g_noticeServer", signIn + "GetGameNews");
-		SetStatic("SdkInit", "g_updateServer", SignInServer.BaseAddress + "update");
-		GameServer.RequestReceived += r => Console.WriteLine("request: " + r);
+		SetStatic("SdkInit", "g_updateServer", "file://" + update);
+		SetStatic("UpdateSystem", "g_localPath", storage + "/");
 		SetStatic("LoginServer", "serverIp", server);
 		SetStatic("LoginServer", "serverPort", GameServer.Port);
 
-		Application.LoadLevel("Game");
+		Application.LoadLevel("Loading");
 		Engine.Run(0.1f);
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
@@ -55,6 +97,7 @@ static class Program
 		}
 		if (!Engine.QuitRequested) { Application.Quit(); Engine.Frame(1f / 30); }
 		SignInServer.Stop();
+		if (fresh) Directory.Delete(storage, true);
 		return 0;
 	}
 
@@ -65,14 +108,15 @@ static class Program
 		Engine.Build(File.ReadAllText(file), "scene " + name);
 	}
 
-	// The game server's check of a LoginRequest: the sign-in stand-in's accounts (a quick game makes a guest).
-	// The game server's role store is not served: every account signed in has role 1 (LOGIN data "userRoleId").
+	// The game server's check of a LoginRequest: the sign-in stand-in's accounts (a quick game makes a guest); the LOGIN
+	// data's "userRoleId" is the account's role, 0 for an account that has not created one yet.
 	static GameServer.LoginResult Login(string user, string password, string zone, ISFSObject param)
 	{
 		if (param.GetBool("isQuickGame") && string.IsNullOrEmpty(user)) user = SignInServer.NewQuickAccount(out password);
 		if (!SignInServer.CheckLogin(user, password, out string error)) return GameServer.LoginResult.Error(error);
+		signedIn = user;
 		ISFSObject data = new SFSObject();
-		data.PutInt("userRoleId", 1);
+		data.PutInt("userRoleId", roles.TryGetValue(user, out int role) ? role : 0);
 		return GameServer.LoginResult.Ok(data);
 	}
 
@@ -103,6 +147,16 @@ static class Program
 			case "type":
 				Type(arg);
 				break;
+			case "choose":
+				Choose(arg);
+				break;
+			case "key":
+				if (Enum.TryParse(arg, true, out KeyCode key)) Engine.Key(key);
+				else Console.WriteLine("note: no key " + arg);
+				break;
+			case "drop":
+				GameServer.LoseConnection("unknown");
+				break;
 			case "show":
 				ViewCommands.Show(arg);
 				break;
@@ -132,6 +186,22 @@ static class Program
 			if (go != null && go.GetComponent<UIInput>() != null) { ViewCommands.Type(arg.Substring(0, i), arg.Substring(i + 1)); return; }
 		}
 		Console.WriteLine("note: type takes the path of an input and the text");
+	}
+
+	// "choose <path> <item>": as Type, the path is the shortest leading part that names a UIPopupList.
+	static void Choose(string arg)
+	{
+		for (int i = arg.IndexOf(' '); i > 0; i = arg.IndexOf(' ', i + 1))
+		{
+			GameObject go = GameObject.Find(arg.Substring(0, i));
+			UIPopupList list = go != null ? go.GetComponent<UIPopupList>() : null;
+			if (list == null) continue;
+			string item = arg.Substring(i + 1);
+			if (list.items.Contains(item)) list.selection = item;
+			else Console.WriteLine("note: " + arg.Substring(0, i) + " has no item " + item);
+			return;
+		}
+		Console.WriteLine("note: choose takes the path of a popup list and an item");
 	}
 
 	static GameObject Find(string path)

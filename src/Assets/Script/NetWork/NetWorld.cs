@@ -120,6 +120,11 @@ public partial class NetWorld : MonoBehaviour
         ISFSObject data = evt.Params.ContainsKey("data") ? (ISFSObject)evt.Params["data"] : new SFSObject();
         bool haveRole = data.GetInt("userRoleId") > 0;
         LoginServer login = GetLoginServer();
+        Transform chooseServer = UISystemManager.uiManager.transform.FindChild("ChooseServer");
+        if (chooseServer != null)
+        {
+            Destroy(chooseServer.gameObject);   //选好服、登录上了：关掉选服界面
+        }
         if (login != null)
         {
             login.OnLogin(haveRole);
@@ -389,6 +394,15 @@ public partial class NetWorld : MonoBehaviour
         switch (cmd)
         {
             // F1 Login
+            case "User.createUserRole":
+                //角色建好了：和登录时有角色一样，进主城（要主数据）
+                _System.loadRes.LoadMain();
+                StartCoroutine(_System.loadRes.LoadScencManager());
+                break;
+            case "User.setUserRoleContry":
+                //选好国家（新手引导 GuideDES）：重新要主数据，带上国家，接着强引导
+                SendQuestionScenceInfo("User.mainData", false);
+                break;
 
             // F2 Main
             case "User.mainData":

@@ -28,7 +28,7 @@ public class _System : MonoBehaviour {
 	{
 		get
 		{
-			if(object.ReferenceEquals(s_instance, null))
+			if(s_instance == null)
 			{
 				GameObject obj = GameObject.Find("_System");
 				s_instance = obj.GetComponent<_System>();
