@@ -7,9 +7,7 @@ public class MainDataTests
 	[Fact]
 	public void MainDataReplyReachesGameDateAndTheMainScreen()
 	{
-		string output = HostRun.Run(
-			"click UI Root/Login/LoginUI/fastGame\n" +
-			"wait 1\n" +
+		string output = HostRun.InGame(
 			"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":12,\"gold\":1234,\"assets\":2500000," +
 			"\"reputation\":30,\"jianghun\":5,\"curExperience\":40,\"maxExperience\":100,\"contryId\":1,\"avataId\":\"1\"," +
 			"\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
