@@ -54,8 +54,7 @@ static class Program
 			else if (!a.StartsWith("--account=")) Console.WriteLine("note: unknown setting " + a);
 		}
 		bool fresh = storage == null;
-		if (fresh) storage = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "selsaren-" + Environment.ProcessId);
-		Directory.CreateDirectory(storage);
+		storage = fresh ? Directory.CreateTempSubdirectory("selsaren-").FullName : Directory.CreateDirectory(storage).FullName;
 		Engine.PlayerPrefsFile = System.IO.Path.Combine(storage, "PlayerPrefs.json");
 
 		Engine.ResourcesRoot = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");

@@ -48,7 +48,7 @@ public class LoginTests
 	public void OutdatedClientIsSentToTheDownload()
 	{
 		string output = HostRun.Run("wait 2\nshow UI Root/TipOne(Clone)\nclick UI Root/TipOne(Clone)/GameObject/OK\nwait 1\nshow\n", "--version=4");
-		Assert.Contains("GameObject/Des: \"发现新版本，请下载更新\"", output);
+		Assert.Contains("GameObject/Des: \"当前版本过低，请下载最新版本\"", output);
 		Assert.Contains("open url: http://127.0.0.1:", output);
 		Assert.DoesNotContain("> show\n", output);
 	}
