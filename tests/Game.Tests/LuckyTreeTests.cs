@@ -9,7 +9,7 @@ public class LuckyTreeTests
 		"\"ruyiguoCount\":1,\"ruyiguo\":[{\"count\":2,\"toolName\":\"精铁\",\"toolIndexName\":\"jingtie\"}],\"waterRecord\":[\"关羽给你浇了水\"]," +
 		"\"friendList\":[{},{\"country\":2,\"level\":20,\"name\":\"CaoCao\",\"userId\":12,\"userRoleId\":3,\"waterAble\":true,\"avataId\":\"2\",\"pickAble\":false}]}";
 
-	static string Open(int waterTime) => CityTests.Login() + "tap Scence/Building/luckyTree/LuckyTreeUI\nwait 1\n" +
+	static string Open(int waterTime) => CityTests.MainData() + "tap Scence/Building/luckyTree/LuckyTreeUI\nwait 1\n" +
 		"reply LuckyTree.getLuckyTreeMainInfo " + OwnTree(waterTime) + "\nwait 1\n";
 
 	const string Water = "click UI Root/LuckyTreeUI/Ground\nreply LuckyTree.waterTree ";
@@ -17,7 +17,7 @@ public class LuckyTreeTests
 	[Fact]
 	public void OwnTreeIsWateredAndItsFruitPicked()
 	{
-		string output = HostRun.Run(Open(2) + "show UI Root/LuckyTreeUI\n" +
+		string output = HostRun.InGame(Open(2) + "show UI Root/LuckyTreeUI\n" +
 			Water + "{\"waterResult\":true,\"waterUserId\":0,\"level\":3,\"experience\":60}\nwait 1\nshow UI Root/LuckyTreeUI\n" +
 			"click UI Root/LuckyTreeUI/wenzi_jintianjiaoshui\nclick UI Root/LuckyTreeUI/LuckyFruit\nwait 1\nshow UI Root/LuckyTreeUI\n" +
 			"click UI Root/LuckyTreeUI/LuckyTreeReward/btn\nwait 1\n" +
@@ -39,7 +39,7 @@ public class LuckyTreeTests
 	[Fact]
 	public void NoWaterLeftDisablesTheGourd()
 	{
-		string output = HostRun.Run(Open(1) + "show UI Root/LuckyTreeUI/Ground\n" +
+		string output = HostRun.InGame(Open(1) + "show UI Root/LuckyTreeUI/Ground\n" +
 			Water + "{\"waterResult\":true,\"waterUserId\":0,\"level\":3,\"experience\":60}\nwait 1\nshow UI Root/LuckyTreeUI/Ground\n");
 		Assert.Contains("UI Root/LuckyTreeUI/Ground: [Gourd_0]", output);
 		Assert.Contains("UI Root/LuckyTreeUI/Ground: [Gourd_1]\nUI Root/LuckyTreeUI/Ground/num: \"x0\"", output);
@@ -48,7 +48,7 @@ public class LuckyTreeTests
 	[Fact]
 	public void FalseWaterResultChangesNothing()
 	{
-		string output = HostRun.Run(Open(2) + Water + "{\"waterResult\":false,\"waterUserId\":0,\"level\":3,\"experience\":60}\nwait 1\n" +
+		string output = HostRun.InGame(Open(2) + Water + "{\"waterResult\":false,\"waterUserId\":0,\"level\":3,\"experience\":60}\nwait 1\n" +
 			"show UI Root/LuckyTreeUI\n");
 		Assert.Contains("request: LuckyTree.waterTree {}", output);
 		Assert.Contains("UI Root/LuckyTreeUI/experience: \"40/100\"", output);
@@ -59,7 +59,7 @@ public class LuckyTreeTests
 	[Fact]
 	public void FriendsTreeIsWatered()
 	{
-		string output = HostRun.Run(Open(2) + "click UI Root/LuckyTreeUI/friendList/12\nwait 1\n" +
+		string output = HostRun.InGame(Open(2) + "click UI Root/LuckyTreeUI/friendList/12\nwait 1\n" +
 			"reply LuckyTree.getLuckyTreeMainInfoOther {\"waterReward\":300,\"waterTime\":1,\"experience\":10,\"maxExperience\":200,\"level\":5," +
 			"\"roleName\":\"CaoCao\",\"waterTimeOther\":1,\"waterTimeOtherMax\":5,\"UserId\":12,\"friendList\":[{},{\"country\":2,\"level\":20," +
 			"\"name\":\"CaoCao\",\"userId\":12,\"userRoleId\":3,\"waterAble\":true,\"avataId\":\"2\",\"pickAble\":false}]}\nwait 1\n" +
