@@ -120,6 +120,11 @@ public partial class NetWorld : MonoBehaviour
         ISFSObject data = evt.Params.ContainsKey("data") ? (ISFSObject)evt.Params["data"] : new SFSObject();
         bool haveRole = data.GetInt("userRoleId") > 0;
         LoginServer login = GetLoginServer();
+        Transform chooseServer = UISystemManager.uiManager.transform.FindChild("ChooseServer");
+        if (chooseServer != null)
+        {
+            Destroy(chooseServer.gameObject);   //选好服、登录上了：关掉选服界面
+        }
         if (login != null)
         {
             login.OnLogin(haveRole);
@@ -403,6 +408,15 @@ public partial class NetWorld : MonoBehaviour
         switch (cmd)
         {
             // F1 Login
+            case "User.createUserRole":
+                //角色建好了：和登录时有角色一样，进主城（要主数据）
+                _System.loadRes.LoadMain();
+                StartCoroutine(_System.loadRes.LoadScencManager());
+                break;
+            case "User.setUserRoleContry":
+                //选好国家（新手引导 GuideDES）：重新要主数据，带上国家，接着强引导
+                SendQuestionScenceInfo("User.mainData", false);
+                break;
 
             // F2 Main
             case "User.mainData":
@@ -413,6 +427,23 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F3 City
+            case "LuckyTree.getLuckyTreeInfo":
+                _System.scence.Resoure.SetGetLuckyTreeInfo(result);
+                break;
+            case "LuckyTree.getDropDownReward":
+                _System.scence.Resoure.SetGetDropDownReward(result);
+                break;
+            case "LuckyTree.oneKeyPickUp":
+                //一键拾取：服务器每拾取一个道具返回一次（toolIndexName, count），场景里去掉这个道具
+                _System.scence.Resoure.SeverDeliveryNoticePick(result);
+                break;
+            case "WorldBoss.getWorldBossDeadRewardInfo":
+                //Boss 被击败：Boss 倒下，30 秒后掉落奖励
+                if (ui.worldBoss != null)
+                {
+                    ui.worldBoss.SetgetWorldBossDeadRewardInfo(result);
+                }
+                break;
 
             // F4 Mail
 
@@ -427,6 +458,18 @@ public partial class NetWorld : MonoBehaviour
             // F9 World boss
 
             // F10 Lucky tree
+            case "LuckyTree.getLuckyTreeMainInfo":
+                ui.lucktree.SetOneselfLuckTree(result);
+                break;
+            case "LuckyTree.getLuckyTreeMainInfoOther":
+                ui.lucktree.SetotherLuckTree(result);
+                break;
+            case "LuckyTree.waterTree":
+                ui.lucktree.SetwaterTree(result);
+                break;
+            case "LuckyTree.getRuyiguo":
+                ui.lucktree.SetgetRuyiguo(result);
+                break;
 
             // F11 Palace
 

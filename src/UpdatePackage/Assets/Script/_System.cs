@@ -28,7 +28,7 @@ public class _System : MonoBehaviour {
 	{
 		get
 		{
-			if(object.ReferenceEquals(s_instance, null))
+			if(s_instance == null)
 			{
 				GameObject obj = GameObject.Find("_System");
 				s_instance = obj.GetComponent<_System>();
@@ -290,7 +290,7 @@ public class _System : MonoBehaviour {
 		int time = LuckyTreeTimer > 60 ? 60 : LuckyTreeTimer;
 		yield return new WaitForSeconds ( time );
 		LuckyTreeTimer = LuckyTreeTimer - time;
-		StartCoroutine (ScenceLuckyTreeTimer());
+		StartCoroutine ("ScenceLuckyTreeTimer");
 	}
 
 
