@@ -59,8 +59,6 @@ static class Program
 		Engine.PlayerPrefsFile = System.IO.Path.Combine(storage, "PlayerPrefs.json");
 
 		Engine.ResourcesRoot = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
-		// the device folder UpdateSystem loads its asset bundles from: here the views under Resources
-		Engine.BundleFolder = "/mnt/sdcard/selsaren/";
 		Engine.SceneBuilder = BuildScene;
 		GameServer.Host = server;
 		GameServer.LoginHandler = Login;

@@ -1,7 +1,5 @@
 /* Engine: the driver of the engine stand-in, used by the start (host/); not a Unity name.
  *   Engine.ResourcesRoot = dir      folder that Resources.Load reads: <dir>/<path>.prefab (views), .txt/.csv/.bytes/.json
- *   Engine.BundleFolder = dir       the device folder the game loads asset bundles from (file://<dir><path>.unity3d);
- *                                   such a bundle is the view <path> under ResourcesRoot
  *   Engine.SceneBuilder = name=>..  builds the named scene; Application.LoadLevel calls it at the end of the frame,
  *                                   after destroying the scene objects not kept by DontDestroyOnLoad
  *   Engine.Build(text[, source])    builds the objects of a view text (several roots allowed) straight into the scene,
@@ -27,7 +25,6 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
-		public static string BundleFolder;
 		public static Action<string> SceneBuilder;
 		public static bool QuitRequested => Application.quitting;
 		public static string PlayerPrefsFile { set { PlayerPrefs.Open(value); } }

@@ -40,8 +40,6 @@ namespace UnityEngine
 				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 				{
 					string path = Uri.UnescapeDataString(url.Substring(7));
-					if (Engine.BundleFolder != null && path.StartsWith(Engine.BundleFolder) && path.EndsWith(".unity3d"))
-						path = Path.Combine(Engine.ResourcesRoot, path.Substring(Engine.BundleFolder.Length, path.Length - Engine.BundleFolder.Length - 8) + ".prefab");
 					if (File.Exists(path)) data = File.ReadAllBytes(path);
 					else error = "Couldn't open file " + path;
 					return;
