@@ -4,11 +4,6 @@ using Xunit;
 // the rounds back (damage, morale, a tapped role's pop-up) to the result screen; Close skips, Playback replays, OK leaves.
 public class BattleTests
 {
-	const string Login = "click UI Root/Login/LoginUI/fastGame\nwait 1\n" +
-		"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":12,\"curExperience\":40,\"maxExperience\":100," +
-		"\"contryId\":1,\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
-		"\"newbidGuideData\":{\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}}}\nwait 1\n";
-
 	// LiuBei (the player's role, slot 0) and Guan Yu (hero 1, slot 1) against CaoCao (slot 9); two rounds.
 	static string Battle(int result, string reward) =>
 		"reply Challenge.challenge {\"attacker\":{\"type\":1,\"roleInfo\":{\"name\":\"LiuBei\",\"sex\":1,\"type\":1,\"level\":12,\"speed\":120}," +
@@ -20,7 +15,7 @@ public class BattleTests
 	[Fact]
 	public void BattleIsPlayedBackToItsResult()
 	{
-		string output = HostRun.Run(Login + Battle(1, "{\"score\":2,\"exp\":20,\"asset\":500,\"goodsindex\":[\"jingyandan\"],\"goodscount\":[2]}") +
+		string output = HostRun.InGame(LoginTests.MainData + "wait 1\n" + Battle(1, "{\"score\":2,\"exp\":20,\"asset\":500,\"goodsindex\":[\"jingyandan\"],\"goodscount\":[2]}") +
 			"wait 1.2\nshow UI Root/BattlerUI\ntap BattlerManager/Enemy/0/Role\nshow UI Root/CombatWindow\n" +
 			"wait 1.5\nshow UI Root/BattlerUI/Battleinfo(Clone)/round\nwait 1.5\nshow UI Root/BattleReward\n" +
 			"click UI Root/BattleReward/Playback\nwait 0.5\nshow UI Root/BattleReward\nwait 3.5\nshow UI Root/BattleReward/result\n");
@@ -42,7 +37,7 @@ public class BattleTests
 	[Fact]
 	public void LostBattleShowsLoseAndCloseSkipsToIt()
 	{
-		string output = HostRun.Run(Login + Battle(0, "{\"score\":0,\"exp\":5}") +
+		string output = HostRun.InGame(LoginTests.MainData + "wait 1\n" + Battle(0, "{\"score\":0,\"exp\":5}") +
 			"wait 1\nclick UI Root/BattlerUI/Battleinfo(Clone)/Close\nwait 0.5\nshow UI Root/BattleReward\n");
 		Assert.Contains("UI Root/BattleReward/result: [Lose]", output);
 		Assert.Contains("UI Root/BattleReward/stars/star1: [icon_star1]", output);
