@@ -470,6 +470,44 @@ public partial class NetWorld : MonoBehaviour
             // F16 Hero trial
 
             // F17 Arena and rankings
+            case "Challenge.getChallengeRanking":
+                ui.rankingUI.set_info(result);
+                break;
+            case "challengeRefreshId":
+                //推送：这些玩家的擂台排名变了，擂台开着且有他们时重新要擂台数据
+                if (ui.rankingUI != null)
+                {
+                    ui.rankingUI.case_id(result);
+                }
+                break;
+            case "Challenge.cancelColdDown":
+                //客户端接着自己再要擂台数据
+                break;
+            case "Challenge.getAddChangeCost":
+                ui.transform.FindChild("queren").GetComponent<querenManager>().set_info(result);
+                break;
+            case "Challenge.addChallengeCount":
+                //买到一次挑战：次数加一，可买次数减一
+                ui.rankingUI.plus();
+                break;
+            case "Challenge.getDailyReward":
+                ui.rankingUI.reset_reward(result);
+                break;
+            case "Challenge.getKeepWinRewards":
+                ui.rankingUI.set_con_reward(result.GetInt("keepWinRewardCount"));
+                break;
+            case "Challenge.getHeroRanking":
+                ui.rankingUI.Set_top20(result);
+                break;
+            case "Challenge.getChallengeRecord":
+                ui.rankingUI.set_record(result);
+                break;
+            case "Challenge.challengeActRule":
+                ((Rank_Activity)FindObjectOfType(typeof(Rank_Activity))).Set_info(result);
+                break;
+            case "Ranking.getRanking":
+                ui.Common_rank.Get_list(result);
+                break;
 
             // F18 Relay
 

@@ -244,11 +244,13 @@ public class RankManager : MonoBehaviour
 			shi.spriteName="n"+num/10;
 			ge.enabled=true;
 			shi.enabled=true;
-			
+			bai.enabled=false;
 		}else
 		{
 			ge.spriteName="n"+num;
 			ge.enabled=true;
+			shi.enabled=false;
+			bai.enabled=false;
 		}
 	}
 	private void set_cooldown_time()
