@@ -340,6 +340,7 @@ public class Main_Info : MonoBehaviour
         {
             yield return new WaitForSeconds(0.1f);
             StartCoroutine(Set_Main_Activitys(result));
+            yield break;
         }
         yield return reset_activity_list();
         if(!result.ContainsKey("currentActivities"))

@@ -37,7 +37,7 @@ public class TabManager : MonoBehaviour
 		if (m_curPos == tabIndex) {
 			return;
 		}	
-        if ((tabIndex > items.Length) || (tabIndex > tab_resource.Length))
+        if ((tabIndex >= items.Length) || (tabIndex >= tab_resource.Length))
         {
             return;
         }

@@ -79,7 +79,7 @@ public class TabManager_h : MonoBehaviour
         {
             start_tab = tabIndex;
         }
-        if ((tabIndex > items.Length) || (tabIndex > tab_resource.Length))
+        if ((tabIndex >= items.Length) || (tabIndex >= tab_resource.Length))
         {
             return;
         }

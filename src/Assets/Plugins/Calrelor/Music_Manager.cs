@@ -64,7 +64,7 @@ public class Music_Manager : MonoBehaviour
     {    	
         if (main_play && save_audio == (int)m_n)
             return;
-        if (music_clip[save_audio] == null)
+        if (music_clip[(int)m_n] == null)
             return;
         save_audio = (int)m_n;
         Stop();
@@ -119,7 +119,7 @@ public class Music_Manager : MonoBehaviour
     {      
         if (effect_play && save_effect == (int)m_n)
             return;
-        if (music_clip[save_effect] == null)
+        if (music_clip[(int)m_n] == null)
             return;
         save_effect = (int)m_n;
         AudioClip mSound = music_clip[save_effect];      

@@ -71,7 +71,7 @@ public class GameDate : MonoBehaviour
         isCaravanRewardCanReceive = _updataInfo.GetBool("isCaravanRewardCanReceive");
         //是否可领取领地工资
         isPlaceCanGetSalary = _updataInfo.GetBool("isPlaceCanGetSalary");
-        isJoinLegion = _updataInfo.GetInt("legionId") == 0 ? false : true;
+        isJoinLegion = _updataInfo.GetInt("regionId") == 0 ? false : true;
         mainData.jianghun = _updataInfo.GetLong("jianghun");
         mainData.reputation = _updataInfo.GetInt("reputation");
         mainData.contryId = _updataInfo.GetInt("contryId");
@@ -277,7 +277,7 @@ public class GameDate : MonoBehaviour
             if (UISystemManager.uiManager.transform.FindChild("BattlerUI") || UISystemManager.uiManager.transform.FindChild("mission_complate"))
             {
                 battle_task_fin.AddSFSObject(task_re);
-                yield break;
+                continue;
             }
 
             load_misson_complate(task_re,i);
