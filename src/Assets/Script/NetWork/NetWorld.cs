@@ -397,6 +397,12 @@ public partial class NetWorld : MonoBehaviour
                     StartCoroutine(ui.mainInfo.Set_Main_Activitys(result));
                 }
                 break;
+            case "User.loginData":
+                SetKeepLogin(result);
+                break;
+            case "User.getKeepLoginReward":
+                SetKeepLoginReward(result);
+                break;
 
             // F3 City
 
