@@ -394,6 +394,7 @@ public partial class NetWorld : MonoBehaviour
             case "User.mainData":
                 if (ui.mainInfo != null)
                 {
+                    ui.mainInfo.update_value();
                     StartCoroutine(ui.mainInfo.Set_Main_Activitys(result));
                 }
                 break;

@@ -1,0 +1,86 @@
+using Xunit;
+
+// F2 Main screen: the player logs in (quick game) and the game server answers User.mainData; then the main screen's
+// buttons, the reward toasts and level-up, the guide book and its jumps, as the player sees them.
+public class MainTests
+{
+	// User.mainData for player LiuBei; newbie is the newbidGuideData part
+	static string MainData(int level, int gold, string newbie = "\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}")
+	{
+		return "reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":" + level + ",\"gold\":" + gold +
+			",\"assets\":2500000,\"reputation\":30,\"jianghun\":5,\"curExperience\":40,\"maxExperience\":100,\"contryId\":1," +
+			"\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
+			"\"firstRecharge\":true,\"newbidGuideData\":{" + newbie + "}}\nwait 1\n";
+	}
+
+	static string Login(string mainData)
+	{
+		return "click UI Root/Login/LoginUI/fastGame\nwait 1\n" + mainData;
+	}
+
+	[Fact]
+	public void MoreGoldAndALevelFloatToastsAndTheLevelUpPopup()
+	{
+		string output = HostRun.Run(Login(MainData(12, 1234)) + MainData(13, 1334).Replace("wait 1", "wait 0.5") +
+			"show UI Root/warm_object\nshow UI Root/level_up\nshow UI Root/Main_UI/level\n");
+		Assert.Contains("UI Root/warm_object/获得元宝 100/tx: \"获得元宝 100\"", output);
+		Assert.Contains("UI Root/level_up/effect: [eff_", output);
+		Assert.Contains("UI Root/Main_UI/level: \"13\"", output);
+	}
+
+	// the first-pay button stands instead of the pay button once the server says firstRecharge
+	[Fact]
+	public void FirstRechargeShowsTheFirstPayButton()
+	{
+		string output = HostRun.Run(Login(MainData(12, 1234)) + "show UI Root/Main_UI\n");
+		Assert.Contains("UI Root/Main_UI/firstpay: [firstpay]", output);
+		Assert.DoesNotContain("UI Root/Main_UI/pay: [pay]", output);
+	}
+
+	// each button sends its command; a second click within 0.5 s does nothing; money opens the help overlay
+	[Fact]
+	public void MainScreenButtonsSendTheirCommands()
+	{
+		string output = HostRun.Run(Login(MainData(12, 1234)) +
+			"click UI Root/Main_UI/tool/tool_s/task\nclick UI Root/Main_UI/tool/tool_s/task\nwait 1\n" +
+			"click UI Root/Main_UI/tool/tool_h/friend\nclick UI Root/Main_UI/money\nshow UI Root/Main_UI/main_instruct\n");
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "request: Task.getTaskList"));
+		Assert.Contains("request: Friend.getFriendList {}", output);
+		Assert.Contains("UI Root/Main_UI/main_instruct: [main_instruct]", output);
+	}
+
+	// during the strong guide the main screen's buttons do nothing
+	[Fact]
+	public void ClicksAreIgnoredDuringTheGuide()
+	{
+		string output = HostRun.Run(Login(MainData(12, 1234, "\"isNewbie\":true,\"newbieGuideType\":1,\"newbieGuideStrongStageId\":3,\"openBuilding\":{}")) +
+			"click UI Root/Main_UI/tool/tool_s/task\n");
+		Assert.Contains("> click UI Root/Main_UI/tool/tool_s/task", output);
+		Assert.DoesNotContain("request: Task.getTaskList", output);
+	}
+
+	// the guide book: tabs load their pages; a page's jump asks for its feature; close asks for the main screen
+	[Fact]
+	public void GuideBookTabsJumpAndClose()
+	{
+		string output = HostRun.Run(Login(MainData(12, 1234)) + "click UI Root/Main_UI/freshman_book\nwait 1\n" +
+			"click UI Root/freshman_book_new/level\nshow UI Root/freshman_book_new/level\n" +
+			"click UI Root/freshman_book_new/level_UI/to_task\nwait 1\nclick UI Root/freshman_book_new/close\n");
+		Assert.Contains("UI Root/freshman_book_new/level/string_sel: [level_sel]", output);
+		Assert.Contains("request: Task.getTaskList {}", output);
+		Assert.Contains("> click UI Root/freshman_book_new/close\nrequest: User.mainData {}", output);
+	}
+
+	// a new player's jumps to features not opened yet are greyed; the opened ones jump
+	[Fact]
+	public void JumpsToFeaturesNotOpenYetAreGreyed()
+	{
+		string output = HostRun.Run(Login(MainData(12, 1234, "\"isNewbie\":true,\"newbieGuideType\":0,\"openBuilding\":{\"dungeons\":[]}")) +
+			"click UI Root/Main_UI/freshman_book\nwait 1\nclick UI Root/freshman_book_new/level\n" +
+			"show UI Root/freshman_book_new/level_UI\nclick UI Root/freshman_book_new/level_UI/FB\n");
+		Assert.Contains("level_UI/FB_GGZJ/Background: [icon_fb_ggzj_U]", output);
+		Assert.Contains("level_UI/FB_GGZJ/warnText(Clone): \"需要主线开启\"", output);
+		Assert.Contains("level_UI/FB/Background: [icon_fb]", output);
+		Assert.Contains("request: Dungeons.getDungeonsPage {}", output);
+	}
+}
