@@ -1,5 +1,6 @@
 // Stand-in for Resources and the assets: views (<path>.prefab) come back as template GameObjects, data files as
-// TextAssets; missing art (textures, materials, fonts, audio and animation clips) is a blank placeholder.
+// TextAssets; missing art (textures, materials, fonts, audio and animation clips) is a blank placeholder, and so is
+// any name under the art folders Resources/art.txt lists.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,7 +45,25 @@ namespace UnityEngine
 				if (File.Exists(file + ext)) return new TextAsset(File.ReadAllBytes(file + ext)) { name = name };
 			foreach (var art in artExts)
 				if (File.Exists(file + art.Key)) return Placeholder(art.Value, path);
-			return null;
+			return InArtFolder(path) ? Placeholder(typeof(Texture2D), path) : null;
+		}
+
+		// Folders where the game's Resources held art (textures named by the code, e.g. effect frames), one a line in
+		// Resources/art.txt: a name there is a blank texture even when loaded untyped, as the shipped art answered.
+		static List<string> artFolders;
+		static bool InArtFolder(string path)
+		{
+			if (artFolders == null)
+			{
+				artFolders = new List<string>();
+				string list = Path.Combine(Engine.ResourcesRoot, "art.txt");
+				if (File.Exists(list))
+					foreach (string line in File.ReadAllLines(list))
+						if (line.Trim().Length > 0 && !line.StartsWith("#")) artFolders.Add(line.Trim().TrimEnd('/') + "/");
+			}
+			foreach (string folder in artFolders)
+				if (path.StartsWith(folder, StringComparison.Ordinal)) return true;
+			return false;
 		}
 
 		static bool IsArt(Type t) => typeof(Texture).IsAssignableFrom(t) || t == typeof(Material) || t == typeof(Font)
