@@ -1,6 +1,6 @@
 using Xunit;
 
-// F2 Main screen: the player logs in (quick game) and the game server answers User.mainData; then the main screen's
+// F2 Main screen: the player signs in and the game server answers User.mainData; then the main screen's
 // buttons, the reward toasts and level-up, the guide book and its jumps, as the player sees them.
 public class MainTests
 {
@@ -13,15 +13,10 @@ public class MainTests
 			"\"firstRecharge\":true,\"newbidGuideData\":{" + newbie + "}}\nwait 1\n";
 	}
 
-	static string Login(string mainData)
-	{
-		return "click UI Root/Login/LoginUI/fastGame\nwait 1\n" + mainData;
-	}
-
 	[Fact]
 	public void MoreGoldAndALevelFloatToastsAndTheLevelUpPopup()
 	{
-		string output = HostRun.Run(Login(MainData(12, 1234)) + MainData(13, 1334).Replace("wait 1", "wait 0.5") +
+		string output = HostRun.InGame(MainData(12, 1234) + MainData(13, 1334).Replace("wait 1", "wait 0.5") +
 			"show UI Root/warm_object\nshow UI Root/level_up\nshow UI Root/Main_UI/level\n");
 		Assert.Contains("UI Root/warm_object/获得元宝 100/tx: \"获得元宝 100\"", output);
 		Assert.Contains("UI Root/level_up/effect: [eff_", output);
@@ -32,7 +27,7 @@ public class MainTests
 	[Fact]
 	public void FirstRechargeShowsTheFirstPayButton()
 	{
-		string output = HostRun.Run(Login(MainData(12, 1234)) + "show UI Root/Main_UI\n");
+		string output = HostRun.InGame(MainData(12, 1234) + "show UI Root/Main_UI\n");
 		Assert.Contains("UI Root/Main_UI/firstpay: [firstpay]", output);
 		Assert.DoesNotContain("UI Root/Main_UI/pay: [pay]", output);
 	}
@@ -41,7 +36,7 @@ public class MainTests
 	[Fact]
 	public void MainScreenButtonsSendTheirCommands()
 	{
-		string output = HostRun.Run(Login(MainData(12, 1234)) +
+		string output = HostRun.InGame(MainData(12, 1234) +
 			"click UI Root/Main_UI/tool/tool_s/task\nclick UI Root/Main_UI/tool/tool_s/task\nwait 1\n" +
 			"click UI Root/Main_UI/tool/tool_h/friend\nclick UI Root/Main_UI/money\nshow UI Root/Main_UI/main_instruct\n");
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "request: Task.getTaskList"));
@@ -53,7 +48,7 @@ public class MainTests
 	[Fact]
 	public void ClicksAreIgnoredDuringTheGuide()
 	{
-		string output = HostRun.Run(Login(MainData(12, 1234, "\"isNewbie\":true,\"newbieGuideType\":1,\"newbieGuideStrongStageId\":3,\"openBuilding\":{}")) +
+		string output = HostRun.InGame(MainData(12, 1234, "\"isNewbie\":true,\"newbieGuideType\":1,\"newbieGuideStrongStageId\":3,\"openBuilding\":{}") +
 			"click UI Root/Main_UI/tool/tool_s/task\n");
 		Assert.Contains("> click UI Root/Main_UI/tool/tool_s/task", output);
 		Assert.DoesNotContain("request: Task.getTaskList", output);
@@ -63,7 +58,7 @@ public class MainTests
 	[Fact]
 	public void GuideBookTabsJumpAndClose()
 	{
-		string output = HostRun.Run(Login(MainData(12, 1234)) + "click UI Root/Main_UI/freshman_book\nwait 1\n" +
+		string output = HostRun.InGame(MainData(12, 1234) + "click UI Root/Main_UI/freshman_book\nwait 1\n" +
 			"click UI Root/freshman_book_new/level\nshow UI Root/freshman_book_new/level\n" +
 			"click UI Root/freshman_book_new/level_UI/to_task\nwait 1\nclick UI Root/freshman_book_new/close\n");
 		Assert.Contains("UI Root/freshman_book_new/level/string_sel: [level_sel]", output);
@@ -75,12 +70,25 @@ public class MainTests
 	[Fact]
 	public void JumpsToFeaturesNotOpenYetAreGreyed()
 	{
-		string output = HostRun.Run(Login(MainData(12, 1234, "\"isNewbie\":true,\"newbieGuideType\":0,\"openBuilding\":{\"dungeons\":[]}")) +
+		string output = HostRun.InGame(MainData(12, 1234, "\"isNewbie\":true,\"newbieGuideType\":0,\"openBuilding\":{\"dungeons\":[]}") +
 			"click UI Root/Main_UI/freshman_book\nwait 1\nclick UI Root/freshman_book_new/level\n" +
 			"show UI Root/freshman_book_new/level_UI\nclick UI Root/freshman_book_new/level_UI/FB\n");
 		Assert.Contains("level_UI/FB_GGZJ/Background: [icon_fb_ggzj_U]", output);
 		Assert.Contains("level_UI/FB_GGZJ/warnText(Clone): \"需要主线开启\"", output);
 		Assert.Contains("level_UI/FB/Background: [icon_fb]", output);
 		Assert.Contains("request: Dungeons.getDungeonsPage {}", output);
+	}
+
+	// music is on at first (Music_Manager keeps music_volue); switched off, the settings show it off when opened again
+	[Fact]
+	public void TheMusicSwitchIsKept()
+	{
+		string open = "click UI Root/Main_UI/up_tool/Seting\nwait 1\nshow UI Root/Set/Music\n";
+		string output = HostRun.InGame(MainData(12, 1234) + open + "click UI Root/Set/Music/MusicClose\n" +
+			"click UI Root/Set/close_set\n" + MainData(12, 1234) + open);
+		int again = output.LastIndexOf("> show UI Root/Set/Music");
+		Assert.Contains("Set/Music/MusicOpen/Checkmark: [music_open]", output.Substring(0, again));
+		Assert.Contains("Set/Music/MusicClose/Checkmark: [music_close]", output.Substring(again));
+		Assert.DoesNotContain("MusicOpen/Checkmark", output.Substring(again));
 	}
 }
