@@ -4,12 +4,14 @@ using Xunit;
 // buttons, the reward toasts and level-up, the guide book and its jumps, as the player sees them.
 public class MainTests
 {
-	// User.mainData for player LiuBei; newbie is the newbidGuideData part
-	static string MainData(int level, int gold, string newbie = "\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}")
+	// User.mainData for player LiuBei; newbie is the newbidGuideData part, more adds keys
+	const string NotNew = "\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}";
+
+	static string MainData(int level, int gold, string newbie = NotNew, string more = "")
 	{
 		return "reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":" + level + ",\"gold\":" + gold +
 			",\"assets\":2500000,\"reputation\":30,\"jianghun\":5,\"curExperience\":40,\"maxExperience\":100,\"contryId\":1," +
-			"\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
+			"\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," + more +
 			"\"firstRecharge\":true,\"newbidGuideData\":{" + newbie + "}}\nwait 1\n";
 	}
 
@@ -23,13 +25,32 @@ public class MainTests
 		Assert.Contains("UI Root/Main_UI/level: \"13\"", output);
 	}
 
-	// the first-pay button stands instead of the pay button once the server says firstRecharge
+	// the running activities' icons (an icon opens its activity); the first-pay button instead of the pay button once
+	// the server says firstRecharge
 	[Fact]
-	public void FirstRechargeShowsTheFirstPayButton()
+	public void HudShowsActivitiesAndFirstPay()
 	{
-		string output = HostRun.InGame(MainData(12, 1234) + "show UI Root/Main_UI\n");
+		string output = HostRun.InGame(MainData(16, 1234, NotNew, "\"currentActivities\":[{\"id\":2,\"leftTime\":65},{\"id\":5,\"leftTime\":0}],") +
+			"show UI Root/Main_UI\nclick UI Root/Main_UI/activity_list/2\n");
+		Assert.Contains("UI Root/Main_UI/activity_list/2/icon: [world_boss_on]", output);
+		Assert.Contains("UI Root/Main_UI/activity_list/5/tx: \"进行中\"", output);
+		Assert.Contains("UI Root/Main_UI/activity_enter: [activity_enter]", output);
+		Assert.Contains("request: WorldBoss.getWorldBossActivityIntro {}", output);
 		Assert.Contains("UI Root/Main_UI/firstpay: [firstpay]", output);
 		Assert.DoesNotContain("UI Root/Main_UI/pay: [pay]", output);
+	}
+
+	// heroes the player can recruit pop up one by one: close shows the next, go opens the hero hall's recruiting
+	[Fact]
+	public void NewHeroesPopUpInTurn()
+	{
+		string output = HostRun.InGame(MainData(12, 1234, NotNew, "\"recruitAbleHero\":[{\"heroId\":1,\"quality\":3,\"name\":\"关羽\"," +
+			"\"desc\":\"\"},{\"heroId\":2,\"quality\":2,\"name\":\"张辽\",\"desc\":\"\"}],") +
+			"show UI Root/New_hero\nclick UI Root/New_hero/bg/close\nshow UI Root/New_hero\nclick UI Root/New_hero/bg/go\n");
+		Assert.Contains("UI Root/New_hero/bg/name: \"关羽\"", output);
+		Assert.Contains("UI Root/New_hero/bg/skill_name: \"青龙斩\"", output);
+		Assert.Contains("UI Root/New_hero/bg/name: \"张辽\"", output.Substring(output.IndexOf("> click UI Root/New_hero/bg/close")));
+		Assert.Contains("request: Hero.getRecruitHeroList {}", output);
 	}
 
 	// each button sends its command; a second click within 0.5 s does nothing; money opens the help overlay
@@ -54,16 +75,19 @@ public class MainTests
 		Assert.DoesNotContain("request: Task.getTaskList", output);
 	}
 
-	// the guide book: tabs load their pages; a page's jump asks for its feature; close asks for the main screen
+	// the guide book: tabs load their pages; a page's jump asks for its feature; close goes back to the main screen
 	[Fact]
 	public void GuideBookTabsJumpAndClose()
 	{
 		string output = HostRun.InGame(MainData(12, 1234) + "click UI Root/Main_UI/freshman_book\nwait 1\n" +
 			"click UI Root/freshman_book_new/level\nshow UI Root/freshman_book_new/level\n" +
-			"click UI Root/freshman_book_new/level_UI/to_task\nwait 1\nclick UI Root/freshman_book_new/close\n");
+			"click UI Root/freshman_book_new/level_UI/to_task\nwait 1\nclick UI Root/freshman_book_new/close\n" + MainData(12, 1234) + "show UI Root\n");
 		Assert.Contains("UI Root/freshman_book_new/level/string_sel: [level_sel]", output);
 		Assert.Contains("request: Task.getTaskList {}", output);
 		Assert.Contains("> click UI Root/freshman_book_new/close\nrequest: User.mainData {}", output);
+		string after = output.Substring(output.LastIndexOf("> show"));
+		Assert.DoesNotContain("freshman_book_new", after);
+		Assert.Contains("UI Root/Main_UI/name: \"LiuBei\"", after);
 	}
 
 	// a new player's jumps to features not opened yet are greyed; the opened ones jump
