@@ -109,8 +109,8 @@ public class ChuanchengManager : MonoBehaviour
        }
        else
        {
-           α_2.enabled = true;
-           α_1.enabled = false;
+           α_2.enabled = false;
+           α_1.enabled = true;
        }
        af_level_.transform.parent.FindChild("next").GetComponent<UILabel>().enabled = true;
        this.af_level_.text = "Lv" + _date.level;
@@ -240,8 +240,8 @@ public class ChuanchengManager : MonoBehaviour
         }
         else
         {
-            α_2.enabled = true;
-            α_1.enabled = false;
+            α_2.enabled = false;
+            α_1.enabled = true;
         }
 
         show_yinbi.text = GetPay(_hero.level, TypeYuanWu.Monery) + "";

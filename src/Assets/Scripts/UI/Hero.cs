@@ -65,7 +65,7 @@ public class New_Hero : MonoBehaviour {
 		info.text = result.GetUtfString ("desc");
 		heroid = result.GetInt ("heroId");
 		RoleInfo _roleInfo = _System.dateBase.roleInfo [heroid];
-		SkillInfo _skillInfo = _System.dateBase.skillInfo [heroid];
+		SkillInfo _skillInfo = _System.dateBase.skillInfo [_roleInfo.skillId];
 		skill_name.text = _skillInfo.skillName;
 		skill.text = _skillInfo.des;
 		icon.spriteName = _skillInfo.texture;

@@ -37,8 +37,6 @@ public class GDClick:MonoBehaviour {
 					break;
 				case "Shengguan":
 					Shengguan_UI shengguanUI=UISystemManager.uiManager.gdUI.GetUI("Shengguan_UI").GetComponent<Shengguan_UI>();
-					if(shengguanUI._guanzhi.text==string.Empty)
-						return;
 					if(shengguanUI.can_shengguan){
 					_System.netWorld.SendQuestionScenceInfo("Palace.getUpgradeReply");
 						UISystemManager.uiManager.Load_Tx_Warming("升官成功",1);
@@ -289,6 +287,8 @@ public class GDClick:MonoBehaviour {
 		
 		wjm.clear_b_choose ();
 		heroequip nx_h=UISystemManager.uiManager.gdUI.getchoosec_heroequip(wjm.heroid);
+		if(nx_h.equipments[type]==null)
+			return;
 		int temp_equipid=nx_h.equipments[type].myToolId;
 		if(temp_equipid==wjm.choose_equipid){
 			

@@ -28,13 +28,13 @@ public class windowmanager : MonoBehaviour {
 		transform.localPosition = pos;
 	}
 	void LateUpdate(){
-		if(UnityEngine.Input.GetMouseButtonUp(0) || (UnityEngine.Input.touchCount == 1 && UnityEngine.Input.GetTouch(0).tapCount == 1 && UnityEngine.Input.GetTouch(0).phase == TouchPhase.Began))
+		if(UnityEngine.Input.GetMouseButtonUp(0) || (UnityEngine.Input.touchCount == 1 && UnityEngine.Input.GetTouch(0).tapCount == 1 && UnityEngine.Input.GetTouch(0).phase == TouchPhase.Ended))
 		{
 			pos = transform.localPosition;
 			isClicking = false;
 			StartCoroutine(SetDesTime());
 		}
-		else if(UnityEngine.Input.GetMouseButtonDown(0) || (UnityEngine.Input.touchCount == 1 && UnityEngine.Input.GetTouch(0).tapCount == 1  && UnityEngine.Input.GetTouch(0).phase == TouchPhase.Ended))
+		else if(UnityEngine.Input.GetMouseButtonDown(0) || (UnityEngine.Input.touchCount == 1 && UnityEngine.Input.GetTouch(0).tapCount == 1  && UnityEngine.Input.GetTouch(0).phase == TouchPhase.Began))
 		{
 			isClicking = true;
 			StopAllCoroutines();
