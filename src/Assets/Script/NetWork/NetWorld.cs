@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Requests;
@@ -415,8 +416,59 @@ public partial class NetWorld : MonoBehaviour
             // F10 Lucky tree
 
             // F11 Palace
+            case "Palace.getPalacePage":
+                GroundPage("FengLu_UI", 0);
+                ui.gdUI.SetFengluUI(getb_FLDate(result));
+                break;
+            case "Palace.getSalaryReply":
+                ui.gdUI.SetLingqu(result);
+                break;
+            case "Palace.getForceReply":
+            case "Palace.getForceReplyBatch":
+                ui.gdUI.QZ_Event(getb_QZDate(result));
+                break;
+            case "Palace.getPostionPage":
+                GroundPage("Shengguan_UI", 0);
+                ui.gdUI.SetShengGuanUI(getb_SGDate(result));
+                break;
+            case "Palace.getUpgradeReply":
+                //升官成功在点击时已显示
+                break;
+            case "Palace.getHeroPage":
+                SetHeroPage(result);
+                break;
+            case "Palace.changeEquip":
+                ui.gdUI.Set_change_equip_info(result);
+                break;
 
             // F12 Hero hall
+            case "Hero.getRecruitHeroList":
+                ui.djtUI.SetChooseDate(getb_heroList(result.GetSFSArray("getRecruitHeroListResult")));
+                break;
+            case "hero.recruitHero":
+                ui.djtUI.RemoveChooseHero(getb_hero(result.GetSFSObject("recruitHeroResult")));
+                break;
+            case "hero.getHeroList":
+                SetHaveHeroList(result);
+                break;
+            case "hero.lianHun":
+                SetLianHun(result);
+                break;
+            case "hero.conFirmLianHun":
+                ui.djtUI.ReplaceRoleDate_LianHun(getb_hero(result.GetSFSObject("conFirmLianHunResult")));
+                break;
+            case "hero.heritage":
+                ui.djtUI.GetChildChuancheng().GetComponent<ChuanchengManager>().SetafterDate(ui.djtUI.GetGenHave(result.GetInt("heritageHeroId")), getb_chuanchengDate(result.GetSFSObject("heritageResult")));
+                break;
+            case "hero.confirmHeritage":
+                ui.djtUI.ReplacRoleDate_Chuancheng(getb_hero(result.GetSFSObject("heritagedHero")), getb_hero(result.GetSFSObject("heritageHero")));
+                break;
+            case "Hero.getHeroFosterInfo":
+                PeiYangPage().SetInfo(result);
+                break;
+            case "Hero.fosterHero":
+                PeiYangPage().Return_Info(result);
+                break;
 
             // F13 Blacksmith
 
@@ -497,6 +549,156 @@ public partial class NetWorld : MonoBehaviour
             }
         }
         return item;
+    }
+
+    //道具列表 → 按 myToolId 存的 CitemInfo
+    public Dictionary<int, CitemInfo> getb_itemList(ISFSArray tools)
+    {
+        Dictionary<int, CitemInfo> list = new Dictionary<int, CitemInfo>();
+        if (tools == null)
+        {
+            return list;
+        }
+        for (int i = 0; i < tools.Count; i++)
+        {
+            CitemInfo item = getb_item(tools.GetSFSObject(i));
+            list[item.myToolId] = item;
+        }
+        return list;
+    }
+
+    //服务器的武将 → CHero（键名同 Constants：heroId, hitPoint, attack_add ...）
+    public CHero getb_hero(ISFSObject hero)
+    {
+        CHero h = new CHero();
+        h.id = hero.GetInt("heroId");
+        h.name = hero.GetUtfString("name");
+        h.head = hero.GetUtfString("head");
+        h.des = hero.GetUtfString("desc");
+        h.level = hero.GetInt("level");
+        h.exp = hero.GetInt("experience");
+        h.maxexp = hero.GetInt("maxExperience");
+        h.quality = hero.GetInt("quality");
+        h.skill = hero.GetInt("skill");
+        h.weaponType = hero.GetInt("weaponType");
+        h._type = hero.GetInt("type");
+        h.fosterPinJie = hero.GetInt("fosterPinJie");
+        h.inWar = hero.GetBool("inWar");
+        h.attack = hero.GetInt("attack");
+        h.defense = hero.GetInt("defense");
+        h.intelligence = hero.GetInt("intelligence");
+        h.command = hero.GetInt("command");
+        h.power = hero.GetInt("power");
+        h.hitPoint = hero.GetInt("hitPoint");
+        h.speed = hero.GetInt("firstAttack");
+        h.add_attack = hero.GetInt("attack_add");
+        h.add_defense = hero.GetInt("defense_add");
+        h.add_intelligence = hero.GetInt("intelligence_add");
+        h.add_command = hero.GetInt("command_add");
+        h.add_hitPoint = hero.GetInt("hitPoint_add");
+        h.add_power = hero.GetInt("power_add");
+        h.add_critrate = hero.GetFloat("critRate_add");
+        h.add_miss = hero.GetFloat("dodgeRate_add");
+        h.add_mana = hero.GetFloat("fight_add");
+        h.add_hitrare = hero.GetFloat("hitRate_add");
+        h.add_fight_speed = hero.GetFloat("fight_speed_add");
+        h.maxIntelligence = hero.GetInt("maxIntelligence");
+        h.maxCommand = hero.GetInt("maxCommand");
+        h.maxPower = hero.GetInt("maxPower");
+        //炼魂后未确认的变化（changeValues），没有就是未炼魂
+        h.changPower = h.changCommand = h.changIntelligence = -100;
+        if (hero.ContainsKey("changeValues"))
+        {
+            ISFSObject chang = hero.GetSFSObject("changeValues");
+            h.changPower = chang.GetInt("power");
+            h.changCommand = chang.GetInt("command");
+            h.changIntelligence = chang.GetInt("intelligence");
+        }
+        h.requireLevel = hero.GetInt("requireLevel");
+        h.requireJianghun = hero.GetInt("requireJianghun");
+        h.requireReputation = hero.GetInt("requireReputation");
+        return h;
+    }
+
+    public Dictionary<int, CHero> getb_heroList(ISFSArray heroes)
+    {
+        Dictionary<int, CHero> list = new Dictionary<int, CHero>();
+        if (heroes == null)
+        {
+            return list;
+        }
+        for (int i = 0; i < heroes.Count; i++)
+        {
+            CHero h = getb_hero(heroes.GetSFSObject(i));
+            list[h.id] = h;
+        }
+        return list;
+    }
+
+    //服务器的武将（同一份数据）→ heroequip：总值、附加值和身上的装备（equipments 的 "1"-"4"）
+    public heroequip getb_heroequip(ISFSObject hero)
+    {
+        heroequip h = new heroequip();
+        h.heroid = hero.GetInt("heroId");
+        h.name = hero.GetUtfString("name");
+        h.type = hero.GetInt("type");
+        h.weaponType = hero.GetInt("weaponType");
+        h.level = hero.GetInt("level");
+        h.quality = hero.GetInt("quality");
+        h.pinjie = hero.GetInt("fosterPinJie");
+        h.exp = hero.GetInt("experience");
+        h.maxexp = hero.GetInt("maxExperience");
+        h.skill_id = hero.GetInt("skill");
+        h.speed = hero.GetInt("firstAttack");
+        h.life = hero.GetInt("hitPoint");
+        h.attack = hero.GetInt("attack");
+        h.defense = hero.GetInt("defense");
+        h.power = hero.GetInt("power");
+        h.command = hero.GetInt("command");
+        h.intelligence = hero.GetInt("intelligence");
+        h.critrate = hero.GetFloat("critRate");
+        h.hitrate = hero.GetFloat("hitRate");
+        h.miss = hero.GetFloat("dodgeRate");
+        h.mana = hero.GetFloat("fight");
+        h.fight_speed = hero.GetFloat("fight_speed");
+        h.add_life = hero.GetInt("hitPoint_add");
+        h.add_attack = hero.GetInt("attack_add");
+        h.add_defense = hero.GetInt("defense_add");
+        h.add_power = hero.GetInt("power_add");
+        h.add_command = hero.GetInt("command_add");
+        h.add_intelligence = hero.GetInt("intelligence_add");
+        h.add_critrate = hero.GetFloat("critRate_add");
+        h.add_hitrate = hero.GetFloat("hitRate_add");
+        h.add_miss = hero.GetFloat("dodgeRate_add");
+        h.add_mana = hero.GetFloat("fight_add");
+        h.add_fight_speed = hero.GetFloat("fight_speed_add");
+        if (hero.ContainsKey("equipments"))
+        {
+            ISFSObject equipments = hero.GetSFSObject("equipments");
+            for (int i = 1; i < 5; i++)
+            {
+                if (equipments.ContainsKey(i.ToString()))
+                {
+                    h.equipments[i] = getb_item(equipments.GetSFSObject(i.ToString()));
+                }
+            }
+        }
+        return h;
+    }
+
+    public Dictionary<int, heroequip> getb_heroequipList(ISFSArray heroes)
+    {
+        Dictionary<int, heroequip> list = new Dictionary<int, heroequip>();
+        if (heroes == null)
+        {
+            return list;
+        }
+        for (int i = 0; i < heroes.Count; i++)
+        {
+            heroequip h = getb_heroequip(heroes.GetSFSObject(i));
+            list[h.heroid] = h;
+        }
+        return list;
     }
 
     #endregion

@@ -1,0 +1,91 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Sfs2X.Entities.Data;
+
+/*
+ * F11 官邸（Palace）：返回数据的解析和官邸的分页
+ *   俸禄、强征、升官的键名同 Constants（Postion, CanGetSalary, UseGold ...），类里没有常量的用字段名
+ *   回复到达时官邸没打开对应的分页（主城、书、任务、竞技场直接发来的请求）就像点标签一样放上分页
+ */
+public partial class NetWorld
+{
+    //俸禄页
+    FLManager.FLDate getb_FLDate(ISFSObject result)
+    {
+        FLManager.FLDate fl = new FLManager.FLDate();
+        fl.Postion = result.GetUtfString("Postion");
+        fl.CurReputation = result.GetInt("CurReputation");
+        fl.CanGetSalary = result.GetBool("CanGetSalary");
+        fl.CanForce = result.GetBool("CanForce");
+        fl.Coin = result.GetInt("Coin");
+        fl.Jianghun = result.GetInt("Jianghun");
+        fl.UseGold = result.GetInt("UseGold");
+        fl.UseGold10 = result.GetInt("UseGold10");
+        fl.UseGold20 = result.GetInt("UseGold20");
+        fl.Event = result.GetUtfString("Event");
+        fl.qiangzheng_money = result.GetInt("qiangzheng_money");
+        return fl;
+    }
+
+    //强征以后
+    FLManager.QZDate getb_QZDate(ISFSObject result)
+    {
+        FLManager.QZDate qz = new FLManager.QZDate();
+        qz.UseGold = result.GetInt("UseGold");
+        qz.UseGold10 = result.GetInt("UseGold10");
+        qz.UseGold20 = result.GetInt("UseGold20");
+        qz.CanForce = result.GetBool("CanForce");
+        qz.Event = result.GetUtfString("Event");
+        return qz;
+    }
+
+    //升官页：最高官职时没有 NextPostion
+    SGMannager.SGDate getb_SGDate(ISFSObject result)
+    {
+        SGMannager.SGDate sg = new SGMannager.SGDate();
+        sg.CurPostion = result.GetUtfString("CurPostion");
+        sg.CurReputation = result.GetInt("CurReputation");
+        sg.CurCoin = result.GetInt("CurCoin");
+        sg.CurJianghun = result.GetInt("CurJianghun");
+        sg.CurMsg = result.GetUtfString("CurMsg");
+        sg.NextPostion = result.GetUtfString("NextPostion");
+        sg.NextReputation = result.GetInt("NextReputation");
+        sg.NextCoin = result.GetInt("NextCoin");
+        sg.NextJianghun = result.GetInt("NextJianghun");
+        sg.NextMsg = result.GetUtfString("NextMsg");
+        sg.Upgrade = result.GetBool("Upgrade");
+        return sg;
+    }
+
+    //官邸的分页（tab：标签序号，-1 不动标签）：不在就放上，和 UIManager.JumpToUI 一样
+    Transform GroundPage(string page, int tab)
+    {
+        GDManager gd = UISystemManager.uiManager.gdUI;
+        Transform tran = gd.GetUI(page);
+        if (tran != null)
+        {
+            return tran;
+        }
+        gd.DeleteObject();
+        tran = UISystemManager.uiManager.GetLoadUI(gd.name, gd.transform, page, false);
+        TabManager_h tabs = gd.GetComponent<TabManager_h>();
+        if (tabs != null && tab >= 0)
+        {
+            tabs.set_first(tab);
+        }
+        return tran;
+    }
+
+    //武将页：武将、武将身上的装备（HeroList），背包里的装备（toolList）
+    void SetHeroPage(ISFSObject result)
+    {
+        GDManager gd = UISystemManager.uiManager.gdUI;
+        GroundPage("General_UI", 1);
+        ISFSArray heroes = result.GetSFSArray("HeroList");
+        Dictionary<int, CHero> heroList = getb_heroList(heroes);
+        gd.set_hero_list(heroList);
+        gd.set_equip_list(getb_heroequipList(heroes));
+        gd.set_equiplist(getb_itemList(result.GetSFSArray("toolList")));
+        gd.SetWJDate(heroList, result.GetInt("heroId"));
+    }
+}
