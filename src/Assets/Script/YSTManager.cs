@@ -226,7 +226,8 @@ public class YSTManager : MonoBehaviour {
         if (_list.Count > 0)
         {
             BBManager bm = transform.FindChild("BB_UI").GetComponent<BBManager>();
-            dk().hero_id = -1;
+            if (dk() != null)
+                dk().hero_id = -1;
             have_equip = _list;
             switch (ui_type)
             {

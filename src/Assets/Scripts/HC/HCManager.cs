@@ -88,7 +88,7 @@ public class HCManager : MonoBehaviour {
 		string jade_name = newJade.GetUtfString("name");
 		name.text = jade_name;
 		string jade_xiao = newJade.GetUtfString("tooDesc");
-		xiaoguo.text = UISystemManager.uiManager.ystUI.sub_plus(jade_xiao); 
+		xiaoguo.text = UISystemManager.uiManager.ystUI != null ? UISystemManager.uiManager.ystUI.sub_plus(jade_xiao) : UISystemManager.uiManager.sbfUI.sub_plus(jade_xiao); 
 		cost.text = compoundCost.ToString();
 		UISystemManager.uiManager.set_enable(cost_p,true,false);
 		Tools t = _System.dateBase.toolinfo[jade_type];

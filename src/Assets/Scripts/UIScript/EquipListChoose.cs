@@ -42,7 +42,7 @@ public class EquipListChoose : UnityEngine.MonoBehaviour
 			choose = go.transform;
 			choose.name = Choose;
 			GameObject _o = Instantiate(choose.gameObject) as GameObject;
-			choose.GetComponent<UISprite>().enabled=false;
+			_o.GetComponent<UISprite>().enabled=false;
 			_o.transform.parent = transform;
 			_o.transform.localScale = choose.localScale;
 			_o.transform.name = Choose;
@@ -162,6 +162,11 @@ public class EquipListChoose : UnityEngine.MonoBehaviour
 				_ystclick.SetId(ct.myToolId);
 				_ystclick.equipid = i;
 			}
+			SBFClick _sbfclick = _o.GetComponent<SBFClick>();
+			if(_sbfclick != null)
+			{
+				_sbfclick.SetId(ct.myToolId);
+			}
 			Transform chouma = _o.transform.FindChild("baoshi");
 			yield return chouma;
 
@@ -196,6 +201,7 @@ public class EquipListChoose : UnityEngine.MonoBehaviour
 			
 		}
 		
+		if(UISystemManager.uiManager.ystUI != null)
 		transform.FindChild("Panel").GetChild(UISystemManager.uiManager.ystUI.hc().choose_id).GetComponent<YSTClick>().OnClick();
 	}
 	

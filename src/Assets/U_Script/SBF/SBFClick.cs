@@ -299,7 +299,8 @@ public class SBFClick : MonoBehaviour {
 				zz.can_DZ(false);
 			}
 			load_equip(equip);
-			zz.can_DZ(true);
+			if(equip.quality>=4)
+				zz.can_DZ(true);
 			break;
 		case "XQ":
 			XQManager xq=transform.parent.parent.parent.parent.FindChild("XQ_UI").GetComponent<XQManager>();
@@ -387,7 +388,8 @@ public class SBFClick : MonoBehaviour {
 				zz.clear_a_tx();
 			}
 			zz.eq_choose(type);
-			zz.can_DZ(true);
+			if(zzq.equipments[type].quality>=4)
+				zz.can_DZ(true);
 			break;
 		case "XQ" :
 			heroequip xq=UISystemManager.uiManager.sbfUI.getchoosec_heroequip(id);
