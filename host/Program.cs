@@ -5,6 +5,7 @@
 //   tap <path>          a 3D tap: the next frame's Physics.Raycast hits that object
 //   tap <path> at <x>,<y>  the same, touching that screen point (pixels from the bottom left; else the centre)
 //   type <path> <text>  types into the UIInput at path (then the enter key)
+//   drag <from> <to>    a drag from one object dropped on another (OnPress, OnDrag, then OnPress(false) and OnDrop)
 //   show [path]         prints the active labels and sprite names under path (every root without one)
 //   reply <cmd> <json>  the game-server stand-in answers cmd with these params (an EXTENSION_RESPONSE)
 //   wait <seconds>      runs frames for that much game time
@@ -114,6 +115,9 @@ static class Program
 			case "type":
 				Type(arg);
 				break;
+			case "drag":
+				Drag(arg);
+				break;
 			case "show":
 				ViewCommands.Show(arg);
 				break;
@@ -143,6 +147,24 @@ static class Program
 			if (go != null && go.GetComponent<UIInput>() != null) { ViewCommands.Type(arg.Substring(0, i), arg.Substring(i + 1)); return; }
 		}
 		Console.WriteLine("note: type takes the path of an input and the text");
+	}
+
+	// "drag <from> <to>": what NGUI's camera sends when a finger presses one object, moves, and lifts over another:
+	// OnPress(true) and OnDrag to the pressed object, a frame later OnPress(false) to it and OnDrop(pressed) to the other.
+	static void Drag(string arg)
+	{
+		for (int i = arg.IndexOf(' '); i > 0; i = arg.IndexOf(' ', i + 1))
+		{
+			GameObject from = GameObject.Find(arg.Substring(0, i)), to = GameObject.Find(arg.Substring(i + 1));
+			if (from == null || to == null) continue;
+			from.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			from.SendMessage("OnDrag", Vector2.zero, SendMessageOptions.DontRequireReceiver);
+			Engine.Run(0.1f);
+			from.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			to.SendMessage("OnDrop", from, SendMessageOptions.DontRequireReceiver);
+			return;
+		}
+		Console.WriteLine("note: drag takes the paths of two active objects");
 	}
 
 	static GameObject Find(string path)
