@@ -500,8 +500,85 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F13 Blacksmith
+            case "Blacksmith.getHeroList":
+                SetBlacksmithHeroList(result);
+                break;
+            case "Blacksmith.getToolList":
+                SetBlacksmithToolList(result);
+                break;
+            case "Blacksmith.strengthen":
+                ui.sbfUI.setQH_Strengthen(getb_QHDate(result));
+                break;
+            case "Blacksmith.confirmStrengthen":
+            case "Blacksmith.oneKeyStrengthen":
+            case "Blacksmith.confirmCastMetal":
+                SetSmithedEquipment(result);
+                break;
+            case "Blacksmith.castMetal":
+                SetCastMetalInfo(result);
+                break;
+            case "Blacksmith.getEquipmentFengmoStatus":
+                if (ui.sbfUI.fm_ui() != null)
+                {
+                    ui.sbfUI.fm_ui().Set_info(result);
+                }
+                break;
+            case "Blacksmith.confirmFengmo":
+                if (ui.sbfUI.fm_ui() != null)
+                {
+                    ui.sbfUI.fm_ui().Reset_info(result);
+                }
+                break;
+            case "Blacksmith.replaceBless":
+                if (ui.sbfUI.fm_ui() != null)
+                {
+                    ui.sbfUI.fm_ui().set_zhufu(result);
+                }
+                break;
+            case "Blacksmith.compoundJade":
+                if (ui.sbfUI.now_in_trueUI("HC_UI"))
+                {
+                    ui.sbfUI.transform.FindChild("HC_UI").GetComponent<HCManager>().show_msg(result);
+                }
+                break;
+            case "Blacksmith.confirmCompoundJade":
+                SetBlacksmithCompounded(result);
+                break;
+            case "Blacksmith.mountJade":
+                ui.sbfUI.set_xq_warm();
+                break;
 
             // F14 Jade
+            case "Jade.getHeroList":
+                SetJadeHeroList(result);
+                break;
+            case "Jade.getToolList":
+                SetJadeToolList(result);
+                break;
+            case "Jade.getMakeHoleInfo":
+                if (ui.ystUI.dk() != null)
+                {
+                    ui.ystUI.dk().set_drillinfo(result);
+                }
+                break;
+            case "Jade.makeHole":
+                SetHoleMade(result, false);
+                break;
+            case "Jade.oneKeyMakeHole":
+                SetHoleMade(result, true);
+                break;
+            case "Jade.mountJade":
+                SetJadeMounted(result);
+                break;
+            case "Jade.compoundJade":
+                if (ui.ystUI.hc() != null)
+                {
+                    ui.ystUI.hc().show_msg(result);
+                }
+                break;
+            case "Jade.confirmCompoundJade":
+                SetJadeCompounded(result);
+                break;
 
             // F15 Dungeons
 
@@ -574,7 +651,9 @@ public partial class NetWorld : MonoBehaviour
             item.holes = new CitemInfo[holes.Count];
             for (int i = 0; i < holes.Count; i++)
             {
-                item.holes[i] = getb_item(holes.GetSFSObject(i));
+                //空孔是 null
+                ISFSObject hole = holes.GetSFSObject(i);
+                item.holes[i] = hole != null ? getb_item(hole) : null;
             }
         }
         return item;
