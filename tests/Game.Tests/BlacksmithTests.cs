@@ -4,8 +4,8 @@ using Xunit;
 // recast, seal and compound pages; each reply goes through the router to the page.
 public class BlacksmithTests
 {
-	// the main screen, reached as MainDataTests does
-	internal const string Main = "click UI Root/Login/LoginUI/fastGame\nwait 1\nreply User.mainData {\"level\":12,\"gold\":1234," +
+	// the main screen, reached as MainDataTests does (HostRun.InGame signs in)
+	internal const string Main = "reply User.mainData {\"level\":12,\"gold\":1234," +
 		"\"assets\":2500000,\"avataId\":\"1\",\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2},\"newbidGuideData\":{\"openBuilding\":{}}}\nwait 1\n";
 	internal const string Sword = "{\"myToolId\":11,\"toolIndexName\":\"tiejian\",\"name\":\"铁剑\",\"quality\":1,\"subType\":1," +
 		"\"strengthenLevel\":5,\"attack\":30,\"fengmoValues\":{}}";
@@ -16,7 +16,7 @@ public class BlacksmithTests
 	[Fact]
 	public void StrengthenTheSwordThenPickTheArmourFromTheBag()
 	{
-		string o = HostRun.Run(Open +
+		string o = HostRun.InGame(Open +
 			"reply Blacksmith.strengthen {\"aftStrength\":{\"attack\":33},\"success\":80,\"cost\":1000,\"friendInfo\":\"张飞\",\"friendEffect\":\"+5%\"}\nwait 0.5\n" +
 			"show UI Root/SBF/QH_UI\nclick UI Root/SBF/QH_UI/up_grade\n" +
 			"reply Blacksmith.confirmStrengthen {\"newEquipment\":" + Sword.Replace(":5,", ":6,") + "}\nwait 0.5\nshow UI Root/SBF/QH_UI/qianghuadengji\n" +
@@ -36,7 +36,7 @@ public class BlacksmithTests
 	[Fact]
 	public void RecastTheSwordPayingGoldForTheMissingIron()
 	{
-		string o = HostRun.Run(Open + "click UI Root/SBF/Main_UI/ZZ_UI\nwait 0.2\n" +
+		string o = HostRun.InGame(Open + "click UI Root/SBF/Main_UI/ZZ_UI\nwait 0.2\n" +
 			"reply Blacksmith.castMetal {\"aftEquipment\":{\"toolIndexName\":\"tiejian\",\"name\":\"精铁剑\",\"quality\":2,\"attack\":50}," +
 			"\"materialInfo\":[{\"name\":\"精铁\",\"requireCount\":5,\"count\":2}],\"cost\":30,\"info\":\"\"}\nwait 0.5\n" +
 			"show UI Root/SBF/ZZ_UI\nclick UI Root/SBF/ZZ_UI/DZ_UI\nwait 0.2\nshow UI Root/SBF/DZ_UI/cost\nclick UI Root/SBF/DZ_UI/btns/yes_dz\n" +
@@ -53,7 +53,7 @@ public class BlacksmithTests
 	[Fact]
 	public void SealTheSwordWithGoldForTheStoneButNothingWhenNothingIsWorn()
 	{
-		string o = HostRun.Run(Open + "click UI Root/SBF/Main_UI/FM_UI\nwait 0.3\n" +
+		string o = HostRun.InGame(Open + "click UI Root/SBF/Main_UI/FM_UI\nwait 0.3\n" +
 			"reply Blacksmith.getEquipmentFengmoStatus {\"currentLevel\":1,\"currentAdd\":{\"attack\":{\"number\":10}},\"blessAdd\":{}," +
 			"\"preFengmoValue\":[],\"stoneCount\":0,\"stoneName\":\"封魔石\",\"costGold\":20,\"assestCost\":500,\"currentPerc\":0.5,\"currentBless\":0.25}\nwait 0.5\n" +
 			"show UI Root/SBF/FM_UI\nclick UI Root/SBF/FM_UI/btn_fm\nwait 0.2\nshow UI Root/SBF/FM_UI/GoldUseTips/Label2\nclick UI Root/SBF/FM_UI/GoldUseTips/Yes\n" +
@@ -77,7 +77,7 @@ public class BlacksmithTests
 	[Fact]
 	public void CompoundJadesButTwoAreNotLit()
 	{
-		string o = HostRun.Run(Open + "click UI Root/SBF/Main_UI/HC_UI\nwait 0.3\n" +
+		string o = HostRun.InGame(Open + "click UI Root/SBF/Main_UI/HC_UI\nwait 0.3\n" +
 			"reply Blacksmith.getToolList {\"toolType\":4,\"toolList\":[{\"myToolId\":31,\"toolIndexName\":\"gongjiyushi\",\"name\":\"攻击玉石\",\"count\":2}]}\nwait 0.5\n" +
 			"click UI Root/SBF/HC_UI/baoshi_list/Panel/Baoshi_role\n" +
 			"reply Blacksmith.compoundJade {\"newJade\":{\"toolIndexName\":\"gongjiyushi2\",\"name\":\"2级攻击玉石\",\"tooDesc\":\"攻击+20\"},\"compoundCost\":100}\n" +

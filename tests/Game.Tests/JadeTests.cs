@@ -16,7 +16,7 @@ public class JadeTests
 	[Fact]
 	public void PunchOnceThenToTheTopPayingGold()
 	{
-		string o = HostRun.Run(Open + "show UI Root/YST/DK_UI/holes\n" + NoStone + "show UI Root/YST/DK_UI/drill_info\n" +
+		string o = HostRun.InGame(Open + "show UI Root/YST/DK_UI/holes\n" + NoStone + "show UI Root/YST/DK_UI/drill_info\n" +
 			"click UI Root/YST/DK_UI/one_time\nwait 0.2\nshow UI Root/YST/DK_UI/GoldUseTips/Label2\nclick UI Root/YST/DK_UI/GoldUseTips/Yes\n" +
 			"reply Jade.makeHole {\"hole\":1,\"newEquipment\":" + Sword(2, "null,null") + "}\nwait 0.3\n" + NoStone +
 			"click UI Root/YST/DK_UI/max_time\nwait 0.2\nclick UI Root/YST/DK_UI/GoldUseTips/Yes\n" +
@@ -36,7 +36,7 @@ public class JadeTests
 	[Fact]
 	public void InlayAJadeByDraggingItThenDragItOut()
 	{
-		string o = HostRun.Run(Open + "click UI Root/YST/Main_UI/XQ_UI\nwait 0.3\n" +
+		string o = HostRun.InGame(Open + "click UI Root/YST/Main_UI/XQ_UI\nwait 0.3\n" +
 			"reply Jade.getToolList {\"toolType\":4,\"toolList\":[" + Gem + "2}]}\nwait 0.3\nshow UI Root/YST/XQ_UI\n" +
 			"drag UI Root/YST/XQ_UI/yushi1 UI Root/YST/XQ_UI/holes/hole1/baoshi\n" +
 			"reply Jade.mountJade {\"holeId\":0,\"newEquipment\":" + Sword(1, Gem + "1}") + ",\"newJadeList\":[" + Gem + "1}]}\nwait 0.3\n" +
@@ -59,7 +59,7 @@ public class JadeTests
 	[Fact]
 	public void CompoundFourJades()
 	{
-		string o = HostRun.Run(Open + "click UI Root/YST/Main_UI/HC_UI\nwait 0.3\n" +
+		string o = HostRun.InGame(Open + "click UI Root/YST/Main_UI/HC_UI\nwait 0.3\n" +
 			"reply Jade.getToolList {\"toolType\":4,\"toolList\":[" + Gem + "4}]}\nwait 0.5\n" +
 			"reply Jade.compoundJade {\"newJade\":{\"toolIndexName\":\"gongjiyushi2\",\"name\":\"2级攻击玉石\",\"tooDesc\":\"攻击+20\"},\"compoundCost\":100}\n" +
 			"wait 0.3\nshow UI Root/YST/HC_UI\nclick UI Root/YST/HC_UI/hecheng\nreply Jade.confirmCompoundJade {\"newJadeList\":" +
