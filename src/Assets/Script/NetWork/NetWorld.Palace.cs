@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 
@@ -80,12 +81,24 @@ public partial class NetWorld
     void SetHeroPage(ISFSObject result)
     {
         GDManager gd = UISystemManager.uiManager.gdUI;
-        GroundPage("General_UI", 1);
+        if (gd.GetUI("General_UI") == null)
+        {
+            //分页刚放上：等它的 Start 跑过再填（和点了标签、回复后到一样）
+            GroundPage("General_UI", 1);
+            StartCoroutine(SetHeroPageLater(result));
+            return;
+        }
         ISFSArray heroes = result.GetSFSArray("HeroList");
         Dictionary<int, CHero> heroList = getb_heroList(heroes);
         gd.set_hero_list(heroList);
         gd.set_equip_list(getb_heroequipList(heroes));
         gd.set_equiplist(getb_itemList(result.GetSFSArray("toolList")));
         gd.SetWJDate(heroList, result.GetInt("heroId"));
+    }
+
+    IEnumerator SetHeroPageLater(ISFSObject result)
+    {
+        yield return null;
+        SetHeroPage(result);
     }
 }
