@@ -440,6 +440,13 @@ public partial class NetWorld : MonoBehaviour
             case "Palace.changeEquip":
                 ui.gdUI.Set_change_equip_info(result);
                 break;
+            case "Palace.getFormationPage":
+                GroundPage("BuZhen_UI", 2);
+                ui.gdUI.SetBuZhenUI(getb_heroList(result.GetSFSArray("HeroList")), result.GetIntArray("Formation"), result.GetInt("maxWarCount"));
+                break;
+            case "Palace.saveFormation":
+                //布阵已在界面上
+                break;
 
             // F12 Hero hall
             case "Hero.getRecruitHeroList":
