@@ -59,7 +59,7 @@ public class ChooseGeneral_list : MonoBehaviour
                 return;
             }
 
-            for (; i < 8; i++)
+            for (; i < 6; i++)
             {
                 Transform child = list_panel.GetChild(i);
                 UISprite sp3 = child.FindChild("head").FindChild("head").GetComponent<UISprite>();
