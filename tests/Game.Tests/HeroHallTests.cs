@@ -25,7 +25,7 @@ public class HeroHallTests
 	[Fact]
 	public void Recruit()
 	{
-		string output = HostRun.Run(Hall(Zhangliao + "," + Ganning) + "show UI Root/DJT/Choose_general_UI\nclick " + Choose + "/buy_general\n" +
+		string output = HostRun.InGame(Hall(Zhangliao + "," + Ganning) + "show UI Root/DJT/Choose_general_UI\nclick " + Choose + "/buy_general\n" +
 			"reply hero.recruitHero {\"recruitHeroResult\":{\"heroId\":2,\"name\":\"张辽\",\"level\":1,\"quality\":3}}\nwait 1\n" +
 			"show UI Root/DJT/Choose_general_UI\n");
 		Assert.Contains("UI Root/DJT/Choose_general_UI/Panel/general_info/introduce: \"魏国名将\"", output);
@@ -38,7 +38,7 @@ public class HeroHallTests
 	[Fact]
 	public void RecruitingNeedsTheHerosLevel()
 	{
-		string output = HostRun.Run(Hall(Ganning) + "show " + Choose + "\n");
+		string output = HostRun.InGame(Hall(Ganning) + "show " + Choose + "\n");
 		Assert.Contains(Choose + "/buy_des: \"需要等级\"", output);
 		Assert.Contains(Choose + "/buy_levelValue: \"20\"", output);
 		Assert.DoesNotContain(Choose + "/buy_general/Label", output);
@@ -47,7 +47,7 @@ public class HeroHallTests
 	[Fact]
 	public void RefineASoul()
 	{
-		string output = HostRun.Run(Hall(Zhangliao) + "click UI Root/DJT/Main_UI/Tab_Equipment1\n" + Owned(2) + "show " + Lh + "\n" +
+		string output = HostRun.InGame(Hall(Zhangliao) + "click UI Root/DJT/Main_UI/Tab_Equipment1\n" + Owned(2) + "show " + Lh + "\n" +
 			"click " + Lh + "/pay/pay_in_yuanbao\nclick " + Lh + "/Button/LianHun_Btn\n" +
 			"reply hero.lianHun {\"heroId\":1,\"freeCount\":1,\"changeValues\":{\"power\":3,\"command\":-2,\"intelligence\":1}}\nwait 1\n" +
 			"show " + Lh + "\nclick " + Lh + "/Button/Tihuan_btn\n");
@@ -64,7 +64,7 @@ public class HeroHallTests
 	[Fact]
 	public void RefiningWithGoldAsksFirst()
 	{
-		string output = HostRun.Run(Hall(Zhangliao) + "click UI Root/DJT/Main_UI/Tab_Equipment1\n" + Owned(0) +
+		string output = HostRun.InGame(Hall(Zhangliao) + "click UI Root/DJT/Main_UI/Tab_Equipment1\n" + Owned(0) +
 			"click " + Lh + "/pay/pay_in_yuanbao\nclick " + Lh + "/Button/LianHun_Btn\nshow UI Root/DJT/LianHun_UI/GoldUseTips\n" +
 			"click UI Root/DJT/LianHun_UI/GoldUseTips/Yes\n");
 		string asked = output.Substring(0, output.IndexOf("> click UI Root/DJT/LianHun_UI/GoldUseTips/Yes"));
@@ -78,7 +78,7 @@ public class HeroHallTests
 	{
 		const string Cc = "UI Root/DJT/Chuancheng_UI";
 		const string Role = "UI Root/DJT/ChuanchengList/list/Panel/ChuanchengRole/head";
-		string output = HostRun.Run(Hall(Zhangliao) + "click UI Root/DJT/Main_UI/Tab_Equipment2\n" + Owned(0) +
+		string output = HostRun.InGame(Hall(Zhangliao) + "click UI Root/DJT/Main_UI/Tab_Equipment2\n" + Owned(0) +
 			"click " + Cc + "/Panel/before_info/before\nclick " + Role + "\nwait 1\nclick " + Cc + "/Panel/after_info/after\nclick " + Role + "\n" +
 			"reply hero.heritage {\"heritageHeroId\":2,\"heritageResult\":{\"level\":10,\"attack\":70}}\nwait 1\nshow " + Cc + "/Panel/after_info\n" +
 			"click " + Cc + "/Panel/kaishichancheng\nshow " + Cc + "/chuancheng_warm(Clone)\nclick " + Cc + "/chuancheng_warm(Clone)/yes\n");
@@ -93,7 +93,7 @@ public class HeroHallTests
 	public void FosterAHero()
 	{
 		const string Py = "UI Root/DJT/PeiYang_UI/Panel";
-		string output = HostRun.Run(Hall(Zhangliao) + "click UI Root/DJT/Main_UI/Tab_Equipment3\n" + Owned(0) +
+		string output = HostRun.InGame(Hall(Zhangliao) + "click UI Root/DJT/Main_UI/Tab_Equipment3\n" + Owned(0) +
 			"reply Hero.getHeroFosterInfo {\"currentPinjie\":2,\"currentStar\":3,\"currentExperience\":40,\"maxExperience\":100,\"cost\":5000,\"addExperience\":10,\"currentEffectValue\":{},\"nextEffectValue\":{}}\nwait 1\n" +
 			"show " + Py + "\nclick " + Py + "/Peiyang_Btn\n" +
 			"reply Hero.fosterHero {\"addExperience\":20,\"critType\":1,\"newData\":{\"currentPinjie\":2,\"currentStar\":3,\"currentExperience\":60,\"maxExperience\":100,\"currentEffectValue\":{},\"nextEffectValue\":{}}}\n" +

@@ -4,12 +4,12 @@ using Xunit;
 // opened by the reply of its opening command and its pages by their tabs.
 public class PalaceTests
 {
-	// logged in with 100 gold, the salary page open
+	// signed in, the main screen of a level 12 player with 100 gold
 	public const string MainScreen =
-		"click UI Root/Login/LoginUI/fastGame\nwait 1\n" +
 		"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":12,\"gold\":100,\"assets\":2500," +
 		"\"reputation\":30,\"jianghun\":5,\"avataId\":\"1\",\"finishTaskTipsList\":[],\"worldBoss\":{}," +
 		"\"newbidGuideData\":{\"isNewbie\":false,\"openBuilding\":{}}}\nwait 1\n";
+	// the palace open on its salary page
 	const string Palace = MainScreen +
 		"reply Palace.getPalacePage {\"Postion\":\"县令\",\"CurReputation\":50,\"CanGetSalary\":true,\"CanForce\":true,\"Coin\":3000," +
 		"\"UseGold\":10,\"UseGold10\":100,\"UseGold20\":200,\"Event\":\"风调雨顺\",\"qiangzheng_money\":500}\nwait 1\n";
@@ -19,7 +19,7 @@ public class PalaceTests
 	[Fact]
 	public void SalaryAndLevy()
 	{
-		string output = HostRun.Run(Palace + "show UI Root/Ground\n" +
+		string output = HostRun.InGame(Palace + "show UI Root/Ground\n" +
 			"click " + Page + "Panel/Lingqu_btn\n" +
 			"click " + Page + "ten\nclick " + Page + "Panel/Qiangzheng_btn\nshow " + Page + "GoldUseTips\nclick " + Page + "GoldUseTips/Yes\n" +
 			"reply Palace.getForceReplyBatch {\"UseGold\":12,\"UseGold10\":120,\"UseGold20\":240,\"CanForce\":false}\nwait 1\nshow " + Page + "Panel\n");
@@ -35,7 +35,7 @@ public class PalaceTests
 	[Fact]
 	public void LevyAboveTheGoldIsRefused()
 	{
-		string output = HostRun.Run(Palace +
+		string output = HostRun.InGame(Palace +
 			"click " + Page + "twenty\nclick " + Page + "Panel/Qiangzheng_btn\nclick " + Page + "GoldUseTips/Yes\nshow UI Root/warm_object\n");
 		Assert.Contains("UI Root/warm_object/元宝不足/tx: \"元宝不足\"", output);
 		Assert.DoesNotContain("request: Palace.getForceReplyBatch", output);
@@ -44,7 +44,7 @@ public class PalaceTests
 	[Fact]
 	public void Promotion()
 	{
-		string output = HostRun.Run(Palace + "click " + Page + "Panel/Shengguan_UI\n" +
+		string output = HostRun.InGame(Palace + "click " + Page + "Panel/Shengguan_UI\n" +
 			"reply Palace.getPostionPage {\"CurPostion\":\"县令\",\"CurReputation\":30,\"CurCoin\":3000,\"CurMsg\":\"统帅+5\",\"NextPostion\":\"县丞\"," +
 			"\"NextReputation\":20,\"NextCoin\":4000,\"NextMsg\":\"统帅+8\",\"Upgrade\":true}\nwait 1\nshow " + Post + "\n" +
 			"click " + Post + "/Panel/Shengguan\nshow UI Root/warm_object\n");
@@ -59,7 +59,7 @@ public class PalaceTests
 	[Fact]
 	public void TheTopPostHasNoPromotion()
 	{
-		string output = HostRun.Run(Palace + "click " + Page + "Panel/Shengguan_UI\n" +
+		string output = HostRun.InGame(Palace + "click " + Page + "Panel/Shengguan_UI\n" +
 			"reply Palace.getPostionPage {\"CurPostion\":\"丞相\",\"CurReputation\":900,\"CurCoin\":30000,\"CurMsg\":\"\",\"Upgrade\":false}\nwait 1\n" +
 			"show " + Post + "/next\nclick " + Post + "/Panel/Shengguan\nshow UI Root/warm_object\n");
 		Assert.Contains(Post + "/next/congratution_: \"恭喜您已达最高官职\"", output);
@@ -71,7 +71,7 @@ public class PalaceTests
 	public void HeroStatsAndEquipment()
 	{
 		const string Wj = "UI Root/Ground/General_UI";
-		string output = HostRun.Run(Palace + "click UI Root/Ground/Main_UI/Tab_wujiang\n" +
+		string output = HostRun.InGame(Palace + "click UI Root/Ground/Main_UI/Tab_wujiang\n" +
 			"reply Palace.getHeroPage {\"HeroList\":[{\"heroId\":1,\"name\":\"关羽\",\"head\":\"guanyu\",\"level\":10,\"quality\":4,\"fosterPinJie\":2,\"skill\":1," +
 			"\"weaponType\":1,\"hitPoint\":600,\"attack\":90,\"defense\":55,\"attack_add\":5,\"equipments\":{\"1\":{\"myToolId\":11," +
 			"\"toolIndexName\":\"tiejian\",\"subType\":1,\"quality\":1}}}],\"toolList\":[{\"myToolId\":21,\"toolIndexName\":\"pijia\"," +
@@ -93,7 +93,7 @@ public class PalaceTests
 	public void Formation()
 	{
 		const string Bz = "UI Root/Ground/BuZhen_UI";
-		string output = HostRun.Run(Palace + "click UI Root/Ground/Main_UI/Tab_buzhen\n" +
+		string output = HostRun.InGame(Palace + "click UI Root/Ground/Main_UI/Tab_buzhen\n" +
 			"reply Palace.getFormationPage {\"HeroList\":[{\"heroId\":1,\"name\":\"关羽\",\"head\":\"guanyu\",\"level\":10,\"quality\":4}," +
 			"{\"heroId\":2,\"name\":\"张辽\",\"head\":\"zhangliao\",\"level\":9,\"quality\":3}],\"Formation\":[-1,1,-1,-1,-1,-1,-1,-1,-1]," +
 			"\"maxWarCount\":3}\nwait 1\nshow " + Bz + "\nclick " + Bz + "/Save\n");
