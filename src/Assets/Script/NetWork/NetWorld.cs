@@ -407,6 +407,82 @@ public partial class NetWorld : MonoBehaviour
             // F6 Friends
 
             // F7 Legion
+            //军团的返回都交给军团大厅 ArmyGroup（Legion 的命令会先打开它）
+            case "Legion.isInLegion":
+                ui.army.SetArmyGroup(result);
+                break;
+            case "Legion.getLegionInfoList":
+                ui.army.SetgetLegionInfoList(result);
+                break;
+            case "Legion.sendLegionApply":
+                ui.army.SetsendLegionApply(result);
+                break;
+            case "Legion.getMyLegionApplyList":
+                ui.army.SetMyLegionApplyList(result);
+                break;
+            case "Legion.cancelLegionApply":
+                ui.army.SetcancelLegionApply(result);
+                break;
+            case "Legion.createLegion":
+                ui.army.SetCreateLegion(result);
+                break;
+            case "Legion.getMyLegionInfo":
+                ui.army.SetMyArmyGroupInfo(result);
+                break;
+            case "Legion.getLegionMemberList":
+                ui.army.SetLegionMemberList(result);
+                break;
+            case "Legion.riseMemberToDeputy":
+                ui.army.SetRiseMemberToDeputy(result);
+                break;
+            case "Legion.demotionDeputyToMember":
+                ui.army.SetDemotionDeputyToMember(result);
+                break;
+            case "Legion.kickoutLegionMember":
+                ui.army.SetKickoutLegionMember(result);
+                break;
+            case "Legion.getLegionLogList":
+                ui.army.SetLegionLogList(result);
+                break;
+            case "Legion.getLegionApplyList":
+                ui.army.SetgetLegionApplyList(result);
+                break;
+            case "Legion.approveLegionMemberApply":
+                ui.army.SetApproveLegionMemberApply(result);
+                break;
+            case "Legion.refuseLegionMemberApply":
+                ui.army.SetRefuseLegionMemberApply(result);
+                break;
+            case "Legion.transferLegionLeader":
+                ui.army.SetTransferLegionLeader(result);
+                break;
+            case "Legion.modifyLegionNotice":
+                ui.army.SetModifyLegionNotice(result);
+                break;
+            case "Legion.dismissLegion":
+                ui.army.SetDismissLegion(result);
+                break;
+            case "Legion.exitLegion":
+                ui.army.SetExitLegion(result);
+                break;
+            case "Legion.getLegionOfferingGodInfo":
+                ui.army.SetOfferingGodInfo(result);
+                break;
+            case "Legion.offeringGod":
+                ui.army.SetofferingGod(result);
+                break;
+            case "Legion.callWarlord":
+                ui.army.SetcallWarlord(result);
+                break;
+            case "Legion.getLegionMoneyTreeInfo":
+                ui.army.SetWaveMoney(result, false);
+                break;
+            case "Legion.joinMoneyTree":
+                ui.army.SetjoinMoneyTree(result);
+                break;
+            case "Legion.accelerateLegionMoneyTreeCooldownTime":
+                ui.army.SetCooldownTime(result);
+                break;
 
             // F8 Legion boss and legion war
 

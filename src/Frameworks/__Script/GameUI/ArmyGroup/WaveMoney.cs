@@ -80,7 +80,7 @@ public class WaveMoney : MonoBehaviour {
         int count = _list.Count;
         for(int i = 0; i < count;i++)
         {
-            if (count > list.Count) { return; }
+            if (i >= list.Count) { return; }
             Transform trans = list[i];
             UILabel mname = trans.FindChild("name").GetComponent<UILabel>();
             UISprite head = trans.FindChild("head").GetComponent<UISprite>();
