@@ -314,6 +314,7 @@ public class OfferingGod : MonoBehaviour {
         }
         else
         {
+            callBackTime = 0;
             SetGodCooldownLeaveTime((int)_time);
         }
 
@@ -333,6 +334,7 @@ public class OfferingGod : MonoBehaviour {
         }
         else
         {
+            callBackTimeWu = 0;
             SetWuCooldownLeaveTime((int)_time);
         }
 
