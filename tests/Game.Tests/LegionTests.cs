@@ -6,12 +6,11 @@ public class LegionTests
 {
 	const string No = "UI Root/ArmyGroup/NoArmyGroup", My = "UI Root/ArmyGroup/MyArmyGroup", Ok = "click UI Root/TipTwo/GameObject/OK\n";
 
-	// The main screen of a player of 蜀 (country 1), the legion button, and the server's answer whether they are in a
+	// Signed in, the main screen of a player of 蜀 (country 1), the legion button, and the server's answer whether they are in a
 	// legion (and as what: 1 member, 3 leader).
 	static string Hall(bool inLegion, int memberLevel = 3)
 	{
-		string s = "click UI Root/Login/LoginUI/fastGame\nwait 1\n" +
-			"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"gold\":1234,\"contryId\":1,\"avataId\":\"1\",\"finishTaskTipsList\":[]," +
+		string s = "reply User.mainData {\"userId\":7,\"userRoleId\":1,\"gold\":1234,\"contryId\":1,\"avataId\":\"1\",\"finishTaskTipsList\":[]," +
 			"\"worldBoss\":{\"worldBossState\":2},\"newbidGuideData\":{\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}}}\n" +
 			"wait 1\nclick UI Root/Main_UI/tool/tool_h/legion\nreply Legion.isInLegion {\"isInLegion\":" + (inLegion ? "true" : "false") + "}\n";
 		if (inLegion)
@@ -34,7 +33,7 @@ public class LegionTests
 	[Fact]
 	public void BrowseOnlyOwnCountryApplyAndCancel()
 	{
-		string o = HostRun.Run(Hall(false) +
+		string o = HostRun.InGame(Hall(false) +
 			"reply Legion.getLegionInfoList {\"createRequireAssets\":100000,\"userApplyLegionId\":[],\"list\":[" +
 			"{\"legionId\":11,\"legionName\":\"蜀汉\",\"contryName\":\"蜀国\"},{\"legionId\":12,\"legionName\":\"魏武\",\"contryName\":\"魏国\"}]}\n" +
 			"show " + No + "\nclick " + No + "/Join/list/11\nclick " + No + "/Join/ApplyJoin\n" +
@@ -53,7 +52,7 @@ public class LegionTests
 	public void CreateWithANameOnly()
 	{
 		string bg = No + "/CreateArmyBG";
-		string o = HostRun.Run(Hall(false) + "reply Legion.getLegionInfoList {\"createRequireAssets\":100000,\"userApplyLegionId\":[],\"list\":[]}\n" +
+		string o = HostRun.InGame(Hall(false) + "reply Legion.getLegionInfoList {\"createRequireAssets\":100000,\"userApplyLegionId\":[],\"list\":[]}\n" +
 			"click " + No + "/CreateArmyGroup\nclick " + bg + "/Create\nshow " + bg + "\n" +
 			"type " + bg + "/Input 桃园\nclick " + bg + "/Create\nreply Legion.createLegion {\"isSuccess\":true}\n").Replace("\r", "");
 		// an empty name sends nothing and leaves the window open
@@ -65,7 +64,7 @@ public class LegionTests
 	public void HallPageNoticeTransferAndDismiss()
 	{
 		string a = My + "/ActivitieUI";
-		string o = HostRun.Run(Hall(true) + "show " + a + "\n" +
+		string o = HostRun.InGame(Hall(true) + "show " + a + "\n" +
 			"type " + a + "/notice 明日攻城\nclick " + a + "/Notice\nreply Legion.modifyLegionNotice {\"isSuccess\":true,\"paramNotice\":\"明日攻城\"}\n" +
 			"click " + a + "/Transfer\nreply Legion.getLegionMemberList {\"list\":[{\"legionMemberId\":72,\"userRoleName\":\"ZhangFei\"}]}\n" +
 			"click " + a + "/TransferUI/list/72\nclick " + a + "/TransferUI/TransferOK\nshow UI Root/TipTwo\n" + Ok +
@@ -82,7 +81,7 @@ public class LegionTests
 	public void MembersPromoteDemoteKick()
 	{
 		string m = My + "/MembersUI", b = m + "/ArmyImplicit/";
-		string o = HostRun.Run(Hall(true) + "click " + My + "/Members\nreply Legion.getLegionMemberList {\"curUserRoleLegionMemberLevel\":3," +
+		string o = HostRun.InGame(Hall(true) + "click " + My + "/Members\nreply Legion.getLegionMemberList {\"curUserRoleLegionMemberLevel\":3," +
 			"\"list\":[{\"legionMemberId\":72,\"userRoleName\":\"ZhangFei\",\"jobName\":\"成员\",\"legionMemberLevel\":1,\"contribution\":300}]}\n" +
 			"show " + m + "\nclick " + m + "/list/72\nclick " + b + "Ascension\n" + Ok +
 			"reply Legion.riseMemberToDeputy {\"isSuccess\":true,\"paramLegionMemberId\":72}\nshow " + m + "\n" +
@@ -98,7 +97,7 @@ public class LegionTests
 	public void LogAndAuditApplications()
 	{
 		string a = My + "/AuditUI";
-		string o = HostRun.Run(Hall(true) + "click " + My + "/log\n" +
+		string o = HostRun.InGame(Hall(true) + "click " + My + "/log\n" +
 			"reply Legion.getLegionLogList {\"list\":[{\"content\":\"张飞加入军团\",\"showTime\":\"10:00\"}]}\nshow " + My + "/LogUI\n" +
 			"click " + My + "/Audit\nreply Legion.getLegionApplyList {\"curUserRoleLegionMemberLevel\":3,\"list\":[" +
 			"{\"legionApplyId\":801,\"userRoleName\":\"ZhaoYun\"},{\"legionApplyId\":802,\"userRoleName\":\"MaChao\"}]}\nshow " + a + "\n" +
@@ -114,7 +113,7 @@ public class LegionTests
 	public void AltarOfferingAndWarGod()
 	{
 		string g = My + "/OfferingGod";
-		string o = HostRun.Run(Hall(true) + "click " + My + "/ActivitieUI/OfferingGod\n" +
+		string o = HostRun.InGame(Hall(true) + "click " + My + "/ActivitieUI/OfferingGod\n" +
 			"reply Legion.getLegionOfferingGodInfo {\"list\":[{\"reputation\":10},{\"reputation\":60},{\"reputation\":200}]," +
 			"\"offeringGodUseMaxCount\":3,\"callWarlordUseMaxCount\":1,\"callWarlordTipsContent\":\"\",\"callWarlordRewardReputation\":100}\n" +
 			"show " + g + "\nclick " + g + "/altar1/burner1\nshow UI Root/TipTwo\n" + Ok +
@@ -131,7 +130,7 @@ public class LegionTests
 	public void MoneyTreeJoinsOnceAndWaitsForItsCooldown()
 	{
 		string w = My + "/WaveMoney";
-		string o = HostRun.Run(Hall(true, 1) + "click " + My + "/ActivitieUI/WaveMoney\n" +
+		string o = HostRun.InGame(Hall(true, 1) + "click " + My + "/ActivitieUI/WaveMoney\n" +
 			"reply Legion.getLegionMoneyTreeInfo {\"list\":[],\"joinMoneyTreeMaxCount\":5}\nclick " + w + "/seat0\n" +
 			"reply Legion.joinMoneyTree {\"isSuccess\":true,\"legionMoneyTreeDataList\":{\"list\":[{\"userRoleId\":1,\"avataId\":\"1\"," +
 			"\"userRoleName\":\"LiuBei\"}],\"joinMoneyTreeCount\":1,\"joinMoneyTreeMaxCount\":5}}\nshow " + w + "\n" +
