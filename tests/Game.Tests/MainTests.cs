@@ -126,4 +126,19 @@ public class MainTests
 		Assert.Contains("UI Root/LuckyTreeUI/instruction/_instruction/des: \"1.每天可为自己和好友的许愿树浇水。", output);
 		Assert.Contains("no object at UI Root/LuckyTreeUI/instruction", output);
 	}
+
+	// the gold confirm (here the palace's levy): with "don't ask again today" checked, the next levy asks no more
+	[Fact]
+	public void GoldConfirmRemembersDontAskAgainToday()
+	{
+		const string Page = "UI Root/Ground/FengLu_UI/";
+		string levy = "click " + Page + "Panel/Qiangzheng_btn\nwait 0.2\nshow " + Page + "GoldUseTips\n";
+		string output = HostRun.InGame(PalaceTests.MainScreen + "reply Palace.getPalacePage {\"Postion\":\"县令\",\"CanForce\":true,\"UseGold\":10," +
+			"\"UseGold10\":100,\"UseGold20\":200}\nwait 1\nclick " + Page + "ten\n" + levy + "click " + Page + "GoldUseTips/Checkbox\n" +
+			"click " + Page + "GoldUseTips/Yes\n" + levy);
+		int second = output.LastIndexOf("> click " + Page + "Panel/Qiangzheng_btn");
+		Assert.Contains(Page + "GoldUseTips/Label2: \"你确定花费100元宝强征10次?\"", output.Substring(0, second));
+		Assert.Contains("no object at " + Page + "GoldUseTips", output.Substring(second));
+		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output, "request: Palace.getForceReplyBatch").Count);
+	}
 }
