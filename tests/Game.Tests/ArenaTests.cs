@@ -126,8 +126,10 @@ public class ArenaTests
 	public void ActivityIntroEntersTheArenaOnlyWhileItRuns()
 	{
 		string rule = "reply Challenge.challengeActRule {\"rule\":\"挑战夺宝箱\",\"time\":\"19:00\",\"lastTime\":\"1小时\",\"isActOn\":";
-		string output = HostRun.InGame(CityTests.MainData() + rule + "false}\nwait 1\nshow UI Root/Rank_activity_UI\n" +
+		string output = HostRun.InGame(CityTests.MainData("\"currentActivities\":[{\"id\":5,\"leftTime\":0}],").Replace("\"level\":12", "\"level\":16") +
+			"click UI Root/Main_UI/activity_list/5\nwait 1\n" + rule + "false}\nwait 1\nshow UI Root/Rank_activity_UI\n" +
 			"click UI Root/Rank_activity_UI/btn_go\nshow UI Root/warm_object\n" + rule + "true}\nwait 1\nclick UI Root/Rank_activity_UI/btn_go\n");
+		Assert.Contains("request: Challenge.challengeActRule {}", output);
 		Assert.Contains("UI Root/Rank_activity_UI/start_time: \"19:00\"", output);
 		Assert.Contains("UI Root/Rank_activity_UI/rule: \"挑战夺宝箱\"", output);
 		Assert.Contains("warm_object/活动未开始，敬请期待/tx: \"活动未开始，敬请期待\"", output);
