@@ -76,6 +76,32 @@ public class Chat_Date : MonoBehaviour
         }
     }
 
+    //聊天窗口关着时的推送：公告照常播（area 2 走马灯，3 气泡），area 里有 1 的才进聊天频道
+    public void push(ISFSObject result)
+    {
+        bool isshow = false;
+        ISFSArray area = result.GetSFSArray("area");
+        for (int i = 0; i < area.Count; i++)
+        {
+            switch (area.GetInt(i))
+            {
+                case 1:
+                    isshow = true;
+                    break;
+                case 2:
+                    UISystemManager.uiManager.AnnouncementUI.Set_ann1(result.GetUtfString("content"));
+                    break;
+                case 3:
+                    UISystemManager.uiManager.AnnouncementUI.Set_ann2(result.GetUtfString("content"));
+                    break;
+            }
+        }
+        if (isshow)
+        {
+            outset(result);
+        }
+    }
+
     //聊天窗口没打开或者不在这个频道时收到的消息
     public void outset(ISFSObject result)
     {

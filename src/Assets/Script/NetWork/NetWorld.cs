@@ -401,8 +401,50 @@ public partial class NetWorld : MonoBehaviour
             // F3 City
 
             // F4 Mail
+            case "Email.getMailListReceive":
+                ui.mailUI.InboxSetList(result);
+                break;
+            case "Email.getMailListSend":
+                ui.mailUI.SetOutboxList(result);
+                break;
+            case "Email.readMail":
+                ui.mailUI.SetContentData(result);
+                break;
+            case "Email.getMailTool":
+                ui.mailUI.InboxUIOnGetAttachmentSuccess();
+                break;
+            case "Email.deleteMail":
+                ui.mailUI.OnDeleteItemSuccess();
+                break;
+            case "Email.getFriendList":
+                ui.mailUI.SetFriendList(result);
+                break;
+            case "Email.sendMail":
+                ui.mailUI.OnSendMailSucc();
+                break;
 
             // F5 Chat
+            case "Chat.chat":
+                //没有 content 的是自己发言的回执；有的是聊天推送：窗口开着交给窗口，关着存进 Chat_Date
+                if (!result.ContainsKey("content"))
+                {
+                    if (ui.transform.FindChild("_Chat") != null)
+                    {
+                        ui.chatUI.send_success();
+                    }
+                }
+                else if (ui.transform.FindChild("_Chat") != null)
+                {
+                    ui.chatUI.outset(result);
+                }
+                else
+                {
+                    _System.chatDate.push(result);
+                }
+                break;
+            case "Chat.getChatFriendList":
+                ui.chatUI.set_chooselist(result);
+                break;
 
             // F6 Friends
 
