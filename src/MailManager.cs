@@ -241,12 +241,14 @@ public class MailManager : MonoBehaviour
 		if(name == "客服")
 		{
 			transform.GetComponent <TabManager>().ClickItem(3);
+			transform.FindChild(CLIENT_SERVICE_UI).GetComponent<MailWriteUI>().SetTitle(title);
 		}
 		else
 		{
 		
 			transform.GetComponent <TabManager>().ClickItem(1);
 			transform.FindChild(WRITE_UI).GetComponent<MailWriteUI>().SetName(name);
+			transform.FindChild(WRITE_UI).GetComponent<MailWriteUI>().SetTitle(title);
 		}
 		
 	}

@@ -502,7 +502,7 @@ public class ChatManager:MonoBehaviour
             int shan = list.childCount - max_num;
             for (int i = 0; i < shan; i++)
             {
-                Destroy(list.GetChild(list.childCount - 1 - i).gameObject);
+                Destroy(list.GetChild(i).gameObject);
             }
         }
         else if (list.childCount == max_num)
