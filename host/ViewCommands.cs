@@ -62,12 +62,23 @@ public static class ViewCommands
 		return p;
 	}
 
+	// NGUI draws a widget through its panel (the nearest UIPanel above it): a disabled panel draws nothing
+	static bool PanelShown(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			UIPanel p = t.GetComponent<UIPanel>();
+			if (p != null) return p.enabled;
+		}
+		return true;
+	}
+
 	static void Walk(Transform t, string path, StringBuilder sb)
 	{
 		if (!t.gameObject.activeSelf) return;
 		foreach (UIWidget w in t.GetComponents<UIWidget>())
 		{
-			if (!w.enabled || w.alpha <= 0f) continue;
+			if (!w.enabled || w.alpha <= 0f || !PanelShown(t)) continue;
 			if (w is UILabel)
 				sb.AppendLine(path + ": \"" + UILabel.StripCodes(((UILabel)w).text).Replace("\n", "\\n") + "\"");
 			else if (w is UISprite)
