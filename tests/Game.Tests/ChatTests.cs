@@ -15,7 +15,7 @@ public class ChatTests
 	[Fact]
 	public void WorldLineIsSentAndLinesShowByChannel()
 	{
-		string output = HostRun.Run(Chat + "type UI Root/_Chat/Input 大家好\nclick UI Root/_Chat/Send\nreply Chat.chat {}\n" +
+		string output = HostRun.InGame(Chat + "type UI Root/_Chat/Input 大家好\nclick UI Root/_Chat/Send\nreply Chat.chat {}\n" +
 			Line(2, "同好", 8, "ZhangFei") + Line(3, "集合", 9, "GuanYu") + "wait 0.5\nshow UI Root/_Chat\n");
 		Assert.Contains("request: Chat.chat {\"channel\":2,\"content\":\"大家好\"}", output);
 		Assert.Contains("UI Root/_Chat/Input/Label: \"\"", output);
@@ -27,14 +27,14 @@ public class ChatTests
 	[Fact]
 	public void EmptyTextSendsNothing()
 	{
-		string output = HostRun.Run(Chat + "click UI Root/_Chat/Send\nwait 0.5\n");
+		string output = HostRun.InGame(Chat + "click UI Root/_Chat/Send\nwait 0.5\n");
 		Assert.DoesNotContain("request: Chat.chat", output);
 	}
 
 	[Fact]
 	public void PrivateMessageWithoutTargetShowsCantChat()
 	{
-		string output = HostRun.Run(Chat + "click UI Root/_Chat/private\nwait 0.5\n" +
+		string output = HostRun.InGame(Chat + "click UI Root/_Chat/private\nwait 0.5\n" +
 			"type UI Root/_Chat/Input 在吗\nclick UI Root/_Chat/Send\nwait 0.5\nshow UI Root/cant_chat\n");
 		Assert.Contains("UI Root/cant_chat/box/Label:", output);
 		Assert.DoesNotContain("request: Chat.chat", output);
@@ -43,7 +43,7 @@ public class ChatTests
 	[Fact]
 	public void PrivateTargetIsChosenFromTheFriendList()
 	{
-		string output = HostRun.Run(Chat + "click UI Root/_Chat/private\nwait 0.5\nclick UI Root/_Chat/choose_friend\n" +
+		string output = HostRun.InGame(Chat + "click UI Root/_Chat/private\nwait 0.5\nclick UI Root/_Chat/choose_friend\n" +
 			"reply Chat.getChatFriendList {\"list\":[{\"head\":\"2\",\"name\":\"GuanYu\",\"userAccount\":\"a9\",\"userId\":9,\"roleId\":3," +
 			"\"legionName\":\"桃园\",\"contryName\":\"蜀\",\"sex\":1}]}\nwait 0.5\n" +
 			"click UI Root/_Chat/ChooseList/head_list/choose_head\ntype UI Root/_Chat/Input 在吗\nwait 0.5\nclick UI Root/_Chat/Send\n" +
@@ -58,7 +58,7 @@ public class ChatTests
 	public void NameInALineOffersFriendRequestAndPrivateChat()
 	{
 		string link = "click UI Root/_Chat/List/row(Clone)/world_name\nwait 0.5\n";
-		string output = HostRun.Run(Chat + Line(2, "同好", 8, "ZhangFei") + "wait 0.5\n" + link + "show UI Root/make_friend\n" +
+		string output = HostRun.InGame(Chat + Line(2, "同好", 8, "ZhangFei") + "wait 0.5\n" + link + "show UI Root/make_friend\n" +
 			"click UI Root/make_friend/_make_friend/jhy\n" + link + "click UI Root/make_friend/_make_friend/sl\nwait 0.5\nshow UI Root/_Chat\n");
 		Assert.Contains("UI Root/make_friend/_make_friend/name: \"ZhangFei\"", output);
 		Assert.Contains("request: Friend.sendAddRequest {\"name\":\"ZhangFei\",\"userId\":8,\"roleId\":9}", output);
@@ -68,7 +68,7 @@ public class ChatTests
 	[Fact]
 	public void AnnouncementsScrollAndBubble()
 	{
-		string output = HostRun.Run(MailTests.MainScreen +
+		string output = HostRun.InGame(MailTests.MainScreen +
 			"reply Chat.chat {\"area\":[2],\"channel\":1,\"content\":\"今晚维护\"}\nreply Chat.chat {\"area\":[1,3],\"channel\":1,\"content\":\"欢迎\"}\n" +
 			"wait 0.5\nshow UI Root/Announcement\nwait 3\nshow UI Root/Announcement\nclick UI Root/Main_UI/chat\nwait 1\nshow UI Root/_Chat/List\n");
 		int later = output.LastIndexOf("> show UI Root/Announcement");

@@ -3,9 +3,8 @@ using Xunit;
 // F4 Mail: from the main screen's mail button through the Email.* replies to what the mail window shows.
 public class MailTests
 {
-	// signed in, the main data answered: the main screen is up
+	// signed in (HostRun.InGame), the main data answered: the main screen is up
 	internal const string MainScreen =
-		"click UI Root/Login/LoginUI/fastGame\nwait 1\n" +
 		"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":12,\"gold\":1234,\"assets\":2500000," +
 		"\"reputation\":30,\"jianghun\":5,\"curExperience\":40,\"maxExperience\":100,\"contryId\":1,\"avataId\":\"1\"," +
 		"\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
@@ -24,7 +23,7 @@ public class MailTests
 	[Fact]
 	public void InboxMailIsReadItsAttachmentClaimedAndDeleted()
 	{
-		string output = HostRun.Run(SystemMailRead +
+		string output = HostRun.InGame(SystemMailRead +
 			"show " + Inbox + "\n" +
 			"click " + Inbox + "/Detail/Btn_ReplyGet\nreply Email.getMailTool {}\nwait 0.5\n" +
 			"show " + Inbox + "/Detail/Btn_ReplyGet\nclick " + Inbox + "/MessageBox/Confirm_Btn\n" +
@@ -44,7 +43,7 @@ public class MailTests
 	[Fact]
 	public void DeletingIsRefusedWhileTheAttachmentIsUnclaimed()
 	{
-		string output = HostRun.Run(SystemMailRead + "click " + Inbox + "/Delete\nwait 0.5\nshow " + Inbox + "/MessageBox\n");
+		string output = HostRun.InGame(SystemMailRead + "click " + Inbox + "/Delete\nwait 0.5\nshow " + Inbox + "/MessageBox\n");
 		Assert.Contains(Inbox + "/MessageBox/Label: \"邮件附件未领取，不能进行删除操作！\"", output);
 		Assert.DoesNotContain("request: Email.deleteMail", output);
 	}
@@ -52,7 +51,7 @@ public class MailTests
 	[Fact]
 	public void MailIsWrittenToAChosenFriendAndSent()
 	{
-		string output = HostRun.Run(Mail + "click UI Root/Mail/tab_write\nclick UI Root/Mail/Write_UI/Btn_select_friend\n" +
+		string output = HostRun.InGame(Mail + "click UI Root/Mail/tab_write\nclick UI Root/Mail/Write_UI/Btn_select_friend\n" +
 			"reply Email.getFriendList {\"friendList\":[{\"name\":\"ZhangFei\",\"head\":\"2\"},{\"name\":\"GuanYu\",\"head\":\"1\"}]}\nwait 0.5\n" +
 			"click UI Root/Mail/Choose_Friend_UI/List/Item_1\n" +
 			"type UI Root/Mail/Write_UI/Title 军情\ntype UI Root/Mail/Write_UI/Content 速来许昌\n" +
@@ -67,7 +66,7 @@ public class MailTests
 	[Fact]
 	public void EmptyNameTitleAndContentShowTheirTipsAndSendNothing()
 	{
-		string output = HostRun.Run(Mail + "click UI Root/Mail/tab_write\nclick UI Root/Mail/Write_UI/Btn_send\nwait 0.5\nshow UI Root/Mail/Write_UI\n");
+		string output = HostRun.InGame(Mail + "click UI Root/Mail/tab_write\nclick UI Root/Mail/Write_UI/Btn_send\nwait 0.5\nshow UI Root/Mail/Write_UI\n");
 		Assert.Contains("UI Root/Mail/Write_UI/Tips_name/icon: [tip]", output);
 		Assert.Contains("UI Root/Mail/Write_UI/Tips_title/icon: [tip]", output);
 		Assert.Contains("UI Root/Mail/Write_UI/Tips_content/icon: [tip]", output);
@@ -77,7 +76,7 @@ public class MailTests
 	[Fact]
 	public void OutboxMailIsReadAndDeleted()
 	{
-		string output = HostRun.Run(Mail + "click UI Root/Mail/tab_outbox\n" +
+		string output = HostRun.InGame(Mail + "click UI Root/Mail/tab_outbox\n" +
 			"reply Email.getMailListSend {\"maxMailCount\":50,\"mailList\":[{\"receiverName\":\"GuanYu\",\"EmailTitle\":\"军情\",\"EmailId\":9,\"EmailType\":2}]}\nwait 0.5\n" +
 			"click UI Root/Mail/Outbox_UI/Mails_List/Item_0\n" +
 			"reply Email.readMail {\"type\":1,\"EmailId\":9,\"EmailContent\":\"速来许昌\",\"time\":\"2024-01-02\"}\nwait 0.5\nshow UI Root/Mail/Outbox_UI\n" +
@@ -93,7 +92,7 @@ public class MailTests
 	[Fact]
 	public void CustomerServiceMailIsSent()
 	{
-		string output = HostRun.Run(Mail + "click UI Root/Mail/tab_service\n" +
+		string output = HostRun.InGame(Mail + "click UI Root/Mail/tab_service\n" +
 			"type UI Root/Mail/ClientService_UI/Title 充值\ntype UI Root/Mail/ClientService_UI/Content 元宝未到\n" +
 			"click UI Root/Mail/ClientService_UI/Btn_send\nreply Email.sendMail {}\nwait 0.5\nshow UI Root/Mail/MessageBox\n");
 		Assert.Contains("request: Email.sendMail {\"content\":\"元宝未到\",\"title\":\"充值\"}", output);
