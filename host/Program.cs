@@ -3,7 +3,9 @@
 // machine, runs frames, and reads typed commands from stdin, one a line, until the input ends:
 //   click <path>        OnClick to that object (SendMessage, as NGUI's camera does)
 //   tap <path>          a 3D tap: the next frame's Physics.Raycast hits that object
+//   tap <path> at <x>,<y>  the same, touching that screen point (pixels from the bottom left; else the centre)
 //   type <path> <text>  types into the UIInput at path (then the enter key)
+//   drag <from> <to>    a drag from one object dropped on another (OnPress, OnDrag, then OnPress(false) and OnDrop)
 //   choose <path> <item> picks an item of the UIPopupList at path (its drop-down)
 //   key <name>          presses a key for one frame (Escape: the phone's back key)
 //   show [path]         prints the active labels and sprite names under path (every root without one)
@@ -137,14 +139,27 @@ static class Program
 				if (Find(arg) is GameObject target) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				break;
 			case "tap":
+				// "tap <path> at <x>,<y>": the touch at that screen point (pixels from the bottom left), else the centre
+				Vector2 at = new Vector2(Screen.width / 2, Screen.height / 2);
+				int a = arg.LastIndexOf(" at ");
+				string[] xy = a > 0 ? arg.Substring(a + 4).Split(',') : new string[0];
+				if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+					&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+				{
+					at = new Vector2(x, y);
+					arg = arg.Substring(0, a);
+				}
 				if (Find(arg) is GameObject tapped)
 				{
 					if (tapped.GetComponent<Collider>() == null) Console.WriteLine("note: " + arg + " has no collider, a raycast cannot hit it");
-					Engine.Tap(tapped);
+					Engine.Tap(tapped, at);
 				}
 				break;
 			case "type":
 				Type(arg);
+				break;
+			case "drag":
+				Drag(arg);
 				break;
 			case "choose":
 				Choose(arg);
@@ -185,6 +200,24 @@ static class Program
 			if (go != null && go.GetComponent<UIInput>() != null) { ViewCommands.Type(arg.Substring(0, i), arg.Substring(i + 1)); return; }
 		}
 		Console.WriteLine("note: type takes the path of an input and the text");
+	}
+
+	// "drag <from> <to>": what NGUI's camera sends when a finger presses one object, moves, and lifts over another:
+	// OnPress(true) and OnDrag to the pressed object, a frame later OnPress(false) to it and OnDrop(pressed) to the other.
+	static void Drag(string arg)
+	{
+		for (int i = arg.IndexOf(' '); i > 0; i = arg.IndexOf(' ', i + 1))
+		{
+			GameObject from = GameObject.Find(arg.Substring(0, i)), to = GameObject.Find(arg.Substring(i + 1));
+			if (from == null || to == null) continue;
+			from.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			from.SendMessage("OnDrag", Vector2.zero, SendMessageOptions.DontRequireReceiver);
+			Engine.Run(0.1f);
+			from.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			to.SendMessage("OnDrop", from, SendMessageOptions.DontRequireReceiver);
+			return;
+		}
+		Console.WriteLine("note: drag takes the paths of two active objects");
 	}
 
 	// "choose <path> <item>": as Type, the path is the shortest leading part that names a UIPopupList.
