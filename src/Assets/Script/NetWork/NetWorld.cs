@@ -602,8 +602,66 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F15 Dungeons
+            case "Dungeons.getDungeonsPage":
+                ui.duplicate.SetDuplicate(result);
+                break;
+            case "Dungeons.getStrongHoldPage":
+                ui.duplicate.SetDuplicateChengInfo(result);
+                break;
+            case "Dungeons.getLevyRequest":
+                ui.duplicate.SetCLevyRequest(result);
+                break;
+            case "Dungeons.putLevyRequest":
+                ui.duplicate.SetCputLevyRequest(result);
+                break;
+            case "Dungeons.getMasterInfo":
+                ui.duplicate.SetInnerCityMasterInfo(result);
+                break;
+            case "Dungeons.checkHaveOwnCity":
+                CheckHaveOwnCity(result);
+                break;
+            case "Dungeons.getScoreReward":
+                //三星奖励领了：重新要这座城的页面（领奖按钮按新的 scoreReward 显示）
+                ISFSObject scorePage = new SFSObject();
+                scorePage.PutInt("mainid", InnerCity.ChengID);
+                Sendqestion("Dungeons.getStrongHoldPage", scorePage);
+                break;
+            case "Dungeons.getHeroDungeonsPage":
+                ui.heroDungeons.SetDataFromSfs(result);
+                break;
+            case "Dungeons.getStrongHoldClearPage":
+                ui.SaoDang.SetInfo(result);
+                break;
+            case "Dungeons.clearStrongHoldOnce":
+                //扫荡的每一轮都记下（扫荡界面重新打开时按顺序再显示），界面开着就显示
+                ui.saodang_list[ui.saodang_list.Count] = result;
+                if (ui.SaoDang != null)
+                {
+                    ui.SaoDang.SaoDang_Once(result);
+                }
+                break;
+            case "Dungeons.clearStrongHoldBatch":
+                ui.SaoDang.SaoDangAll(result);
+                break;
+            case "Dungeons.showFeastArmyResult":
+                //犒赏三军：打开 FeastArmy_UI 显示可领的军粮
+                ui.GetLoadUI(ui.transform, "FeastArmy_UI");
+                ui.transform.FindChild("FeastArmy_UI").GetComponent<Activity_Part_Manager>().SetFeast(result);
+                break;
+            case "Dungeons.getFeastArmyResult":
+                //领了军粮：主界面开着时点击的地方另要了主数据
+                break;
 
             // F16 Hero trial
+            case "HeroQuest.getMainData":
+            case "HeroQuest.startNewChallenge":
+            case "HeroQuest.getBuff":
+            case "HeroQuest.getReward":
+                OpenHeroQuest(result);
+                break;
+            case "HeroQuest.getRanking":
+                ui.transform.FindChild("Hero_ChallengeRank").GetComponent<Hero_ChallengeRank>().Set_ui(result);
+                break;
 
             // F17 Arena and rankings
 
