@@ -412,12 +412,12 @@ public class SaoDang : MonoBehaviour {
 					}
 					for (int k = 0; k < time_array.Length; k++) {
 						if (time_array[k] == name) {
-							count_array[k] += 1;
+							count_array[k] += count_array1[j];
 							break;
 						}
 						else if (time_array[k] == string.Empty) {
 							time_array[k] = name;
-							count_array[k] += 1;
+							count_array[k] += count_array1[j];
 							break;
 						}
 					}

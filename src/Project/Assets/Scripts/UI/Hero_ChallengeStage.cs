@@ -101,7 +101,7 @@ public class Hero_ChallengeStage : MonoBehaviour {
          {
             stage.FindChild("num1").GetComponent<UISprite>().spriteName = "num" + num / 100;
          }
-         if (num % 100 / 10 > 0)
+         if (num / 10 > 0)
          {
              stage.FindChild("num2").GetComponent<UISprite>().spriteName = "num" + num % 100 / 10;
          }
