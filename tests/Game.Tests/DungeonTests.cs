@@ -13,8 +13,8 @@ public class DungeonTests
 		"reply Dungeons.getStrongHoldPage {\"curfight\":" + (passed ? 8 : 3) + ",\"ration\":5,\"scores\":[3,2]," +
 		"\"master\":\"" + master + "\",\"scoreReward\":{\"status\":0,\"asset\":500,\"gold\":10}}\nwait 1\n";
 
-	static string Run(string script, int level = 12) =>
-		HostRun.InGame(CityTests.MainData().Replace("\"level\":12", "\"level\":" + level) + script);
+	static string Run(string script, int level = 12, string more = "") =>
+		HostRun.InGame(CityTests.MainData(more).Replace("\"level\":12", "\"level\":" + level) + script);
 
 	[Fact]
 	public void MapStrongholdAttackThreeStarRewardAndLevy()
@@ -85,14 +85,18 @@ public class DungeonTests
 		Assert.Contains("tx: \"军粮不足\"", output);
 	}
 
+	// Feast the army from its activity icon on the main screen; the hero dungeon from the map
 	[Fact]
 	public void HeroDungeonAndFeastTheArmy()
 	{
-		string output = Run("reply Dungeons.showFeastArmyResult {\"ration\":50,\"curRation\":5,\"maxRation\":100}\nwait 1\n" +
+		string output = Run("click UI Root/Main_UI/activity_list/1\nwait 1\n" +
+			"reply Dungeons.showFeastArmyResult {\"ration\":50,\"curRation\":5,\"maxRation\":100}\nwait 1\n" +
 			"show UI Root/FeastArmy_UI\nclick UI Root/FeastArmy_UI/btn_feastArmy_get\nwait 1\n" + Map +
 			"click UI Root/Duplicate/Info/HeroDungeons\nwait 1\nreply Dungeons.getHeroDungeonsPage {\"list\":[{\"id\":101," +
 			"\"model\":\"lvbu\",\"drop\":\"tiejian\",\"status\":2},{\"id\":102,\"model\":\"dongzhuo\",\"drop\":\"pijia\",\"status\":1}]}\n" +
-			"wait 1\nclick UI Root/HeroDungeons/List/item_1\nshow UI Root/HeroDungeons\nclick UI Root/HeroDungeons/HeroAttack\nwait 1\n");
+			"wait 1\nclick UI Root/HeroDungeons/List/item_1\nshow UI Root/HeroDungeons\nclick UI Root/HeroDungeons/HeroAttack\nwait 1\n",
+			16, "\"currentActivities\":[{\"id\":1,\"leftTime\":65}],");
+		Assert.Contains("request: Dungeons.showFeastArmyResult {}", output);
 		Assert.Contains("UI Root/FeastArmy_UI/reward: \"奖励军粮50\"", output);
 		Assert.Contains("UI Root/FeastArmy_UI/mine: \"你当前的军粮:5 / 100\"", output);
 		Assert.Contains("request: Dungeons.getFeastArmyResult {}\nrequest: User.mainData {}", output);
