@@ -288,7 +288,7 @@ public class YZEasyEarnIng_UI : MonoBehaviour
             return;
         }
         int index = System.Convert.ToInt32(itemName.Substring(ITEM_PREP.Length));
-        if (index < 0 || index > m_marketItemList.Count)
+        if (index < 0 || index >= m_marketItemList.Count)
         {
             return;
         }
@@ -313,7 +313,7 @@ public class YZEasyEarnIng_UI : MonoBehaviour
             return;
         }
         int index = System.Convert.ToInt32(itemName.Substring(ITEM_PREP.Length));
-        if (index < 0 || index > m_marketItemList.Count)
+        if (index < 0 || index >= m_marketItemList.Count)
         {
             return;
         }

@@ -272,15 +272,15 @@ public class XBManager : MonoBehaviour
             switch (type)
             {
                 case 1:
-                    cost = 5;
+                    cost = cost1;
                     times = 1;
                     break;
                 case 2:
-                    cost = 50;
+                    cost = cost12;
                     times = 12;
                     break;
                 case 3:
-                    cost = 200;
+                    cost = cost50;
                     times = 50;
                     break;
             }
