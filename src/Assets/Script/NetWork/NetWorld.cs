@@ -601,8 +601,72 @@ public partial class NetWorld : MonoBehaviour
             // F17 Arena and rankings
 
             // F18 Relay
+            case "Relay.showCaravan":
+                ui.yzUI.SetShangduiInfoFromSfs(result);
+                break;
+            case "Relay.recruitCaravan":
+                ui.yzUI.SetShangduiType(result);
+                break;
+            case "Relay.sendCaravan":
+                //派遣出去了：重新要商队信息，换成在路上的商队
+                SendQuestionScenceInfo("Relay.showCaravan", false);
+                break;
+            case "Relay.getRewards":
+                if (ui.yzUI.getShangduiTransfrom() != null)
+                {
+                    ui.yzUI.getShangduiTransfrom().GetComponent<ShangduiUI>().ShowSendingGetRewardTips(result);
+                }
+                break;
+            case "Relay.showReceiveFriend":
+                ui.yzUI.SetJiedaiInfoFromSfs(result);
+                break;
+            case "Relay.receiveFriend":
+                if (ui.yzUI.getJiedatTransfrom() != null)
+                {
+                    ui.yzUI.getJiedatTransfrom().GetComponent<JiedaiUI>().ShowRecvTips();
+                }
+                break;
+            case "Relay.getSmartEarnPage":
+                ui.yzUI.OnResponseGetSmartEarnPage(result);
+                break;
+            case "Relay.smartEarnBuy":
+            case "Relay.smartEarnSell":
+                ui.yzUI.OnResponseSmartEarnBuy(result);
+                break;
+            case "Relay.smartEarnBid":
+                ui.yzUI.OnResponseSmartEarnBid(result);
+                break;
+            case "Relay.smartEarnGetBackCoin":
+                ui.yzUI.OnResponseSmartEarnGetBackCoin(result);
+                break;
+            case "Relay.smartEarnGetBackGoods":
+                ui.yzUI.OnResponseSmartEarnGetBackGoods(result);
+                break;
+            case "Relay.smartEarnGetBidInfo":
+            case "Relay.smartEarnNotifyBegin":
+            case "Relay.smartEarnUpdateMarketPrice":
+            case "Relay.smartEarnUpdateLeaveCount":
+            case "Relay.smartEarnEnd":
+            case "Relay.smartEarnUpdateBidPrice":
+            case "Relay.smartEarnNotifyHighestInNotYou":
+            case "Relay.smartEarnNotifyUpdateNewBid":
+                SetSmartEarnPush(cmd, result);
+                break;
 
             // F19 Treasure hunt
+            case "XunBao.showXunbao":
+                ui.xunbaoUI.set_startinfo(result);
+                break;
+            case "XunBao.xunbao":
+                ui.xunbaoUI.set_xunbao_info(result);
+                break;
+            case "XunBao.getFinalReward":
+                //奖池：寻宝界面还开着才显示（它每 5 秒再要一次）
+                if (ui.xunbaoUI != null)
+                {
+                    ui.xunbaoUI.num_change(result.GetInt("finalReward"));
+                }
+                break;
 
             // F20 Tasks
 
