@@ -409,8 +409,15 @@ public partial class NetWorld : MonoBehaviour
             case "User.mainData":
                 if (ui.mainInfo != null)
                 {
+                    ui.mainInfo.update_value();
                     StartCoroutine(ui.mainInfo.Set_Main_Activitys(result));
                 }
+                break;
+            case "User.loginData":
+                SetKeepLogin(result);
+                break;
+            case "User.getKeepLoginReward":
+                SetKeepLoginReward(result);
                 break;
 
             // F3 City
@@ -439,6 +446,82 @@ public partial class NetWorld : MonoBehaviour
             // F6 Friends
 
             // F7 Legion
+            //军团的返回都交给军团大厅 ArmyGroup（Legion 的命令会先打开它）
+            case "Legion.isInLegion":
+                ui.army.SetArmyGroup(result);
+                break;
+            case "Legion.getLegionInfoList":
+                ui.army.SetgetLegionInfoList(result);
+                break;
+            case "Legion.sendLegionApply":
+                ui.army.SetsendLegionApply(result);
+                break;
+            case "Legion.getMyLegionApplyList":
+                ui.army.SetMyLegionApplyList(result);
+                break;
+            case "Legion.cancelLegionApply":
+                ui.army.SetcancelLegionApply(result);
+                break;
+            case "Legion.createLegion":
+                ui.army.SetCreateLegion(result);
+                break;
+            case "Legion.getMyLegionInfo":
+                ui.army.SetMyArmyGroupInfo(result);
+                break;
+            case "Legion.getLegionMemberList":
+                ui.army.SetLegionMemberList(result);
+                break;
+            case "Legion.riseMemberToDeputy":
+                ui.army.SetRiseMemberToDeputy(result);
+                break;
+            case "Legion.demotionDeputyToMember":
+                ui.army.SetDemotionDeputyToMember(result);
+                break;
+            case "Legion.kickoutLegionMember":
+                ui.army.SetKickoutLegionMember(result);
+                break;
+            case "Legion.getLegionLogList":
+                ui.army.SetLegionLogList(result);
+                break;
+            case "Legion.getLegionApplyList":
+                ui.army.SetgetLegionApplyList(result);
+                break;
+            case "Legion.approveLegionMemberApply":
+                ui.army.SetApproveLegionMemberApply(result);
+                break;
+            case "Legion.refuseLegionMemberApply":
+                ui.army.SetRefuseLegionMemberApply(result);
+                break;
+            case "Legion.transferLegionLeader":
+                ui.army.SetTransferLegionLeader(result);
+                break;
+            case "Legion.modifyLegionNotice":
+                ui.army.SetModifyLegionNotice(result);
+                break;
+            case "Legion.dismissLegion":
+                ui.army.SetDismissLegion(result);
+                break;
+            case "Legion.exitLegion":
+                ui.army.SetExitLegion(result);
+                break;
+            case "Legion.getLegionOfferingGodInfo":
+                ui.army.SetOfferingGodInfo(result);
+                break;
+            case "Legion.offeringGod":
+                ui.army.SetofferingGod(result);
+                break;
+            case "Legion.callWarlord":
+                ui.army.SetcallWarlord(result);
+                break;
+            case "Legion.getLegionMoneyTreeInfo":
+                ui.army.SetWaveMoney(result, false);
+                break;
+            case "Legion.joinMoneyTree":
+                ui.army.SetjoinMoneyTree(result);
+                break;
+            case "Legion.accelerateLegionMoneyTreeCooldownTime":
+                ui.army.SetCooldownTime(result);
+                break;
 
             // F8 Legion boss and legion war
 
@@ -482,6 +565,13 @@ public partial class NetWorld : MonoBehaviour
                 break;
             case "Palace.changeEquip":
                 ui.gdUI.Set_change_equip_info(result);
+                break;
+            case "Palace.getFormationPage":
+                GroundPage("BuZhen_UI", 2);
+                ui.gdUI.SetBuZhenUI(getb_heroList(result.GetSFSArray("HeroList")), result.GetIntArray("Formation"), result.GetInt("maxWarCount"));
+                break;
+            case "Palace.saveFormation":
+                //布阵已在界面上
                 break;
 
             // F12 Hero hall
@@ -599,6 +689,44 @@ public partial class NetWorld : MonoBehaviour
             // F16 Hero trial
 
             // F17 Arena and rankings
+            case "Challenge.getChallengeRanking":
+                ui.rankingUI.set_info(result);
+                break;
+            case "challengeRefreshId":
+                //推送：这些玩家的擂台排名变了，擂台开着且有他们时重新要擂台数据
+                if (ui.rankingUI != null)
+                {
+                    ui.rankingUI.case_id(result);
+                }
+                break;
+            case "Challenge.cancelColdDown":
+                //客户端接着自己再要擂台数据
+                break;
+            case "Challenge.getAddChangeCost":
+                ui.transform.FindChild("queren").GetComponent<querenManager>().set_info(result);
+                break;
+            case "Challenge.addChallengeCount":
+                //买到一次挑战：次数加一，可买次数减一
+                ui.rankingUI.plus();
+                break;
+            case "Challenge.getDailyReward":
+                ui.rankingUI.reset_reward(result);
+                break;
+            case "Challenge.getKeepWinRewards":
+                ui.rankingUI.set_con_reward(result.GetInt("keepWinRewardCount"));
+                break;
+            case "Challenge.getHeroRanking":
+                ui.rankingUI.Set_top20(result);
+                break;
+            case "Challenge.getChallengeRecord":
+                ui.rankingUI.set_record(result);
+                break;
+            case "Challenge.challengeActRule":
+                ((Rank_Activity)FindObjectOfType(typeof(Rank_Activity))).Set_info(result);
+                break;
+            case "Ranking.getRanking":
+                ui.Common_rank.Get_list(result);
+                break;
 
             // F18 Relay
             case "Relay.showCaravan":
