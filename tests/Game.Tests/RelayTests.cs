@@ -53,8 +53,10 @@ public class RelayTests
 	}
 
 	const string Ing = "UI Root/YZ/EasyEarn_UI/EasyEarnIng_UI/";
-	// the running market: silk (none in store), tea (store full); iron at auction for 1000, +10% a bid
-	const string Market = "click UI Root/YZ/Main_UI/Tab_easyearn\nwait 0.5\nreply Relay.getSmartEarnPage {\"running\":true,\"myRoleId\":1," +
+	// from the main screen's smart-earn icon (activity 3): the running market: silk (none in store), tea (store full);
+	// iron at auction for 1000, +10% a bid
+	static readonly string Market = CityTests.MainData("\"currentActivities\":[{\"id\":3,\"leftTime\":0}],") +
+		"click UI Root/Main_UI/activity_list/3\nwait 1\nreply Relay.getSmartEarnPage {\"running\":true,\"myRoleId\":1," +
 		"\"auctionInfo\":{\"auctionId\":5,\"toolIndex\":\"jingtie\",\"count\":10,\"price\":1000,\"upValue\":0.1,\"leaveTime\":90},\"marketInfo\":" +
 		"{\"cdTime\":0,\"refreshTime\":120,\"list\":[{\"id\":1,\"name\":\"丝绸\",\"count\":0,\"price\":300,\"maxStroage\":5,\"leaveCount\":10}," +
 		"{\"id\":2,\"name\":\"茶叶\",\"count\":5,\"price\":200,\"avgPrice\":150,\"maxStroage\":5,\"leaveCount\":3}]}}\nwait 0.5\n";
@@ -62,7 +64,7 @@ public class RelayTests
 	[Fact]
 	public void SmartEarnBuysBidsAndFollowsThePushes()
 	{
-		string o = HostRun.InGame(CityTests.MainData() + Station + Market + "show UI Root/YZ/EasyEarn_UI\nclick " + Ing + "Market/List/item_0/in\n" +
+		string o = HostRun.InGame(Market + "show UI Root/YZ/EasyEarn_UI\nclick " + Ing + "Market/List/item_0/in\n" +
 			"reply Relay.smartEarnBuy {\"errCode\":0,\"id\":1,\"leaveCount\":9,\"count\":1,\"avgPrice\":300,\"time\":30}\nwait 0.5\n" +
 			"click " + Ing + "Auction/Btn_Bid\nreply Relay.smartEarnBid {\"price\":1100,\"msg\":\"您是当前最高出价者\"}\nwait 0.5\n" +
 			"reply Relay.smartEarnUpdateMarketPrice {\"updateId\":[2],\"updatePrice\":[260],\"updateCount\":[2],\"refreshTime\":100}\n" +
@@ -83,7 +85,7 @@ public class RelayTests
 	[Fact]
 	public void SmartEarnRefusesFullEmptyAndCoolingDown()
 	{
-		string o = HostRun.InGame(CityTests.MainData() + Station + Market + "click " + Ing + "Market/List/item_1/in\nshow UI Root/warm_object\n" +
+		string o = HostRun.InGame(Market + "click " + Ing + "Market/List/item_1/in\nshow UI Root/warm_object\n" +
 			"click " + Ing + "Market/List/item_0/out\nshow UI Root/warm_object\nclick " + Ing + "Market/List/item_0/in\n" +
 			"reply Relay.smartEarnBuy {\"errCode\":0,\"id\":1,\"leaveCount\":9,\"count\":1,\"time\":30}\nwait 0.5\n" +
 			"click " + Ing + "Market/List/item_0/in\nshow UI Root/warm_object\nclick " + Ing + "Auction/Btn_Bid\n" +
