@@ -27,7 +27,7 @@ public class ArmyBossClick : MonoBehaviour {
             if (!light.enabled)
             {
                 light.enabled = true;
-                UIManager.legiondboss_lock = false;
+                UIManager.legiondboss_lock = true;
                 _System.netWorld.SendQuestionScenceInfo("LegionBoss.autoChallageLegionBoss",false);
             }
             else

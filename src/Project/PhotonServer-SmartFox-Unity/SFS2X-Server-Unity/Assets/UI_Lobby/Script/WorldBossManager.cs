@@ -223,7 +223,7 @@ public class WorldBossManager : MonoBehaviour
     {
         if (boss.addittional.useCount>0)
         {
-            effect.text = "(" + boss.addittional.useCount + "/10):" + boss.addittional.effectTips;
+            effect.text = "(" + boss.addittional.useCount + "/" + boss.addittional.maxUseCount + "):" + boss.addittional.effectTips;
         }
         else
         {
