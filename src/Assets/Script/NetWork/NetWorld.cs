@@ -524,8 +524,60 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F8 Legion boss and legion war
+            case "LegionBoss.getLegionBossState":
+                SetgetLegionBossState(result);
+                break;
+            case "LegionBoss.callLegionBossInfo":
+                ui.armyBosscall.SetcallLegionBossInfo(result);
+                break;
+            case "LegionBoss.supplyLegionBossContribution":
+                ui.armyBosscall.SetsupplyLegionBossContribution(result);
+                break;
+            case "LegionBoss.callLegionBoss":
+                ui.armyBosscall.SetcallLegionBoss(result);
+                break;
+            case "LegionBoss.getLegionBossInfo":
+                ui.armyBossInfo.SetgetLegionBossInfo(result);
+                break;
+            case "LegionBoss.useMyLegionBossAdditional":
+                ui.armyBossInfo.SetuseMyLegionBossAdditional(result);
+                break;
+            case "LegionBoss.accelerateLegionBossChallageCooldownTime":
+                ui.armyBossInfo.SetaccelerateLegionBossChallageCooldownTime(result);
+                break;
+            case "LegionBoss.autoChallageLegionBoss":
+                //自动挑战了一次：冷却时间到了再挑战（UIManager 倒计时）
+                ui.auto_boss(result.GetBool("isSuccess"), result.GetInt("challageCooldownLeaveTime"), "legion");
+                break;
+            case "LegionWar.getLegionWarState":
+                ui.armyWar.SetLegionWarState(result);
+                break;
+            case "LegionWar.applyLegionWarEnroll":
+                ui.armyWar.SetapplyLegionWarEnroll(result);
+                break;
+            case "LegionWar.getLegionWarEnrollInfo":
+                ui.armyWar.SetLegionWarEnrollInfo(result);
+                break;
 
             // F9 World boss
+            case "WorldBoss.getWorldBossActivityIntro":
+                ui.worldBossTip.SetgetWorldBossActivityIntro(result);
+                break;
+            case "WorldBoss.getWorldBossState":
+                ui.worldBossTip.SetgetWorldBossState(result);
+                break;
+            case "WorldBoss.getWorldBossInfo":
+                if (ui.worldBoss != null)
+                {
+                    ui.worldBoss.SetgetWorldBossInfo(result);
+                }
+                break;
+            case "WorldBoss.useMyWorldBossAdditional":
+                ui.worldBoss.SetuseMyWorldBossAdditional(result);
+                break;
+            case "WorldBoss.autoChallageWorldBoss":
+                ui.auto_boss(result.GetBool("isSuccess"), result.GetInt("challageCooldownLeaveTime"), "world");
+                break;
 
             // F10 Lucky tree
             case "LuckyTree.getLuckyTreeMainInfo":
