@@ -17,6 +17,51 @@ public class ArmywarManager : MonoBehaviour {
 
     public WarEnrollInfo warEnroll;
 
+    [SerializeField]
+    UILabel stateLabel;
+    [SerializeField]
+    string[] stateStr;//报名中、交战中、未开启
+    [SerializeField]
+    Transform signup;
+    [SerializeField]
+    string signupOk;
+    public ArmywarWaringUI waring;
+
+    /// <summary>
+    /// LegionWar.getLegionWarState：0 报名（isEnroll 已报名），1 交战（list 可选的对手军团），其他 未开启
+    /// </summary>
+    public void SetLegionWarState(ISFSObject result)
+    {
+        int state = result.GetInt("state");
+        stateLabel.text = stateStr[state == 0 || state == 1 ? state : 2];
+        SetSignup(state == 0 && !result.GetBool("isEnroll"));
+        waring.gameObject.SetActive(state == 1);
+        if (state == 1)
+        {
+            waring.SetRivalList(result.GetSFSArray("list"));
+        }
+    }
+
+    /// <summary>
+    /// LegionWar.applyLegionWarEnroll：报名成功
+    /// </summary>
+    public void SetapplyLegionWarEnroll(ISFSObject result)
+    {
+        if (!result.GetBool("isSuccess"))
+        {
+            return;
+        }
+        UISystemManager.uiManager.Load_Tx_Warming(signupOk, 2);
+        SetSignup(false);
+    }
+
+    //能不能报名：不能时按钮变灰
+    void SetSignup(bool can)
+    {
+        signup.GetComponent<BoxCollider>().enabled = can;
+        signup.GetComponent<UISprite>().spriteName = can ? "btn_signup" : "btn_grey";
+    }
+
     /// <summary>
     /// LegionWar.getLegionWarEnrollInfo：显示报名情况
     /// </summary>
