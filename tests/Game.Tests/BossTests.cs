@@ -51,8 +51,8 @@ public class BossTests
 		Assert.DoesNotContain(Call + "/AddContribution/Background", o.Substring(o.LastIndexOf("> show")));
 	}
 
-	// F8b, F8c: the fight screen; no fight in the cooldown, which gold clears; the inspire asks for gold when jianghun
-	// is short, up to its limit; auto-challenge repeats after its cooldown
+	// F8b, F8c, F8d: the fight screen; no fight in the cooldown, which gold clears; the inspire asks for gold when jianghun
+	// is short, up to its limit; auto-challenge repeats after its cooldown; the end pop-up
 	[Fact]
 	public void LegionBossFightInspireAndAutoChallenge()
 	{
@@ -63,12 +63,14 @@ public class BossTests
 			"click " + Info + "/Support\nshow " + Info + "/GoldUseTips/Label\nclick " + Info + "/GoldUseTips/Yes\n" +
 			"reply LegionBoss.useMyLegionBossAdditional {\"isSuccess\":true,\"maxUseCount\":5,\"costJianghun\":3,\"useCount\":5,\"effectTips\":\"伤害+25%\"}\n" +
 			"click " + Info + "/Support\nshow UI Root/warm_object\nshow " + Info + "/effectEx\n" +
-			"click " + Info + "/yes\nreply LegionBoss.autoChallageLegionBoss {\"isSuccess\":true,\"challageCooldownLeaveTime\":2}\nwait 3\nclick " + Info + "/Close\n");
+			"click " + Info + "/yes\nreply LegionBoss.autoChallageLegionBoss {\"isSuccess\":true,\"challageCooldownLeaveTime\":2}\nwait 3\n" +
+			LegionBossInfo.Replace("\"state\":1", "\"state\":3") + "show UI Root/PopUps(Clone)\nclick " + Info + "/Close\n");
 		Has(o, "request: LegionBoss.getLegionBossInfo {}", Info + "/percentage: \"(70.00%)\"", Info + "/DamgeRank/0/name: \"1.关羽\"",
 			Info + "/coolTime: \"冷却时间  1:4\"", "tx: \"挑战冷却中\"", "request: LegionBoss.accelerateLegionBossChallageCooldownTime {}",
 			"request: LegionBoss.challageLegionBoss {}", "GoldUseTips/Label: \"将魂不足，是否花费元宝助威？\"",
 			"request: LegionBoss.useMyLegionBossAdditional {}", "tx: \"助威次数已满\"", "effectEx: \"效果(5/5):\\n伤害+25%\"",
-			"request: Legion.isInLegion {}");
+			"PopUps(Clone)/strEx: \"军团Boss活动已结束\"", "request: Legion.isInLegion {}");
+		Assert.DoesNotContain("PopUps(Clone)/Chance", o);
 		Assert.Equal(2, o.Split("request: LegionBoss.autoChallageLegionBoss {}").Length - 1);
 	}
 

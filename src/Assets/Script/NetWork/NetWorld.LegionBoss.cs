@@ -13,7 +13,7 @@ public partial class NetWorld
         {
             case 1:
                 PopUps pop = UISystemManager.uiManager.GetComponent<PopUpsManager>().InstancePopUps().GetComponent<PopUps>();
-                pop.InitInfo("前往", "取消", "军团Boss活动已开启，是否前往？", PopUps.EnType.doubleType, PopUps.EnScence.Scenc, PopUps.ActionType.activityOpen);
+                pop.InitInfo("确定", "取消", "军团Boss活动已开启，是否前往？", PopUps.EnType.doubleType, PopUps.EnScence.Scenc, PopUps.ActionType.activityOpen);
                 break;
             case 2:
                 SendQuestionScenceInfo("LegionBoss.getLegionBossInfo", true);
