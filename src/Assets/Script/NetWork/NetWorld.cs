@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Requests;
@@ -422,8 +423,15 @@ public partial class NetWorld : MonoBehaviour
             case "User.mainData":
                 if (ui.mainInfo != null)
                 {
+                    ui.mainInfo.update_value();
                     StartCoroutine(ui.mainInfo.Set_Main_Activitys(result));
                 }
+                break;
+            case "User.loginData":
+                SetKeepLogin(result);
+                break;
+            case "User.getKeepLoginReward":
+                SetKeepLoginReward(result);
                 break;
 
             // F3 City
@@ -446,16 +454,186 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F4 Mail
+            case "Email.getMailListReceive":
+                ui.mailUI.InboxSetList(result);
+                break;
+            case "Email.getMailListSend":
+                ui.mailUI.SetOutboxList(result);
+                break;
+            case "Email.readMail":
+                ui.mailUI.SetContentData(result);
+                break;
+            case "Email.getMailTool":
+                ui.mailUI.InboxUIOnGetAttachmentSuccess();
+                break;
+            case "Email.deleteMail":
+                ui.mailUI.OnDeleteItemSuccess();
+                break;
+            case "Email.getFriendList":
+                ui.mailUI.SetFriendList(result);
+                break;
+            case "Email.sendMail":
+                ui.mailUI.OnSendMailSucc();
+                break;
 
             // F5 Chat
+            case "Chat.chat":
+                //没有 content 的是自己发言的回执；有的是聊天推送：窗口开着交给窗口，关着存进 Chat_Date
+                if (!result.ContainsKey("content"))
+                {
+                    if (ui.transform.FindChild("_Chat") != null)
+                    {
+                        ui.chatUI.send_success();
+                    }
+                }
+                else if (ui.transform.FindChild("_Chat") != null)
+                {
+                    ui.chatUI.outset(result);
+                }
+                else
+                {
+                    _System.chatDate.push(result);
+                }
+                break;
+            case "Chat.getChatFriendList":
+                ui.chatUI.set_chooselist(result);
+                break;
 
             // F6 Friends
 
             // F7 Legion
+            //军团的返回都交给军团大厅 ArmyGroup（Legion 的命令会先打开它）
+            case "Legion.isInLegion":
+                ui.army.SetArmyGroup(result);
+                break;
+            case "Legion.getLegionInfoList":
+                ui.army.SetgetLegionInfoList(result);
+                break;
+            case "Legion.sendLegionApply":
+                ui.army.SetsendLegionApply(result);
+                break;
+            case "Legion.getMyLegionApplyList":
+                ui.army.SetMyLegionApplyList(result);
+                break;
+            case "Legion.cancelLegionApply":
+                ui.army.SetcancelLegionApply(result);
+                break;
+            case "Legion.createLegion":
+                ui.army.SetCreateLegion(result);
+                break;
+            case "Legion.getMyLegionInfo":
+                ui.army.SetMyArmyGroupInfo(result);
+                break;
+            case "Legion.getLegionMemberList":
+                ui.army.SetLegionMemberList(result);
+                break;
+            case "Legion.riseMemberToDeputy":
+                ui.army.SetRiseMemberToDeputy(result);
+                break;
+            case "Legion.demotionDeputyToMember":
+                ui.army.SetDemotionDeputyToMember(result);
+                break;
+            case "Legion.kickoutLegionMember":
+                ui.army.SetKickoutLegionMember(result);
+                break;
+            case "Legion.getLegionLogList":
+                ui.army.SetLegionLogList(result);
+                break;
+            case "Legion.getLegionApplyList":
+                ui.army.SetgetLegionApplyList(result);
+                break;
+            case "Legion.approveLegionMemberApply":
+                ui.army.SetApproveLegionMemberApply(result);
+                break;
+            case "Legion.refuseLegionMemberApply":
+                ui.army.SetRefuseLegionMemberApply(result);
+                break;
+            case "Legion.transferLegionLeader":
+                ui.army.SetTransferLegionLeader(result);
+                break;
+            case "Legion.modifyLegionNotice":
+                ui.army.SetModifyLegionNotice(result);
+                break;
+            case "Legion.dismissLegion":
+                ui.army.SetDismissLegion(result);
+                break;
+            case "Legion.exitLegion":
+                ui.army.SetExitLegion(result);
+                break;
+            case "Legion.getLegionOfferingGodInfo":
+                ui.army.SetOfferingGodInfo(result);
+                break;
+            case "Legion.offeringGod":
+                ui.army.SetofferingGod(result);
+                break;
+            case "Legion.callWarlord":
+                ui.army.SetcallWarlord(result);
+                break;
+            case "Legion.getLegionMoneyTreeInfo":
+                ui.army.SetWaveMoney(result, false);
+                break;
+            case "Legion.joinMoneyTree":
+                ui.army.SetjoinMoneyTree(result);
+                break;
+            case "Legion.accelerateLegionMoneyTreeCooldownTime":
+                ui.army.SetCooldownTime(result);
+                break;
 
             // F8 Legion boss and legion war
+            case "LegionBoss.getLegionBossState":
+                SetgetLegionBossState(result);
+                break;
+            case "LegionBoss.callLegionBossInfo":
+                ui.armyBosscall.SetcallLegionBossInfo(result);
+                break;
+            case "LegionBoss.supplyLegionBossContribution":
+                ui.armyBosscall.SetsupplyLegionBossContribution(result);
+                break;
+            case "LegionBoss.callLegionBoss":
+                ui.armyBosscall.SetcallLegionBoss(result);
+                break;
+            case "LegionBoss.getLegionBossInfo":
+                ui.armyBossInfo.SetgetLegionBossInfo(result);
+                break;
+            case "LegionBoss.useMyLegionBossAdditional":
+                ui.armyBossInfo.SetuseMyLegionBossAdditional(result);
+                break;
+            case "LegionBoss.accelerateLegionBossChallageCooldownTime":
+                ui.armyBossInfo.SetaccelerateLegionBossChallageCooldownTime(result);
+                break;
+            case "LegionBoss.autoChallageLegionBoss":
+                //自动挑战了一次：冷却时间到了再挑战（UIManager 倒计时）
+                ui.auto_boss(result.GetBool("isSuccess"), result.GetInt("challageCooldownLeaveTime"), "legion");
+                break;
+            case "LegionWar.getLegionWarState":
+                ui.armyWar.SetLegionWarState(result);
+                break;
+            case "LegionWar.applyLegionWarEnroll":
+                ui.armyWar.SetapplyLegionWarEnroll(result);
+                break;
+            case "LegionWar.getLegionWarEnrollInfo":
+                ui.armyWar.SetLegionWarEnrollInfo(result);
+                break;
 
             // F9 World boss
+            case "WorldBoss.getWorldBossActivityIntro":
+                ui.worldBossTip.SetgetWorldBossActivityIntro(result);
+                break;
+            case "WorldBoss.getWorldBossState":
+                ui.worldBossTip.SetgetWorldBossState(result);
+                break;
+            case "WorldBoss.getWorldBossInfo":
+                if (ui.worldBoss != null)
+                {
+                    ui.worldBoss.SetgetWorldBossInfo(result);
+                }
+                break;
+            case "WorldBoss.useMyWorldBossAdditional":
+                ui.worldBoss.SetuseMyWorldBossAdditional(result);
+                break;
+            case "WorldBoss.autoChallageWorldBoss":
+                ui.auto_boss(result.GetBool("isSuccess"), result.GetInt("challageCooldownLeaveTime"), "world");
+                break;
 
             // F10 Lucky tree
             case "LuckyTree.getLuckyTreeMainInfo":
@@ -472,22 +650,317 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F11 Palace
+            case "Palace.getPalacePage":
+                GroundPage("FengLu_UI", 0);
+                ui.gdUI.SetFengluUI(getb_FLDate(result));
+                break;
+            case "Palace.getSalaryReply":
+                ui.gdUI.SetLingqu(result);
+                break;
+            case "Palace.getForceReply":
+            case "Palace.getForceReplyBatch":
+                ui.gdUI.QZ_Event(getb_QZDate(result));
+                break;
+            case "Palace.getPostionPage":
+                GroundPage("Shengguan_UI", 0);
+                ui.gdUI.SetShengGuanUI(getb_SGDate(result));
+                break;
+            case "Palace.getUpgradeReply":
+                //升官成功在点击时已显示
+                break;
+            case "Palace.getHeroPage":
+                SetHeroPage(result);
+                break;
+            case "Palace.changeEquip":
+                ui.gdUI.Set_change_equip_info(result);
+                break;
+            case "Palace.getFormationPage":
+                GroundPage("BuZhen_UI", 2);
+                ui.gdUI.SetBuZhenUI(getb_heroList(result.GetSFSArray("HeroList")), result.GetIntArray("Formation"), result.GetInt("maxWarCount"));
+                break;
+            case "Palace.saveFormation":
+                //布阵已在界面上
+                break;
 
             // F12 Hero hall
+            case "Hero.getRecruitHeroList":
+                ui.djtUI.SetChooseDate(getb_heroList(result.GetSFSArray("getRecruitHeroListResult")));
+                break;
+            case "hero.recruitHero":
+                ui.djtUI.RemoveChooseHero(getb_hero(result.GetSFSObject("recruitHeroResult")));
+                break;
+            case "hero.getHeroList":
+                SetHaveHeroList(result);
+                break;
+            case "hero.lianHun":
+                SetLianHun(result);
+                break;
+            case "hero.conFirmLianHun":
+                ui.djtUI.ReplaceRoleDate_LianHun(getb_hero(result.GetSFSObject("conFirmLianHunResult")));
+                break;
+            case "hero.heritage":
+                ui.djtUI.GetChildChuancheng().GetComponent<ChuanchengManager>().SetafterDate(ui.djtUI.GetGenHave(result.GetInt("heritageHeroId")), getb_chuanchengDate(result.GetSFSObject("heritageResult")));
+                break;
+            case "hero.confirmHeritage":
+                ui.djtUI.ReplacRoleDate_Chuancheng(getb_hero(result.GetSFSObject("heritagedHero")), getb_hero(result.GetSFSObject("heritageHero")));
+                break;
+            case "Hero.getHeroFosterInfo":
+                PeiYangPage().SetInfo(result);
+                break;
+            case "Hero.fosterHero":
+                PeiYangPage().Return_Info(result);
+                break;
 
             // F13 Blacksmith
+            case "Blacksmith.getHeroList":
+                SetBlacksmithHeroList(result);
+                break;
+            case "Blacksmith.getToolList":
+                SetBlacksmithToolList(result);
+                break;
+            case "Blacksmith.strengthen":
+                ui.sbfUI.setQH_Strengthen(getb_QHDate(result));
+                break;
+            case "Blacksmith.confirmStrengthen":
+            case "Blacksmith.oneKeyStrengthen":
+            case "Blacksmith.confirmCastMetal":
+                SetSmithedEquipment(result);
+                break;
+            case "Blacksmith.castMetal":
+                SetCastMetalInfo(result);
+                break;
+            case "Blacksmith.getEquipmentFengmoStatus":
+                if (ui.sbfUI.fm_ui() != null)
+                {
+                    ui.sbfUI.fm_ui().Set_info(result);
+                }
+                break;
+            case "Blacksmith.confirmFengmo":
+                if (ui.sbfUI.fm_ui() != null)
+                {
+                    ui.sbfUI.fm_ui().Reset_info(result);
+                }
+                break;
+            case "Blacksmith.replaceBless":
+                if (ui.sbfUI.fm_ui() != null)
+                {
+                    ui.sbfUI.fm_ui().set_zhufu(result);
+                }
+                break;
+            case "Blacksmith.compoundJade":
+                if (ui.sbfUI.now_in_trueUI("HC_UI"))
+                {
+                    ui.sbfUI.transform.FindChild("HC_UI").GetComponent<HCManager>().show_msg(result);
+                }
+                break;
+            case "Blacksmith.confirmCompoundJade":
+                SetBlacksmithCompounded(result);
+                break;
+            case "Blacksmith.mountJade":
+                ui.sbfUI.set_xq_warm();
+                break;
 
             // F14 Jade
+            case "Jade.getHeroList":
+                SetJadeHeroList(result);
+                break;
+            case "Jade.getToolList":
+                SetJadeToolList(result);
+                break;
+            case "Jade.getMakeHoleInfo":
+                if (ui.ystUI.dk() != null)
+                {
+                    ui.ystUI.dk().set_drillinfo(result);
+                }
+                break;
+            case "Jade.makeHole":
+                SetHoleMade(result, false);
+                break;
+            case "Jade.oneKeyMakeHole":
+                SetHoleMade(result, true);
+                break;
+            case "Jade.mountJade":
+                SetJadeMounted(result);
+                break;
+            case "Jade.compoundJade":
+                if (ui.ystUI.hc() != null)
+                {
+                    ui.ystUI.hc().show_msg(result);
+                }
+                break;
+            case "Jade.confirmCompoundJade":
+                SetJadeCompounded(result);
+                break;
 
             // F15 Dungeons
+            case "Dungeons.getDungeonsPage":
+                ui.duplicate.SetDuplicate(result);
+                break;
+            case "Dungeons.getStrongHoldPage":
+                ui.duplicate.SetDuplicateChengInfo(result);
+                break;
+            case "Dungeons.getLevyRequest":
+                ui.duplicate.SetCLevyRequest(result);
+                break;
+            case "Dungeons.putLevyRequest":
+                ui.duplicate.SetCputLevyRequest(result);
+                break;
+            case "Dungeons.getMasterInfo":
+                ui.duplicate.SetInnerCityMasterInfo(result);
+                break;
+            case "Dungeons.checkHaveOwnCity":
+                CheckHaveOwnCity(result);
+                break;
+            case "Dungeons.getScoreReward":
+                //三星奖励领了：重新要这座城的页面（领奖按钮按新的 scoreReward 显示）
+                ISFSObject scorePage = new SFSObject();
+                scorePage.PutInt("mainid", InnerCity.ChengID);
+                Sendqestion("Dungeons.getStrongHoldPage", scorePage);
+                break;
+            case "Dungeons.getHeroDungeonsPage":
+                ui.heroDungeons.SetDataFromSfs(result);
+                break;
+            case "Dungeons.getStrongHoldClearPage":
+                ui.SaoDang.SetInfo(result);
+                break;
+            case "Dungeons.clearStrongHoldOnce":
+                //扫荡的每一轮都记下（扫荡界面重新打开时按顺序再显示），界面开着就显示
+                ui.saodang_list[ui.saodang_list.Count] = result;
+                if (ui.SaoDang != null)
+                {
+                    ui.SaoDang.SaoDang_Once(result);
+                }
+                break;
+            case "Dungeons.clearStrongHoldBatch":
+                ui.SaoDang.SaoDangAll(result);
+                break;
+            case "Dungeons.showFeastArmyResult":
+                //犒赏三军：打开 FeastArmy_UI 显示可领的军粮
+                ui.GetLoadUI(ui.transform, "FeastArmy_UI");
+                ui.transform.FindChild("FeastArmy_UI").GetComponent<Activity_Part_Manager>().SetFeast(result);
+                break;
+            case "Dungeons.getFeastArmyResult":
+                //领了军粮：主界面开着时点击的地方另要了主数据
+                break;
 
             // F16 Hero trial
+            case "HeroQuest.getMainData":
+            case "HeroQuest.startNewChallenge":
+            case "HeroQuest.getBuff":
+            case "HeroQuest.getReward":
+                OpenHeroQuest(result);
+                break;
+            case "HeroQuest.getRanking":
+                ui.transform.FindChild("Hero_ChallengeRank").GetComponent<Hero_ChallengeRank>().Set_ui(result);
+                break;
 
             // F17 Arena and rankings
+            case "Challenge.getChallengeRanking":
+                ui.rankingUI.set_info(result);
+                break;
+            case "challengeRefreshId":
+                //推送：这些玩家的擂台排名变了，擂台开着且有他们时重新要擂台数据
+                if (ui.rankingUI != null)
+                {
+                    ui.rankingUI.case_id(result);
+                }
+                break;
+            case "Challenge.cancelColdDown":
+                //客户端接着自己再要擂台数据
+                break;
+            case "Challenge.getAddChangeCost":
+                ui.transform.FindChild("queren").GetComponent<querenManager>().set_info(result);
+                break;
+            case "Challenge.addChallengeCount":
+                //买到一次挑战：次数加一，可买次数减一
+                ui.rankingUI.plus();
+                break;
+            case "Challenge.getDailyReward":
+                ui.rankingUI.reset_reward(result);
+                break;
+            case "Challenge.getKeepWinRewards":
+                ui.rankingUI.set_con_reward(result.GetInt("keepWinRewardCount"));
+                break;
+            case "Challenge.getHeroRanking":
+                ui.rankingUI.Set_top20(result);
+                break;
+            case "Challenge.getChallengeRecord":
+                ui.rankingUI.set_record(result);
+                break;
+            case "Challenge.challengeActRule":
+                ((Rank_Activity)FindObjectOfType(typeof(Rank_Activity))).Set_info(result);
+                break;
+            case "Ranking.getRanking":
+                ui.Common_rank.Get_list(result);
+                break;
 
             // F18 Relay
+            case "Relay.showCaravan":
+                ui.yzUI.SetShangduiInfoFromSfs(result);
+                break;
+            case "Relay.recruitCaravan":
+                ui.yzUI.SetShangduiType(result);
+                break;
+            case "Relay.sendCaravan":
+                //派遣出去了：重新要商队信息，换成在路上的商队
+                SendQuestionScenceInfo("Relay.showCaravan", false);
+                break;
+            case "Relay.getRewards":
+                if (ui.yzUI.getShangduiTransfrom() != null)
+                {
+                    ui.yzUI.getShangduiTransfrom().GetComponent<ShangduiUI>().ShowSendingGetRewardTips(result);
+                }
+                break;
+            case "Relay.showReceiveFriend":
+                ui.yzUI.SetJiedaiInfoFromSfs(result);
+                break;
+            case "Relay.receiveFriend":
+                if (ui.yzUI.getJiedatTransfrom() != null)
+                {
+                    ui.yzUI.getJiedatTransfrom().GetComponent<JiedaiUI>().ShowRecvTips();
+                }
+                break;
+            case "Relay.getSmartEarnPage":
+                ui.yzUI.OnResponseGetSmartEarnPage(result);
+                break;
+            case "Relay.smartEarnBuy":
+            case "Relay.smartEarnSell":
+                ui.yzUI.OnResponseSmartEarnBuy(result);
+                break;
+            case "Relay.smartEarnBid":
+                ui.yzUI.OnResponseSmartEarnBid(result);
+                break;
+            case "Relay.smartEarnGetBackCoin":
+                ui.yzUI.OnResponseSmartEarnGetBackCoin(result);
+                break;
+            case "Relay.smartEarnGetBackGoods":
+                ui.yzUI.OnResponseSmartEarnGetBackGoods(result);
+                break;
+            case "Relay.smartEarnGetBidInfo":
+            case "Relay.smartEarnNotifyBegin":
+            case "Relay.smartEarnUpdateMarketPrice":
+            case "Relay.smartEarnUpdateLeaveCount":
+            case "Relay.smartEarnEnd":
+            case "Relay.smartEarnUpdateBidPrice":
+            case "Relay.smartEarnNotifyHighestInNotYou":
+            case "Relay.smartEarnNotifyUpdateNewBid":
+                SetSmartEarnPush(cmd, result);
+                break;
 
             // F19 Treasure hunt
+            case "XunBao.showXunbao":
+                ui.xunbaoUI.set_startinfo(result);
+                break;
+            case "XunBao.xunbao":
+                ui.xunbaoUI.set_xunbao_info(result);
+                break;
+            case "XunBao.getFinalReward":
+                //奖池：寻宝界面还开着才显示（它每 5 秒再要一次）
+                if (ui.xunbaoUI != null)
+                {
+                    ui.xunbaoUI.num_change(result.GetInt("finalReward"));
+                }
+                break;
 
             // F20 Tasks
 
@@ -564,10 +1037,162 @@ public partial class NetWorld : MonoBehaviour
             item.holes = new CitemInfo[holes.Count];
             for (int i = 0; i < holes.Count; i++)
             {
-                item.holes[i] = getb_item(holes.GetSFSObject(i));
+                //空孔是 null
+                ISFSObject hole = holes.GetSFSObject(i);
+                item.holes[i] = hole != null ? getb_item(hole) : null;
             }
         }
         return item;
+    }
+
+    //道具列表 → 按 myToolId 存的 CitemInfo
+    public Dictionary<int, CitemInfo> getb_itemList(ISFSArray tools)
+    {
+        Dictionary<int, CitemInfo> list = new Dictionary<int, CitemInfo>();
+        if (tools == null)
+        {
+            return list;
+        }
+        for (int i = 0; i < tools.Count; i++)
+        {
+            CitemInfo item = getb_item(tools.GetSFSObject(i));
+            list[item.myToolId] = item;
+        }
+        return list;
+    }
+
+    //服务器的武将 → CHero（键名同 Constants：heroId, hitPoint, attack_add ...）
+    public CHero getb_hero(ISFSObject hero)
+    {
+        CHero h = new CHero();
+        h.id = hero.GetInt("heroId");
+        h.name = hero.GetUtfString("name");
+        h.head = hero.GetUtfString("head");
+        h.des = hero.GetUtfString("desc");
+        h.level = hero.GetInt("level");
+        h.exp = hero.GetInt("experience");
+        h.maxexp = hero.GetInt("maxExperience");
+        h.quality = hero.GetInt("quality");
+        h.skill = hero.GetInt("skill");
+        h.weaponType = hero.GetInt("weaponType");
+        h._type = hero.GetInt("type");
+        h.fosterPinJie = hero.GetInt("fosterPinJie");
+        h.inWar = hero.GetBool("inWar");
+        h.attack = hero.GetInt("attack");
+        h.defense = hero.GetInt("defense");
+        h.intelligence = hero.GetInt("intelligence");
+        h.command = hero.GetInt("command");
+        h.power = hero.GetInt("power");
+        h.hitPoint = hero.GetInt("hitPoint");
+        h.speed = hero.GetInt("firstAttack");
+        h.add_attack = hero.GetInt("attack_add");
+        h.add_defense = hero.GetInt("defense_add");
+        h.add_intelligence = hero.GetInt("intelligence_add");
+        h.add_command = hero.GetInt("command_add");
+        h.add_hitPoint = hero.GetInt("hitPoint_add");
+        h.add_power = hero.GetInt("power_add");
+        h.add_critrate = hero.GetFloat("critRate_add");
+        h.add_miss = hero.GetFloat("dodgeRate_add");
+        h.add_mana = hero.GetFloat("fight_add");
+        h.add_hitrare = hero.GetFloat("hitRate_add");
+        h.add_fight_speed = hero.GetFloat("fight_speed_add");
+        h.maxIntelligence = hero.GetInt("maxIntelligence");
+        h.maxCommand = hero.GetInt("maxCommand");
+        h.maxPower = hero.GetInt("maxPower");
+        //炼魂后未确认的变化（changeValues），没有就是未炼魂
+        h.changPower = h.changCommand = h.changIntelligence = -100;
+        if (hero.ContainsKey("changeValues"))
+        {
+            ISFSObject chang = hero.GetSFSObject("changeValues");
+            h.changPower = chang.GetInt("power");
+            h.changCommand = chang.GetInt("command");
+            h.changIntelligence = chang.GetInt("intelligence");
+        }
+        h.requireLevel = hero.GetInt("requireLevel");
+        h.requireJianghun = hero.GetInt("requireJianghun");
+        h.requireReputation = hero.GetInt("requireReputation");
+        return h;
+    }
+
+    public Dictionary<int, CHero> getb_heroList(ISFSArray heroes)
+    {
+        Dictionary<int, CHero> list = new Dictionary<int, CHero>();
+        if (heroes == null)
+        {
+            return list;
+        }
+        for (int i = 0; i < heroes.Count; i++)
+        {
+            CHero h = getb_hero(heroes.GetSFSObject(i));
+            list[h.id] = h;
+        }
+        return list;
+    }
+
+    //服务器的武将（同一份数据）→ heroequip：总值、附加值和身上的装备（equipments 的 "1"-"4"）
+    public heroequip getb_heroequip(ISFSObject hero)
+    {
+        heroequip h = new heroequip();
+        h.heroid = hero.GetInt("heroId");
+        h.name = hero.GetUtfString("name");
+        h.type = hero.GetInt("type");
+        h.weaponType = hero.GetInt("weaponType");
+        h.level = hero.GetInt("level");
+        h.quality = hero.GetInt("quality");
+        h.pinjie = hero.GetInt("fosterPinJie");
+        h.exp = hero.GetInt("experience");
+        h.maxexp = hero.GetInt("maxExperience");
+        h.skill_id = hero.GetInt("skill");
+        h.speed = hero.GetInt("firstAttack");
+        h.life = hero.GetInt("hitPoint");
+        h.attack = hero.GetInt("attack");
+        h.defense = hero.GetInt("defense");
+        h.power = hero.GetInt("power");
+        h.command = hero.GetInt("command");
+        h.intelligence = hero.GetInt("intelligence");
+        h.critrate = hero.GetFloat("critRate");
+        h.hitrate = hero.GetFloat("hitRate");
+        h.miss = hero.GetFloat("dodgeRate");
+        h.mana = hero.GetFloat("fight");
+        h.fight_speed = hero.GetFloat("fight_speed");
+        h.add_life = hero.GetInt("hitPoint_add");
+        h.add_attack = hero.GetInt("attack_add");
+        h.add_defense = hero.GetInt("defense_add");
+        h.add_power = hero.GetInt("power_add");
+        h.add_command = hero.GetInt("command_add");
+        h.add_intelligence = hero.GetInt("intelligence_add");
+        h.add_critrate = hero.GetFloat("critRate_add");
+        h.add_hitrate = hero.GetFloat("hitRate_add");
+        h.add_miss = hero.GetFloat("dodgeRate_add");
+        h.add_mana = hero.GetFloat("fight_add");
+        h.add_fight_speed = hero.GetFloat("fight_speed_add");
+        if (hero.ContainsKey("equipments"))
+        {
+            ISFSObject equipments = hero.GetSFSObject("equipments");
+            for (int i = 1; i < 5; i++)
+            {
+                if (equipments.ContainsKey(i.ToString()))
+                {
+                    h.equipments[i] = getb_item(equipments.GetSFSObject(i.ToString()));
+                }
+            }
+        }
+        return h;
+    }
+
+    public Dictionary<int, heroequip> getb_heroequipList(ISFSArray heroes)
+    {
+        Dictionary<int, heroequip> list = new Dictionary<int, heroequip>();
+        if (heroes == null)
+        {
+            return list;
+        }
+        for (int i = 0; i < heroes.Count; i++)
+        {
+            heroequip h = getb_heroequip(heroes.GetSFSObject(i));
+            list[h.heroid] = h;
+        }
+        return list;
     }
 
     #endregion
