@@ -43,4 +43,20 @@ public class BattleTests
 		Assert.Contains("UI Root/BattleReward/stars/star1: [icon_star1]", output);
 		Assert.Contains("UI Root/BattleReward/des: \"经验+5 \"", output);
 	}
+
+	// From the arena (jump_ui "ranking"): OK after the battle asks for the arena page again, which replaces the battle screen.
+	[Fact]
+	public void LeavingTheBattleReturnsToTheArena()
+	{
+		string ranking = "reply Challenge.getChallengeRanking {\"myRank\":120,\"challengeTimes\":3,\"challengeColdDown\":0,\"maxKeepWin\":20," +
+			"\"myReward\":{},\"ranking\":{\"1\":{\"userId\":11,\"userHead\":\"2\",\"userLevel\":30,\"userName\":\"CaoCao\",\"rankId\":2,\"reward\":{}}}}\nwait 1\n";
+		string output = HostRun.InGame(CityTests.MainData() + "tap Scence/Building/challenge/_Ranking\nwait 1\n" + ranking +
+			"click UI Root/_Ranking/list/top1\nclick UI Root/_Ranking/attack\nwait 1\n" + Battle(1, "{\"score\":3}") +
+			"wait 4\nclick UI Root/BattleReward/OK\nwait 1\n" + ranking + "show UI Root\n");
+		Assert.Contains("request: Challenge.challenge {\"post\":1}", output);
+		string after = output.Substring(output.IndexOf("> click UI Root/BattleReward/OK"));
+		Assert.Contains("request: Challenge.getChallengeRanking {}", after);
+		Assert.Contains("UI Root/_Ranking/my/ranking: \"120\"", after);
+		Assert.DoesNotContain("UI Root/BattlerUI", after);
+	}
 }
