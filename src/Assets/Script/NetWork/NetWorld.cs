@@ -444,6 +444,65 @@ public partial class NetWorld : MonoBehaviour
             // F5 Chat
 
             // F6 Friends
+            //Friend 的命令会先打开好友界面（拜访、比较、选项框、加好友除外）
+            case "Friend.getFriendList":
+                ui.friendUI.SetFriendList(result);
+                ui.friendUI.UpdateShowList();
+                if (result.ContainsKey("friendCount"))
+                {
+                    ui.friendUI.UpdateCurrentData(result);
+                }
+                break;
+            case "Friend.getRequestList":
+                ui.friendUI.SetRequestList(result);
+                ui.friendUI.UpdateShowList();
+                break;
+            case "Friend.getRecommendList":
+                ui.friendUI.SetRecommendList(result);
+                ui.friendUI.UpdateShowList();
+                break;
+            case "Friend.clearRequest":
+                ui.friendUI.ClearRequestList();
+                ui.friendUI.UpdateShowList();
+                break;
+            case "Friend.sendAddRequest":
+            case "Friend.applyRequestBatch":
+            case "Friend.sendRequestBatch":
+            case "Friend.deleteFriend":
+                //好友界面开着：重新要当前的列表
+                if (ui.friendUI != null)
+                {
+                    ui.friendUI.RereshList();
+                }
+                break;
+            case "Friend.chatToUser":
+                ui.friendUI.OnResponseChatToUser(result);
+                break;
+            case "Chat.getPrivateChatInfo":
+                //选项框的私聊：打开聊天界面，对象是这个玩家
+                ui.Friend_to_Chat(GetChatSender(result), null);
+                break;
+            case "Friend.getOptionInfo":
+                //选项框（UIManager.OptionBox 存好了玩家）：isFriend 决定加好友还是删好友
+                if (ui.OptionBoxSaveData != null)
+                {
+                    Transform box = UIManager.CreateAssestUnique(OptionBoxPath, "OptionBox", ui.OptionBoxSaveData.parent);
+                    if (box != null)
+                    {
+                        OptionBoxCommon option = box.GetComponent<OptionBoxCommon>();
+                        option.SetData(ui.OptionBoxSaveData, result.GetBool("isFriend") ? OptionBoxCommon.OptionType.IS_FRIEND : OptionBoxCommon.OptionType.NOT_FRIEND);
+                        option.UpdateData();
+                    }
+                }
+                break;
+            case "Friend.visitFriend":
+                ui.visitUI.SetDataFromSfs(result);
+                ui.visitUI.UpdateData();
+                break;
+            case "Friend.compareHero":
+                ui.visitCompareUI.SetDataFromSfs(result);
+                ui.visitCompareUI.UpdateShowData();
+                break;
 
             // F7 Legion
             //军团的返回都交给军团大厅 ArmyGroup（Legion 的命令会先打开它）
