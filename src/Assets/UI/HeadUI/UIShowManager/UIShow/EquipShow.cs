@@ -52,12 +52,10 @@ public class EquipShow : MonoBehaviour {
 		}
 
 		if (equip.holeCount > 0) {
+			shitou.text = string.Empty;
 			for (int i = 0; i < equip.holeCount; i++) {
 				if (equip.holes [i] != null) {
-					shitou.text = equip.holes [i].tooDesc + "(" + equip.holes [i].name + ")";
-				} else {
-					shitou.text = string.Empty;
-					return;
+					shitou.text += (shitou.text == string.Empty ? "" : "\n") + equip.holes [i].tooDesc + "(" + equip.holes [i].name + ")";
 				}
 			}
 		} else {
