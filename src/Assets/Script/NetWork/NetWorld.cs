@@ -440,8 +440,50 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F4 Mail
+            case "Email.getMailListReceive":
+                ui.mailUI.InboxSetList(result);
+                break;
+            case "Email.getMailListSend":
+                ui.mailUI.SetOutboxList(result);
+                break;
+            case "Email.readMail":
+                ui.mailUI.SetContentData(result);
+                break;
+            case "Email.getMailTool":
+                ui.mailUI.InboxUIOnGetAttachmentSuccess();
+                break;
+            case "Email.deleteMail":
+                ui.mailUI.OnDeleteItemSuccess();
+                break;
+            case "Email.getFriendList":
+                ui.mailUI.SetFriendList(result);
+                break;
+            case "Email.sendMail":
+                ui.mailUI.OnSendMailSucc();
+                break;
 
             // F5 Chat
+            case "Chat.chat":
+                //没有 content 的是自己发言的回执；有的是聊天推送：窗口开着交给窗口，关着存进 Chat_Date
+                if (!result.ContainsKey("content"))
+                {
+                    if (ui.transform.FindChild("_Chat") != null)
+                    {
+                        ui.chatUI.send_success();
+                    }
+                }
+                else if (ui.transform.FindChild("_Chat") != null)
+                {
+                    ui.chatUI.outset(result);
+                }
+                else
+                {
+                    _System.chatDate.push(result);
+                }
+                break;
+            case "Chat.getChatFriendList":
+                ui.chatUI.set_chooselist(result);
+                break;
 
             // F6 Friends
             //Friend 的命令会先打开好友界面（拜访、比较、选项框、加好友除外）
@@ -744,10 +786,106 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F15 Dungeons
+            case "Dungeons.getDungeonsPage":
+                ui.duplicate.SetDuplicate(result);
+                break;
+            case "Dungeons.getStrongHoldPage":
+                ui.duplicate.SetDuplicateChengInfo(result);
+                break;
+            case "Dungeons.getLevyRequest":
+                ui.duplicate.SetCLevyRequest(result);
+                break;
+            case "Dungeons.putLevyRequest":
+                ui.duplicate.SetCputLevyRequest(result);
+                break;
+            case "Dungeons.getMasterInfo":
+                ui.duplicate.SetInnerCityMasterInfo(result);
+                break;
+            case "Dungeons.checkHaveOwnCity":
+                CheckHaveOwnCity(result);
+                break;
+            case "Dungeons.getScoreReward":
+                //三星奖励领了：重新要这座城的页面（领奖按钮按新的 scoreReward 显示）
+                ISFSObject scorePage = new SFSObject();
+                scorePage.PutInt("mainid", InnerCity.ChengID);
+                Sendqestion("Dungeons.getStrongHoldPage", scorePage);
+                break;
+            case "Dungeons.getHeroDungeonsPage":
+                ui.heroDungeons.SetDataFromSfs(result);
+                break;
+            case "Dungeons.getStrongHoldClearPage":
+                ui.SaoDang.SetInfo(result);
+                break;
+            case "Dungeons.clearStrongHoldOnce":
+                //扫荡的每一轮都记下（扫荡界面重新打开时按顺序再显示），界面开着就显示
+                ui.saodang_list[ui.saodang_list.Count] = result;
+                if (ui.SaoDang != null)
+                {
+                    ui.SaoDang.SaoDang_Once(result);
+                }
+                break;
+            case "Dungeons.clearStrongHoldBatch":
+                ui.SaoDang.SaoDangAll(result);
+                break;
+            case "Dungeons.showFeastArmyResult":
+                //犒赏三军：打开 FeastArmy_UI 显示可领的军粮
+                ui.GetLoadUI(ui.transform, "FeastArmy_UI");
+                ui.transform.FindChild("FeastArmy_UI").GetComponent<Activity_Part_Manager>().SetFeast(result);
+                break;
+            case "Dungeons.getFeastArmyResult":
+                //领了军粮：主界面开着时点击的地方另要了主数据
+                break;
 
             // F16 Hero trial
+            case "HeroQuest.getMainData":
+            case "HeroQuest.startNewChallenge":
+            case "HeroQuest.getBuff":
+            case "HeroQuest.getReward":
+                OpenHeroQuest(result);
+                break;
+            case "HeroQuest.getRanking":
+                ui.transform.FindChild("Hero_ChallengeRank").GetComponent<Hero_ChallengeRank>().Set_ui(result);
+                break;
 
             // F17 Arena and rankings
+            case "Challenge.getChallengeRanking":
+                ui.rankingUI.set_info(result);
+                break;
+            case "challengeRefreshId":
+                //推送：这些玩家的擂台排名变了，擂台开着且有他们时重新要擂台数据
+                if (ui.rankingUI != null)
+                {
+                    ui.rankingUI.case_id(result);
+                }
+                break;
+            case "Challenge.cancelColdDown":
+                //客户端接着自己再要擂台数据
+                break;
+            case "Challenge.getAddChangeCost":
+                ui.transform.FindChild("queren").GetComponent<querenManager>().set_info(result);
+                break;
+            case "Challenge.addChallengeCount":
+                //买到一次挑战：次数加一，可买次数减一
+                ui.rankingUI.plus();
+                break;
+            case "Challenge.getDailyReward":
+                ui.rankingUI.reset_reward(result);
+                break;
+            case "Challenge.getKeepWinRewards":
+                ui.rankingUI.set_con_reward(result.GetInt("keepWinRewardCount"));
+                break;
+            case "Challenge.getHeroRanking":
+                ui.rankingUI.Set_top20(result);
+                break;
+            case "Challenge.getChallengeRecord":
+                ui.rankingUI.set_record(result);
+                break;
+            case "Challenge.challengeActRule":
+                ((Rank_Activity)FindObjectOfType(typeof(Rank_Activity))).Set_info(result);
+                break;
+            case "Ranking.getRanking":
+                ui.Common_rank.Get_list(result);
+                break;
 
             // F18 Relay
 
