@@ -52,14 +52,16 @@ public class FriendTests
 	}
 
 	[Fact]
-	public void FriendsOptionBoxChatsAndDeletes()
+	public void FriendsOptionBoxDeletesAndChats()
 	{
 		string output = HostRun.InGame(Open(CaoCao) + "click UI Root/Friend/List_UI/List/Item_0\nshow " + Box + "Friend(Clone)\n" +
-			"click " + Box + "Friend(Clone)/Btn_Chat_Friend\nclick " + Box + "Friend(Clone)/Btn_Del_Friend\nreply Friend.deleteFriend {}\nwait 1\n");
+			"click " + Box + "Friend(Clone)/Btn_Del_Friend\nreply Friend.deleteFriend {}\nwait 1\nclick UI Root/Friend/List_UI/List/Item_0\n" +
+			"click " + Box + "Friend(Clone)/Btn_Chat_Friend\nreply Friend.chatToUser {\"pos\":0,\"userAccount\":\"caocao\"}\nwait 1\nshow UI Root/_Chat/send_name\n");
 		Assert.Contains(Box + "Friend(Clone)/Title: \"【CaoCao】已经是你的好友!\"", output);
 		Assert.DoesNotContain("Btn_Add_Friend", output);
-		Assert.Contains("request: Friend.chatToUser {\"pos\":0,\"userId\":12}", output);
 		Assert.Contains("request: Friend.deleteFriend {\"roleId\":3}\n> reply Friend.deleteFriend {}\nrequest: Friend.getFriendList {}", output);
+		Assert.Contains("request: Friend.chatToUser {\"pos\":0,\"userId\":12}", output);
+		Assert.Contains("UI Root/_Chat/send_name: \"你对【CaoCao】:\"", output);
 	}
 
 	[Fact]
@@ -79,16 +81,19 @@ public class FriendTests
 	[Fact]
 	public void OptionBoxOffersAddOrDeleteAsThePlayerIsAFriendOrNot()
 	{
-		string output = HostRun.InGame(Visit() + "click UI Root/Visit_UI/friend\nreply Friend.getOptionInfo {\"isFriend\":true}\nwait 1\n" +
-			"show UI Root/OptionBox\nclick UI Root/OptionBox/BG_Option\nwait 1\n" +
-			"click UI Root/Visit_UI/friend\nreply Friend.getOptionInfo {\"isFriend\":false}\nwait 1\nshow UI Root/OptionBox\n" +
-			"click UI Root/OptionBox/Btn_Add_Friend\n");
+		string output = HostRun.InGame(Visit() + "click UI Root/Visit_UI/friend\nreply Friend.getOptionInfo {\"isFriend\":false}\nwait 1\n" +
+			"show UI Root/OptionBox\nclick UI Root/OptionBox/Btn_Add_Friend\nwait 1\n" +
+			"click UI Root/Visit_UI/friend\nreply Friend.getOptionInfo {\"isFriend\":true}\nwait 1\nshow UI Root/OptionBox\n" +
+			"click UI Root/OptionBox/Btn_Chat_Friend\nreply Chat.getPrivateChatInfo {\"userAccount\":\"caocao\",\"userId\":12,\"roleId\":3,\"name\":\"CaoCao\"}\n" +
+			"wait 1\nshow UI Root/_Chat/send_name\n");
 		Assert.Contains("request: Friend.getOptionInfo {\"userId\":12,\"roleId\":3}", output);
-		Assert.Contains("UI Root/OptionBox/Title: \"【CaoCao】已经是你的好友！\"\nUI Root/OptionBox/Btn_Del_Friend/Icon: [btn_bg]\n" +
-			"UI Root/OptionBox/Btn_Del_Friend/Text: [del_friend]\nUI Root/OptionBox/Btn_Chat_Friend: [chat_friend]\nUI Root/OptionBox/Btn_Visit_Friend/Bg: [visit_un]", output);
 		Assert.Contains("UI Root/OptionBox/Title: \"【CaoCao】还不是你的好友！\"\nUI Root/OptionBox/Btn_Add_Friend/Icon: [btn_bg]\n" +
 			"UI Root/OptionBox/Btn_Add_Friend/Text: [add_friend]\nUI Root/OptionBox/Btn_Chat_Friend: [chat_friend]", output);
 		Assert.Contains("request: Friend.sendAddRequest {\"userId\":12,\"roleId\":3}", output);
+		Assert.Contains("UI Root/OptionBox/Title: \"【CaoCao】已经是你的好友！\"\nUI Root/OptionBox/Btn_Del_Friend/Icon: [btn_bg]\n" +
+			"UI Root/OptionBox/Btn_Del_Friend/Text: [del_friend]\nUI Root/OptionBox/Btn_Chat_Friend: [chat_friend]\nUI Root/OptionBox/Btn_Visit_Friend/Bg: [visit_un]", output);
+		Assert.Contains("request: Chat.getPrivateChatInfo {\"userId\":12,\"roleId\":3}", output);
+		Assert.Contains("UI Root/_Chat/send_name: \"你对【CaoCao】:\"", output);
 	}
 
 	[Fact]
