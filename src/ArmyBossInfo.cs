@@ -351,6 +351,7 @@ public class ArmyBossInfo : MonoBehaviour {
                         return;
                     }
                     ScenceManager.isClickBossBattle = true;
+                    UISystemManager.uiManager.jump_ui = "challageLegion";
                     _System.netWorld.SendQuestionScenceInfo("LegionBoss.challageLegionBoss",true);
                 } 
             break;

@@ -1046,6 +1046,11 @@ public partial class NetWorld : MonoBehaviour
             case "CampTeamWar.getCampTeamWarFightingData":
             case "Battle.show":
             case "Battle.getHeader":
+                //军团战的战斗由服务器推送，没有按钮记下来处：结算的确定回到军团战
+                if (cmd == "LegionWar.getLegionWarFightingData")
+                {
+                    ui.jump_ui = "legionwar";
+                }
                 _System.battle.StartCoroutine(_System.battle.StartBattle(result.GetSFSArray("actions")));
                 break;
 

@@ -74,6 +74,7 @@ public class Hero_ChallengeClick : MonoBehaviour {
 		}
 		SFSObject obj = new SFSObject();
 		obj.PutInt("type", type);
+		UISystemManager.uiManager.jump_ui = "hero_challenge";
 		_System.netWorld.Sendqestion("HeroQuest.challenge", obj, true);
 	}
 	//选择BUFF

@@ -192,6 +192,7 @@ public class ScenceManager : MonoBehaviour
                             _System.battle.showRole.DestroyShoeRoleMod();
                             isClickBossBattle = true;
                             UIManager ui = UISystemManager.uiManager;
+                            ui.jump_ui = "challageWorld";
                             accessfrienduserID = UISystemManager.uiManager.visitUI.getUserId();
                             accessfriendroleID = UISystemManager.uiManager.visitUI.getRoleId();
                             StartCoroutine(SendBattleToBoss());
@@ -280,6 +281,7 @@ public class ScenceManager : MonoBehaviour
                             _System.battle.showRole.DestroyShoeRoleMod();
                             isClickBossBattle = true;
                             UIManager ui = UISystemManager.uiManager;
+                            ui.jump_ui = "challageWorld";
                             StartCoroutine(SendBattleToBoss());
                         }
                         else
