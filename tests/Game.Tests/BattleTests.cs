@@ -5,10 +5,11 @@ using Xunit;
 public class BattleTests
 {
 	// LiuBei (the player's role, slot 0) and Guan Yu (hero 1, slot 1) against CaoCao (slot 9); two rounds.
-	static string Battle(int result, string reward) =>
-		"reply Challenge.challenge {\"attacker\":{\"type\":1,\"roleInfo\":{\"name\":\"LiuBei\",\"sex\":1,\"type\":1,\"level\":12,\"speed\":120}," +
+	// (Or, by cmd, a PvE battle: defender type 2 and a monster's id.)
+	static string Battle(int result, string reward, string cmd = "Challenge.challenge", int type = 1, int id = 0) =>
+		"reply " + cmd + " {\"attacker\":{\"type\":1,\"roleInfo\":{\"name\":\"LiuBei\",\"sex\":1,\"type\":1,\"level\":12,\"speed\":120}," +
 		"\"heros\":[{\"id\":0,\"htes\":100,\"maxhies\":100,\"fight\":50,\"quality\":2,\"pos\":0,\"level\":12},{\"id\":1,\"htes\":80,\"maxhies\":80,\"fight\":50,\"quality\":3,\"pos\":1,\"level\":10}]}," +
-		"\"defender\":{\"type\":1,\"roleInfo\":{\"name\":\"CaoCao\",\"sex\":2,\"type\":2,\"level\":11,\"speed\":100},\"heros\":[{\"id\":0,\"htes\":90,\"maxhies\":90,\"fight\":50,\"quality\":2,\"pos\":0,\"level\":11}]}," +
+		"\"defender\":{\"type\":" + type + ",\"roleInfo\":{\"name\":\"CaoCao\",\"sex\":2,\"type\":2,\"level\":11,\"speed\":100},\"heros\":[{\"id\":" + id + ",\"htes\":90,\"maxhies\":90,\"fight\":50,\"quality\":2,\"pos\":0,\"level\":11}]}," +
 		"\"actions\":[{\"round\":1,\"pos\":0,\"fight\":75,\"hits\":[{\"pos\":9,\"hurt\":-30,\"fight\":60}]},{\"round\":1,\"pos\":9,\"fight\":75,\"hits\":[{\"pos\":1,\"hurt\":-20}]}," +
 		"{\"round\":2,\"pos\":1,\"skill\":1,\"fight\":0,\"hits\":[{\"pos\":9,\"hurt\":-60}]}],\"result\":" + result + ",\"reward\":" + reward + "}\n";
 
@@ -58,5 +59,51 @@ public class BattleTests
 		Assert.Contains("request: Challenge.getChallengeRanking {}", after);
 		Assert.Contains("UI Root/_Ranking/my/ranking: \"120\"", after);
 		Assert.DoesNotContain("UI Root/BattlerUI", after);
+	}
+
+	// A dungeon battle (PvE: a monster of the table, the city's battle ground) from a stronghold's Attack button; OK goes
+	// back to the dungeon (jump_ui "fuben"): the map and the city's strongholds are asked for again.
+	[Fact]
+	public void DungeonBattleReturnsToTheDungeon()
+	{
+		string output = HostRun.InGame(CityTests.MainData() + DungeonTests.City(false) + "click UI Root/Duplicate/InnerCity/Enemy/2\n" +
+			"click UI Root/Duplicate/InnerCity/Attack\nwait 1\n" + Battle(1, "{\"score\":3,\"exp\":20}", "Dungeons.attackStrongHold", 2, 101) +
+			"wait 1.2\nshow UI Root/BattlerUI\nwait 4\nshow UI Root/BattleReward\nclick UI Root/BattleReward/OK\nwait 1\n" +
+			DungeonTests.City(false).Replace("tap Scence/Building/dungeons/Duplicate\n", "").Replace("click UI Root/Duplicate/duplicateBG/Panel/List/1\n", "") +
+			"show UI Root\n");
+		Assert.Contains("request: Dungeons.attackStrongHold {\"mainid\":1,\"subid\":2}", output);
+		Assert.Contains("UI Root/BattlerUI/Battleinfo(Clone)/Level02: \"Lv1\"", output);
+		Assert.Contains("UI Root/BattleReward/result: [Win]", output);
+		string after = output.Substring(output.IndexOf("> click UI Root/BattleReward/OK"));
+		Assert.Contains("request: Dungeons.getDungeonsPage {}\nrequest: Dungeons.getStrongHoldPage {\"mainid\":1}", after.Replace("\r", ""));
+		Assert.Contains("UI Root/Duplicate/InnerCity/ChengName: \"涿郡\"", after);
+		Assert.DoesNotContain("UI Root/BattlerUI", after);
+		Assert.DoesNotContain("exception:", output);
+		Assert.DoesNotContain("error:", output);
+	}
+
+	// The boss, trial and legion war battles, each started where a player starts it (the legion war's is pushed): the boss
+	// models load, and OK asks for the screen the battle came from (the jump_ui case its start sets)
+	[Fact]
+	public void BossTrialAndLegionWarBattlesLeaveToWhereTheyCameFrom()
+	{
+		void Run(string start, string cmd, int type, int id, string back, string more = "", string boss = "{\"worldBossState\":2}")
+		{
+			string o = HostRun.InGame(CityTests.MainData(more, boss) + start + "wait 1\n" + Battle(1, "{\"score\":-1}", cmd, type, id) +
+				"wait 6\nshow UI Root/BattleReward\nclick UI Root/BattleReward/OK\nwait 1\n");
+			Assert.Contains("UI Root/BattleReward/result: [Win]", o);
+			Assert.Contains(back, o.Substring(o.IndexOf("> click UI Root/BattleReward/OK")).Replace("\r", ""));
+			Assert.DoesNotContain("error:", o);
+		}
+		Run(BossTests.WorldBossInfo + "tap Scence/Boss\nwait 2\n", "WorldBoss.challageWorldBoss", 3, 1,
+			"request: User.mainData {}\nrequest: WorldBoss.getWorldBossInfo {}", "", BossTests.BossHere);
+		Run("click UI Root/Main_UI/activity_list/9\nreply LegionBoss.getLegionBossState {\"state\":2}\n" + BossTests.LegionBossInfo.Replace(
+			"LeaveTime\":65", "LeaveTime\":0") + "click UI Root/ArmyBossInfo/Battle\n", "LegionBoss.challageLegionBoss", 4, 1,
+			"request: LegionBoss.getLegionBossInfo {}", "\"currentActivities\":[{\"id\":9,\"leftTime\":0}],");
+		Run("reply HeroQuest.getMainData {}\nwait 1\nclick UI Root/Hero_Challenge/btn_go\nwait 1\nreply HeroQuest.startNewChallenge {" +
+			DungeonTests.Heroes + "}\nwait 1\nclick UI Root/Hero_ChallengeStage/hero/Hero3\nclick UI Root/Hero_ChallengeStage/fight\n",
+			"HeroQuest.challenge", 6, 101, "request: HeroQuest.getMainData {}");
+		Run("click UI Root/Main_UI/activity_list/7\nreply LegionWar.getLegionWarState {\"state\":1}\n", "LegionWar.getLegionWarFightingData", 5, 0,
+			"request: LegionWar.getLegionWarState {}", "\"currentActivities\":[{\"id\":7,\"leftTime\":0}],");
 	}
 }

@@ -14,16 +14,16 @@ public class BossTests
 			.Replace("\"jianghun\":5", "\"jianghun\":1");
 	}
 
-	const string BossHere = "{\"worldBossState\":1,\"worldBossInUserId\":7,\"worldBossInUserRoleId\":1}";
+	internal const string BossHere = "{\"worldBossState\":1,\"worldBossInUserId\":7,\"worldBossInUserRoleId\":1}";
 
 	// the legion boss's fight screen: its cooldown 65 s, inspired once of 5 for 3 jianghun
-	const string LegionBossInfo = "reply LegionBoss.getLegionBossInfo {\"bossName\":\"张角\",\"state\":1,\"hitPoint\":7000,\"baseHitPoint\":10000," +
+	internal const string LegionBossInfo = "reply LegionBoss.getLegionBossInfo {\"bossName\":\"张角\",\"state\":1,\"hitPoint\":7000,\"baseHitPoint\":10000," +
 		"\"bossLevel\":3,\"hurtRankList\":[{\"rankId\":1,\"damage\":2000,\"userRoleName\":\"关羽\"}],\"additional\":{\"costGold\":20,\"maxUseCount\":5," +
 		"\"costJianghun\":3,\"useCount\":1,\"effectTips\":\"伤害+5%\"},\"myDamage\":1000,\"challageCooldownLeaveTime\":65,\"battleTotalExperience\":300," +
 		"\"activityLeaveTime\":600,\"battleTotalReputation\":50,\"challageCooldownCostGold\":1,\"autoChallageCostGold\":5}\nwait 1\n";
 
 	// the world boss in the city, inspired at 3 jianghun (up to twice)
-	const string WorldBossInfo = "reply WorldBoss.getWorldBossInfo {\"bossName\":\"董卓\",\"state\":1,\"hitPoint\":600,\"baseHitPoint\":1000,\"myDamage\":100," +
+	internal const string WorldBossInfo = "reply WorldBoss.getWorldBossInfo {\"bossName\":\"董卓\",\"state\":1,\"hitPoint\":600,\"baseHitPoint\":1000,\"myDamage\":100," +
 		"\"challageCooldownLeaveTime\":0,\"additional\":{\"costGold\":10,\"costJianghun\":3,\"effectTips\":\"伤害+10%\",\"maxUseCount\":2,\"useCount\":1}," +
 		"\"hurtRankList\":[{\"rankId\":1,\"damage\":200,\"userRoleName\":\"曹操\"}]}\nwait 1\n";
 

@@ -9,7 +9,7 @@ public class DungeonTests
 		"\"master\":[{\"id\":1,\"name\":\"CaoCao\"}],\"haveHeroDungeons\":true,\"haveQuest\":true}\nwait 1\n";
 
 	// The map, then city 1's strongholds: all passed (8) with its master, or up to the third
-	static string City(bool passed, string master = "") => Map + "click UI Root/Duplicate/duplicateBG/Panel/List/1\nwait 1\n" +
+	internal static string City(bool passed, string master = "") => Map + "click UI Root/Duplicate/duplicateBG/Panel/List/1\nwait 1\n" +
 		"reply Dungeons.getStrongHoldPage {\"curfight\":" + (passed ? 8 : 3) + ",\"ration\":5,\"scores\":[3,2]," +
 		"\"master\":\"" + master + "\",\"scoreReward\":{\"status\":0,\"asset\":500,\"gold\":10}}\nwait 1\n";
 
@@ -106,7 +106,7 @@ public class DungeonTests
 		Assert.Contains("request: Dungeons.attackHeroDungeons {\"id\":102}", output);
 	}
 
-	const string Heroes = "\"heroList\":{\"1\":{\"desc\":\"A\",\"reward\":1,\"monsterCount\":3,\"head\":\"h1\"},\"2\":{\"desc\":\"B\",\"reward\":2," +
+	internal const string Heroes = "\"heroList\":{\"1\":{\"desc\":\"A\",\"reward\":1,\"monsterCount\":3,\"head\":\"h1\"},\"2\":{\"desc\":\"B\",\"reward\":2," +
 		"\"monsterCount\":5,\"head\":\"h2\"},\"3\":{\"desc\":\"C\",\"reward\":3,\"monsterCount\":8,\"head\":\"h3\"}}";
 
 	// The trial's entry opens once (level 20 and its title confirmed); a run's stage; fighting needs a chosen opponent
