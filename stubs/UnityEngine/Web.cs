@@ -60,6 +60,11 @@ namespace UnityEngine
 			{
 				if (bundle == null && error == null)
 				{
+					// a bundle of art (a sound has no view form) holds one line "<name> : <type>": a blank placeholder
+					string[] art = text.Trim().Split(" : ");
+					Type type = art.Length == 2 ? Engine.FindType(art[1]) : null;
+					if (type != null && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+						return bundle = new AssetBundle { name = url, mainAsset = Resources.Load(art[0], type) };
 					List<GameObject> roots = ViewReader.Read(text, url);
 					bundle = new AssetBundle { name = url, mainAsset = roots.Count > 0 ? roots[0] : null };
 				}
