@@ -1028,6 +1028,17 @@ public partial class NetWorld : MonoBehaviour
             // F22 Camp team war
 
             // F23 Payment
+            case "ActivityOpen.checkFirstRecharge":
+                //渠道充值前先问首充（PayManager.PayRequest）：首充还在（firstRecharge），打开首充；否则按选好的金额充值
+                if (result.ContainsKey("firstRecharge") && result.GetBool("firstRecharge"))
+                {
+                    UIManager.OpenFirstPayTips();
+                }
+                else
+                {
+                    PayManager.Pay(PayManager.g_chooseRmb);
+                }
+                break;
 
             // F24 Bag
 
