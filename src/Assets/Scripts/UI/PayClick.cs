@@ -48,7 +48,7 @@ public class PayClick : MonoBehaviour {
 			break;
 		case ClickType.first_pay_btn_confirm:
 				if (SdkInit.g_loginType == SdkInit.LoginType.selsaren) {
-					SdkInit.CallAndroidSdkObjFun ("pay", _System.gamedate.GetMainDate().userId, _System.gamedate.GetMainDate().userRoleId, SdkInit.g_serverChoosed, _System.gamedate.GetMainDate().userRoleName);
+					SdkInit.CallAndroidSdkObjFun ("pay", _System.gamedate.GetMainDate().userId, _System.gamedate.GetMainDate().userRoleId, SdkInit.g_serverChoosed, PayManager.g_chooseRmb, _System.gamedate.GetMainDate().userRoleName);
 				} else {
 					UIClickEvent.ClickPayEvent ();
 				}
