@@ -1,5 +1,6 @@
 // Stand-in for the Android bridge (AndroidJNI, AndroidJavaClass/Object): a device that does nothing;
-// calls return defaults, and an object asked for is another such stand-in.
+// calls return defaults, and an object asked for is another such stand-in. The channel SDK's "pay"/"paySms" go to the
+// channel's billing, which answers unpaid: no purchase is made and nothing comes back (it prints the call).
 using System;
 
 namespace UnityEngine
@@ -13,7 +14,10 @@ namespace UnityEngine
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		static T Answer<T>() => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("") : default(T);
-		public void Call(string methodName, params object[] args) { }
+		public void Call(string methodName, params object[] args)
+		{
+			if (methodName == "pay" || methodName == "paySms") Console.WriteLine("billing: " + methodName + " " + string.Join(", ", args) + ": unpaid");
+		}
 		public T Call<T>(string methodName, params object[] args) => Answer<T>();
 		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) => Answer<T>();
