@@ -953,6 +953,31 @@ public partial class NetWorld : MonoBehaviour
             // F21 Activities
 
             // F22 Camp team war
+            case "CampTeamWar.getCampTeamWarInfo":
+                StartCoroutine(OpenCampTeamWar(result));
+                break;
+            case "CampTeamWar.applyCampTeamWarEnroll":
+                //报名了：报名按钮换成更新属性
+                QXZL_Join join = CampTeamWarScreen<QXZL_Join>("QXZL_Join");
+                if (join != null)
+                {
+                    join.Change_btn(true);
+                }
+                break;
+            case "CampTeamWar.updateMyCampTeamWarUserRoleData":
+                //参赛属性已按现在的更新
+                break;
+            case "CampTeamWar.supportCampTeamWarStageOnePlayer":
+                //点了赞：重新要一次，刷新赞数
+                SendQuestionScenceInfo("CampTeamWar.getCampTeamWarInfo");
+                break;
+            case "CampTeamWar.giveFlowerCampTeamWarStageTwo":
+                QXZL_Final final = CampTeamWarScreen<QXZL_Final>("QXZL_Final");
+                if (final != null)
+                {
+                    final.set_flower(result);
+                }
+                break;
 
             // F23 Payment
 
