@@ -233,6 +233,7 @@ public class DayTaskManager : MonoBehaviour
     {
         UISprite _state = hyd.FindChild("get" + (hyd_id+1)).GetComponent<UISprite>();
         _state.enabled = true;
+        can_get[hyd_id] = false;
         ISFSArray _rewards = result.GetSFSArray("rewardToolTips");
         StartCoroutine(warm_reward(_rewards));
     }
