@@ -695,8 +695,52 @@ public partial class NetWorld : MonoBehaviour
             // F19 Treasure hunt
 
             // F20 Tasks
+            case "Task.getTaskList":
+                ui.taskUI.GetTask(result);
+                break;
+            case "Task.getDailyTaskList":
+                ui.daytaskUI.Set_task(result);
+                break;
+            case "Task.getDailyTaskActiveReward":
+                ui.daytaskUI.Get_hydReward(result);
+                break;
 
             // F21 Activities
+            case "Activities.getActivitiesList":
+                //活动列表由 Special_Activity 显示（行上的 present：有奖励可领，Activity_Click 打开 10-14 时去掉）
+                ui.activity.GetComponent<Special_Activity>().Set_Date(result);
+                break;
+            //开服活动（ActivityOpen）不打开界面：交给活动列表打开的窗口（UI 根下）
+            case "ActivityOpen.getActivityOpenRechargeInfo":
+                if (ui.transform.FindChild("Recharge_present") != null)
+                {
+                    ui.transform.FindChild("Recharge_present").GetComponent<Recharge_presentManager>().Set_Present(result);
+                }
+                break;
+            case "ActivityOpen.getActivityOpenUpgradeLevelInfo":
+                if (ui.transform.FindChild("Upgrade_present") != null)
+                {
+                    ui.transform.FindChild("Upgrade_present").GetComponent<Upgrade_presentManager>().Set_Present(result);
+                }
+                break;
+            case "ActivityOpen.getActivityOpenRecruitHeroInfo":
+                if (ui.transform.FindChild("General_present") != null)
+                {
+                    ui.transform.FindChild("General_present").GetComponent<General_presentManager>().SetInfo(result);
+                }
+                break;
+            case "ActivityOpen.getActivityOpenRechargeReward":
+            case "ActivityOpen.getActivityOpenUpgradeLevelReward":
+            case "ActivityOpen.getActivityOpenRecruitHeroReward":
+                //领取：按钮在点击时已置灰
+                break;
+            case "ActivityOpen.getActivityOpenCdKeyReward":
+                //礼包码：飘出得到的道具（同连续登录奖励的 goodsindex / goodscount）
+                if (result.ContainsKey("goodsindex"))
+                {
+                    ui.Warm_get_item(result);
+                }
+                break;
 
             // F22 Camp team war
 
