@@ -440,8 +440,50 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F4 Mail
+            case "Email.getMailListReceive":
+                ui.mailUI.InboxSetList(result);
+                break;
+            case "Email.getMailListSend":
+                ui.mailUI.SetOutboxList(result);
+                break;
+            case "Email.readMail":
+                ui.mailUI.SetContentData(result);
+                break;
+            case "Email.getMailTool":
+                ui.mailUI.InboxUIOnGetAttachmentSuccess();
+                break;
+            case "Email.deleteMail":
+                ui.mailUI.OnDeleteItemSuccess();
+                break;
+            case "Email.getFriendList":
+                ui.mailUI.SetFriendList(result);
+                break;
+            case "Email.sendMail":
+                ui.mailUI.OnSendMailSucc();
+                break;
 
             // F5 Chat
+            case "Chat.chat":
+                //没有 content 的是自己发言的回执；有的是聊天推送：窗口开着交给窗口，关着存进 Chat_Date
+                if (!result.ContainsKey("content"))
+                {
+                    if (ui.transform.FindChild("_Chat") != null)
+                    {
+                        ui.chatUI.send_success();
+                    }
+                }
+                else if (ui.transform.FindChild("_Chat") != null)
+                {
+                    ui.chatUI.outset(result);
+                }
+                else
+                {
+                    _System.chatDate.push(result);
+                }
+                break;
+            case "Chat.getChatFriendList":
+                ui.chatUI.set_chooselist(result);
+                break;
 
             // F6 Friends
 
@@ -689,6 +731,44 @@ public partial class NetWorld : MonoBehaviour
             // F16 Hero trial
 
             // F17 Arena and rankings
+            case "Challenge.getChallengeRanking":
+                ui.rankingUI.set_info(result);
+                break;
+            case "challengeRefreshId":
+                //推送：这些玩家的擂台排名变了，擂台开着且有他们时重新要擂台数据
+                if (ui.rankingUI != null)
+                {
+                    ui.rankingUI.case_id(result);
+                }
+                break;
+            case "Challenge.cancelColdDown":
+                //客户端接着自己再要擂台数据
+                break;
+            case "Challenge.getAddChangeCost":
+                ui.transform.FindChild("queren").GetComponent<querenManager>().set_info(result);
+                break;
+            case "Challenge.addChallengeCount":
+                //买到一次挑战：次数加一，可买次数减一
+                ui.rankingUI.plus();
+                break;
+            case "Challenge.getDailyReward":
+                ui.rankingUI.reset_reward(result);
+                break;
+            case "Challenge.getKeepWinRewards":
+                ui.rankingUI.set_con_reward(result.GetInt("keepWinRewardCount"));
+                break;
+            case "Challenge.getHeroRanking":
+                ui.rankingUI.Set_top20(result);
+                break;
+            case "Challenge.getChallengeRecord":
+                ui.rankingUI.set_record(result);
+                break;
+            case "Challenge.challengeActRule":
+                ((Rank_Activity)FindObjectOfType(typeof(Rank_Activity))).Set_info(result);
+                break;
+            case "Ranking.getRanking":
+                ui.Common_rank.Get_list(result);
+                break;
 
             // F18 Relay
 
