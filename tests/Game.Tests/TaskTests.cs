@@ -1,6 +1,6 @@
 using Xunit;
 
-// F20 Tasks: the task list and its "go", the daily tasks and their chests, the task-complete popup, the daily login
+// F20 Tasks: the task list, its "go" and the way to the daily tasks, the daily tasks and their chests, the task-complete popup, the daily login
 // reward (User.loginData's keepLogin) and the first seven days' gift, from the main screen.
 public class TaskTests
 {
@@ -16,7 +16,7 @@ public class TaskTests
 	public void TaskListShowsTheChosenTaskAndGoesToItsTarget()
 	{
 		string output = HostRun.InGame(CityTests.MainData() + Tasks + "show UI Root/_Task\n" +
-			"click UI Root/_Task/task_list/task1\nshow UI Root/_Task\nclick UI Root/_Task/goon\n");
+			"click UI Root/_Task/task_list/task1\nshow UI Root/_Task\nclick UI Root/_Task/goon\nwait 1\nclick UI Root/_Task/day_task\n");
 		Assert.Contains("request: Task.getTaskList {}", output);
 		Assert.Contains("UI Root/_Task/task_list/task0/task_type: \"(主)\"\nUI Root/_Task/task_list/task0/task: \"初入官邸\"", output);
 		Assert.Contains("UI Root/_Task/target_list/target0: \"领俸禄(0/1)\"", output);
@@ -24,6 +24,7 @@ public class TaskTests
 		Assert.Contains("UI Root/_Task/task_list/task1/Checkmark: [Checkmark]", output);
 		Assert.Contains("UI Root/_Task/reward_list/reward0: \"银两:500\"", output);
 		Assert.Contains("request: XunBao.showXunbao {}", output);
+		Assert.Contains("> click UI Root/_Task/day_task\nrequest: Task.getDailyTaskList {}", output);
 	}
 
 	// a chest not reached only shows its rewards; a reached one is claimed once
