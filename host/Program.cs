@@ -5,6 +5,7 @@
 //   tap <path>          a 3D tap: the next frame's Physics.Raycast hits that object
 //   tap <path> at <x>,<y>  the same, touching that screen point (pixels from the bottom left; else the centre)
 //   type <path> <text>  types into the UIInput at path (then the enter key)
+//   write <path> <text> types into the UIInput at path without the enter key (the keyboard closed, another button hit)
 //   drag <from> <to>    a drag from one object dropped on another (OnPress, OnDrag, then OnPress(false) and OnDrop)
 //   choose <path> <item> picks an item of the UIPopupList at path (its drop-down)
 //   key <name>          presses a key for one frame (Escape: the phone's back key)
@@ -156,7 +157,8 @@ static class Program
 				}
 				break;
 			case "type":
-				Type(arg);
+			case "write":
+				Type(arg, parts[0] == "type");
 				break;
 			case "drag":
 				Drag(arg);
@@ -192,12 +194,12 @@ static class Program
 	}
 
 	// "type <path> <text>": the path is the shortest leading part that names an object with a UIInput.
-	static void Type(string arg)
+	static void Type(string arg, bool enter)
 	{
 		for (int i = arg.IndexOf(' '); i > 0; i = arg.IndexOf(' ', i + 1))
 		{
 			GameObject go = GameObject.Find(arg.Substring(0, i));
-			if (go != null && go.GetComponent<UIInput>() != null) { ViewCommands.Type(arg.Substring(0, i), arg.Substring(i + 1)); return; }
+			if (go != null && go.GetComponent<UIInput>() != null) { ViewCommands.Type(arg.Substring(0, i), arg.Substring(i + 1), enter); return; }
 		}
 		Console.WriteLine("note: type takes the path of an input and the text");
 	}

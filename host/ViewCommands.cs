@@ -30,8 +30,8 @@ public static class ViewCommands
 	}
 
 	// Types text into the UIInput at path: its label shows the text, then the enter key sends OnSubmit
-	// (only to scripts that have it). False when there is no input there.
-	public static bool Type(string path, string text)
+	// (only to scripts that have it; not when enter is false: the keyboard was closed). False when there is no input there.
+	public static bool Type(string path, string text, bool enter = true)
 	{
 		GameObject go = GameObject.Find(path);
 		UIInput input = go != null ? go.GetComponent<UIInput>() : null;
@@ -41,7 +41,7 @@ public static class ViewCommands
 			return false;
 		}
 		input.text = text;
-		input.Submit();
+		if (enter) input.Submit();
 		return true;
 	}
 
