@@ -957,6 +957,22 @@ public partial class NetWorld : MonoBehaviour
             // F23 Payment
 
             // F24 Bag
+            //Tool 的命令会先打开背包（UIMessage: Tool -> Bag）
+            case "Tool.getList":
+                ui.bagUI.SetBagList(result);
+                break;
+            case "Tool.sell":
+                //出售框确认时已经扣掉了格子里的数量（SetSellData），银币回主界面时随 User.mainData 刷新
+                break;
+            case "Tool.useTool":
+                ui.bagUI.SetUseTool(result);
+                break;
+            case "Tool.getCompoundInfo":
+                ui.bagUI.SetCompoundInfo(result);
+                break;
+            case "Tool.compoundTool":
+                ui.bagUI.SetCompoundTool(result);
+                break;
 
             // F25 Guides and story
 

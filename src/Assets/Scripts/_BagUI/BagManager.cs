@@ -7,6 +7,7 @@ using Sfs2X.Entities.Data;
  *   打开时和点标签页（UIClickEvent）时 GetBagList 请求该类道具（Tool.getList），返回后 SetBagList 填格子
  *   格子在 m_grid 下（UIBagClick，格子的父物体挂 UIItemStorage），点格子选中（SetCurSelect）
  *   出售（SellComfirmDlg）读当前选中的物品，合成（CompoundConfirmDlg，背包的子物体）确认后发 Tool.compoundTool
+ *   出售、使用、合成按钮（UIButtonMessage）对当前选中的物品：出售框、合成框从 UI/Bag/ 载入到背包下
  */
 public class BagManager : MonoBehaviour
 {
@@ -133,6 +134,60 @@ public class BagManager : MonoBehaviour
             m_curSelect = -1;
         }
         ShowList();
+    }
+
+    //出售按钮：打开出售框
+    void OnClickSell()
+    {
+        if (GetCurSelectInfo() != null)
+        {
+            UISystemManager.uiManager.GetLoadUI(Constants.Bag, transform, "SellComfirmDlg");
+        }
+    }
+
+    //使用按钮：使用一个选中的道具（Tool.useTool）
+    void OnClickUse()
+    {
+        GoodsInfo info = GetCurSelectInfo();
+        if (info == null)
+        {
+            return;
+        }
+        SFSObject param = new SFSObject();
+        param.PutInt("myToolId", info.myToolId);
+        _System.netWorld.Sendqestion(Constants.Tool_use, param);
+    }
+
+    //Tool.useTool 返回：用掉了一个
+    public void SetUseTool(ISFSObject result)
+    {
+        SetSellData(1);
+    }
+
+    //合成按钮：先要合成信息（Tool.getCompoundInfo），返回后打开合成框
+    void OnClickCompound()
+    {
+        GoodsInfo info = GetCurSelectInfo();
+        if (info == null)
+        {
+            return;
+        }
+        SFSObject param = new SFSObject();
+        param.PutInt("myToolId", info.myToolId);
+        _System.netWorld.Sendqestion(Constants.Tool_getCompoundInfo, param);
+    }
+
+    //Tool.getCompoundInfo 返回：在背包下打开合成框，显示能合成多少
+    public void SetCompoundInfo(ISFSObject result)
+    {
+        UISystemManager.uiManager.GetLoadUI(Constants.Bag, transform, "CompoundConfirmDlg");
+        transform.FindChild("CompoundConfirmDlg").GetComponent<CompoundConfirmDlg>().SetInfo(result);
+    }
+
+    //Tool.compoundTool 返回：材料和合成出的物品数量变了，重新要这一类
+    public void SetCompoundTool(ISFSObject result)
+    {
+        GetBagList(m_curType);
     }
 
     //合成 count 个（合成框确认）
