@@ -51,13 +51,6 @@ namespace SignIn
 		public static string Start(string newsFolder, int gamePort = 9933, int port = 0, string updateFolder = null)
 		{
 			Stop();
-			if (port == 0)
-			{
-				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-				probe.Start();
-				port = ((IPEndPoint)probe.LocalEndpoint).Port;
-				probe.Stop();
-			}
 			lock (gate)
 			{
 				accounts = new Dictionary<string, Account>();
@@ -67,10 +60,23 @@ namespace SignIn
 			SignInServer.newsFolder = newsFolder;
 			SignInServer.updateFolder = updateFolder;
 			SignInServer.gamePort = gamePort;
-			baseAddress = "http://127.0.0.1:" + port + "/";
-			listener = new HttpListener();
-			listener.Prefixes.Add(baseAddress);
-			listener.Start();
+			// a free port when none is given: another program may take the probed port before the listener binds it, so try again
+			for (int tries = 0; listener == null; tries++)
+			{
+				int p = port;
+				if (p == 0)
+				{
+					TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+					probe.Start();
+					p = ((IPEndPoint)probe.LocalEndpoint).Port;
+					probe.Stop();
+				}
+				baseAddress = "http://127.0.0.1:" + p + "/";
+				HttpListener l = new HttpListener();
+				l.Prefixes.Add(baseAddress);
+				try { l.Start(); listener = l; }
+				catch (HttpListenerException) { if (port != 0 || tries > 20) throw; }
+			}
 			Thread t = new Thread(Serve);
 			t.IsBackground = true;
 			t.Start(listener);
