@@ -122,7 +122,7 @@ public class PlotManager : MonoBehaviour
 
         through.SetActiveRecursively(true);
 
-        yield return new WaitForSeconds(_time-5 >= 0 ? _time-10 : 0);
+        yield return new WaitForSeconds(_time-5 >= 0 ? _time-5 : 0);
         NextSkip();
     }
 
