@@ -26,7 +26,7 @@ public class LoginTests
 	[Fact]
 	public void NewAccountCreatesARoleThenAsksForTheMainData()
 	{
-		string output = HostRun.Run(QuickGame + "click UI Root/ChooseServer/confirm\nwait 1\nclick UI Root/ChooseRole/Rang\nwait 1\n" +
+		string output = HostRun.Run(QuickGame + "click UI Root/ChooseServer/confirm\nwait 1\nclick UI Root/Plot/skip\nwait 1\nclick UI Root/ChooseRole/Rang\nwait 1\n" +
 			"click UI Root/ChooseRole/2_3\nwait 1\nclick UI Root/ChooseRole/StartGo\nshow UI Root/ChooseRole/Name\nreply User.createUserRole {}\nwait 1\n");
 		string name = output.Substring(output.IndexOf("ChooseRole/Name/Label: \"") + 24).Split('"')[0];
 		Assert.NotEqual("", name);

@@ -113,7 +113,7 @@ public partial class NetWorld : MonoBehaviour
         smartFox.Send(new LoginRequest(SdkInit.g_userName, SdkInit.g_loginKey, LoginServer.zone, data));
     }
 
-    //登录成功：返回数据里有角色（userRoleId 大于 0）进游戏，没有去创建角色
+    //登录成功：返回数据里有角色（userRoleId 大于 0）进游戏，没有先看开场剧情再去创建角色
     void OnLogin(BaseEvent evt)
     {
         SetLoading(false);
@@ -137,7 +137,8 @@ public partial class NetWorld : MonoBehaviour
         }
         else
         {
-            StartCoroutine(_System.loadRes.LoadChooseRole());
+            //新账号：先看开场剧情（Guide/Plot），剧情完了再创建角色
+            StartCoroutine(BeginnersguideManager.LoadGuide(UISystemManager.uiManager.gameObject, "Plot"));
         }
     }
 
@@ -396,9 +397,10 @@ public partial class NetWorld : MonoBehaviour
         {
             // F1 Login
             case "User.createUserRole":
-                //角色建好了：和登录时有角色一样，进主城（要主数据）
+                //角色建好了：和登录时有角色一样，进主城（要主数据）；主城上先放第一场战斗前的剧情（Story）
                 _System.loadRes.LoadMain();
                 StartCoroutine(_System.loadRes.LoadScencManager());
+                ui.GetLoadUI(ui.transform, "Story");
                 break;
             case "User.setUserRoleContry":
                 //选好国家（新手引导 GuideDES）：重新要主数据，带上国家，接着强引导
