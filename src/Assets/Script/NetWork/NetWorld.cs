@@ -382,6 +382,10 @@ public partial class NetWorld : MonoBehaviour
             // F24 Bag
 
             // F25 Guides and story
+            case "Task.getTaskList":
+                //没有新手引导的新玩家：任务列表上放新手箭头（NetWorld.Guide.cs）
+                StartCoroutine(SetFreshmanArrow(result));
+                break;
 
             // F26 Battle
             case "Challenge.challenge":
