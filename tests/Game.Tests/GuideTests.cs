@@ -4,7 +4,7 @@ using Xunit;
 // the weak guide (its new-building notice once, its dungeon tip), the opening story and the story before the first battle.
 public class GuideTests
 {
-	// A new player's main data: guide type (1 strong, 2 weak), its stage, the country
+	// A new player's main data: guide type (1 strong, 2 weak, 0 none), its stage, the country
 	static string MainData(int type, int stage, int country = 1) =>
 		"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":5,\"contryId\":" + country +
 		",\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
@@ -80,5 +80,16 @@ public class GuideTests
 		Assert.Contains("UI Root/Story/go_0: [btn_fight]", o);
 		Assert.True(o.IndexOf("request: Battle.show {}") > o.LastIndexOf("> show UI Root/Story"));
 		Assert.Contains("UI Root/Loading_atk/Label:", o);
+	}
+
+	// A new player without a guide: the task list's main task 20001 puts the freshman arrow on its exit
+	[Fact]
+	public void FreshmanArrowPointsOutOfTheFirstTask()
+	{
+		string o = HostRun.InGame(MainData(0, 0) + Task + "reply Task.getTaskList {\"canGetReward\":false,\"isExistsDailyTask\":false,\"list\":[" +
+			"{\"taskId\":1,\"TaskSerialNum\":\"20001\",\"taskType\":2,\"taskName\":\"初入官邸\",\"taskState\":0,\"taskDesc\":\"\"," +
+			"\"otherParam\":{\"target\":\"target_palace_main\"},\"finishCondition\":[],\"finishReward\":[]}]}\nwait 1\nshow UI Root/_Task/freshman_instrustion\n");
+		Assert.Contains("_Task/freshman_instrustion/arrow/tx_bg/tx: \"点击退出\"", o);
+		Assert.Contains("_Task/freshman_instrustion/arrow/arrow_bg: [arrow_bg]", o);
 	}
 }
