@@ -113,7 +113,7 @@ public partial class NetWorld : MonoBehaviour
         smartFox.Send(new LoginRequest(SdkInit.g_userName, SdkInit.g_loginKey, LoginServer.zone, data));
     }
 
-    //登录成功：返回数据里有角色（userRoleId 大于 0）进游戏，没有去创建角色
+    //登录成功：返回数据里有角色（userRoleId 大于 0）进游戏，没有先看开场剧情再去创建角色
     void OnLogin(BaseEvent evt)
     {
         SetLoading(false);
@@ -137,7 +137,8 @@ public partial class NetWorld : MonoBehaviour
         }
         else
         {
-            StartCoroutine(_System.loadRes.LoadChooseRole());
+            //新账号：先看开场剧情（Guide/Plot），剧情完了再创建角色
+            StartCoroutine(BeginnersguideManager.LoadGuide(UISystemManager.uiManager.gameObject, "Plot"));
         }
     }
 
@@ -381,6 +382,10 @@ public partial class NetWorld : MonoBehaviour
             // F24 Bag
 
             // F25 Guides and story
+            case "Task.getTaskList":
+                //没有新手引导的新玩家：任务列表上放新手箭头（NetWorld.Guide.cs）
+                StartCoroutine(SetFreshmanArrow(result));
+                break;
 
             // F26 Battle
             case "Challenge.challenge":
@@ -410,9 +415,10 @@ public partial class NetWorld : MonoBehaviour
         {
             // F1 Login
             case "User.createUserRole":
-                //角色建好了：和登录时有角色一样，进主城（要主数据）
+                //角色建好了：和登录时有角色一样，进主城（要主数据）；主城上先放第一场战斗前的剧情（Story）
                 _System.loadRes.LoadMain();
                 StartCoroutine(_System.loadRes.LoadScencManager());
+                ui.GetLoadUI(ui.transform, "Story");
                 break;
             case "User.setUserRoleContry":
                 //选好国家（新手引导 GuideDES）：重新要主数据，带上国家，接着强引导
@@ -1022,14 +1028,110 @@ public partial class NetWorld : MonoBehaviour
                 break;
 
             // F20 Tasks
+            case "Task.getTaskList":
+                ui.taskUI.GetTask(result);
+                break;
+            case "Task.getDailyTaskList":
+                ui.daytaskUI.Set_task(result);
+                break;
+            case "Task.getDailyTaskActiveReward":
+                ui.daytaskUI.Get_hydReward(result);
+                break;
 
             // F21 Activities
+            case "Activities.getActivitiesList":
+                //活动列表由 Special_Activity 显示（行上的 present：有奖励可领，Activity_Click 打开 10-14 时去掉）
+                ui.activity.GetComponent<Special_Activity>().Set_Date(result);
+                break;
+            //开服活动（ActivityOpen）不打开界面：交给活动列表打开的窗口（UI 根下）
+            case "ActivityOpen.getActivityOpenRechargeInfo":
+                if (ui.transform.FindChild("Recharge_present") != null)
+                {
+                    ui.transform.FindChild("Recharge_present").GetComponent<Recharge_presentManager>().Set_Present(result);
+                }
+                break;
+            case "ActivityOpen.getActivityOpenUpgradeLevelInfo":
+                if (ui.transform.FindChild("Upgrade_present") != null)
+                {
+                    ui.transform.FindChild("Upgrade_present").GetComponent<Upgrade_presentManager>().Set_Present(result);
+                }
+                break;
+            case "ActivityOpen.getActivityOpenRecruitHeroInfo":
+                if (ui.transform.FindChild("General_present") != null)
+                {
+                    ui.transform.FindChild("General_present").GetComponent<General_presentManager>().SetInfo(result);
+                }
+                break;
+            case "ActivityOpen.getActivityOpenRechargeReward":
+            case "ActivityOpen.getActivityOpenUpgradeLevelReward":
+            case "ActivityOpen.getActivityOpenRecruitHeroReward":
+                //领取：按钮在点击时已置灰
+                break;
+            case "ActivityOpen.getActivityOpenCdKeyReward":
+                //礼包码：飘出得到的道具（同连续登录奖励的 goodsindex / goodscount）
+                if (result.ContainsKey("goodsindex"))
+                {
+                    ui.Warm_get_item(result);
+                }
+                break;
 
             // F22 Camp team war
+            case "CampTeamWar.getCampTeamWarInfo":
+                StartCoroutine(OpenCampTeamWar(result));
+                break;
+            case "CampTeamWar.applyCampTeamWarEnroll":
+                //报名了：报名按钮换成更新属性
+                QXZL_Join join = CampTeamWarScreen<QXZL_Join>("QXZL_Join");
+                if (join != null)
+                {
+                    join.Change_btn(true);
+                }
+                break;
+            case "CampTeamWar.updateMyCampTeamWarUserRoleData":
+                //参赛属性已按现在的更新
+                break;
+            case "CampTeamWar.supportCampTeamWarStageOnePlayer":
+                //点了赞：重新要一次，刷新赞数
+                SendQuestionScenceInfo("CampTeamWar.getCampTeamWarInfo");
+                break;
+            case "CampTeamWar.giveFlowerCampTeamWarStageTwo":
+                QXZL_Final final = CampTeamWarScreen<QXZL_Final>("QXZL_Final");
+                if (final != null)
+                {
+                    final.set_flower(result);
+                }
+                break;
 
             // F23 Payment
+            case "ActivityOpen.checkFirstRecharge":
+                //渠道充值前先问首充（PayManager.PayRequest）：首充还在（firstRecharge），打开首充；否则按选好的金额充值
+                if (result.ContainsKey("firstRecharge") && result.GetBool("firstRecharge"))
+                {
+                    UIManager.OpenFirstPayTips();
+                }
+                else
+                {
+                    PayManager.Pay(PayManager.g_chooseRmb);
+                }
+                break;
 
             // F24 Bag
+            //Tool 的命令会先打开背包（UIMessage: Tool -> Bag）
+            case "Tool.getList":
+                ui.bagUI.SetBagList(result);
+                break;
+            case "Tool.sell":
+                //出售框确认时已经扣掉了格子里的数量（SetSellData），银币回主界面时随 User.mainData 刷新
+                break;
+            case "Tool.useTool":
+                ui.bagUI.SetUseTool(result);
+                break;
+            case "Tool.getCompoundInfo":
+                ui.bagUI.SetCompoundInfo(result);
+                break;
+            case "Tool.compoundTool":
+                ui.bagUI.SetCompoundTool(result);
+                break;
 
             // F25 Guides and story
 
