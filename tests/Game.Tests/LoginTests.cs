@@ -13,6 +13,7 @@ public class LoginTests
 		"\"contryId\":1,\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
 		"\"newbidGuideData\":{\"isNewbie\":false,\"newbieGuideType\":2,\"openBuilding\":{}}}\n";
 
+	// also: the game scene's scripts start with the inspector values the scene gives them and run without an exception
 	[Fact]
 	public void QuickGameUpdatesAndListsTheServer()
 	{
@@ -21,6 +22,7 @@ public class LoginTests
 		Assert.Contains("item_0/name: \"本机服务器\"", output);
 		Assert.Contains("item_0/status: \"流畅\"", output);
 		Assert.Contains("item_0/bg: [item_yellow]", output);
+		Assert.DoesNotContain("exception:", output);
 	}
 
 	[Fact]
