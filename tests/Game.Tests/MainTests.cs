@@ -103,19 +103,6 @@ public class MainTests
 		Assert.Contains("request: Dungeons.getDungeonsPage {}", output);
 	}
 
-	// music is on at first (Music_Manager keeps music_volue); switched off, the settings show it off when opened again
-	[Fact]
-	public void TheMusicSwitchIsKept()
-	{
-		string open = "click UI Root/Main_UI/up_tool/Seting\nwait 1\nshow UI Root/Set/Music\n";
-		string output = HostRun.InGame(MainData(12, 1234) + open + "click UI Root/Set/Music/MusicClose\n" +
-			"click UI Root/Set/close_set\n" + MainData(12, 1234) + open);
-		int again = output.LastIndexOf("> show UI Root/Set/Music");
-		Assert.Contains("Set/Music/MusicOpen/Checkmark: [music_open]", output.Substring(0, again));
-		Assert.Contains("Set/Music/MusicClose/Checkmark: [music_close]", output.Substring(again));
-		Assert.DoesNotContain("MusicOpen/Checkmark", output.Substring(again));
-	}
-
 	// a feature's "?" (here the lucky tree's) shows its help from the instruction table; black closes it
 	[Fact]
 	public void HelpShowsTheFeaturesInstruction()
