@@ -8,7 +8,7 @@ public class BagTests
 	// the bag open on a tab, the reply's one item selected
 	static string Open(string tab, string item)
 	{
-		return MailTests.MainScreen + "click UI Root/Main_UI/tool/tool_h/bag\nwait 1\nclick " + Bag + "/Tabs/" + tab + "\n" +
+		return CityTests.MainData() + "click UI Root/Main_UI/tool/tool_h/bag\nwait 1\nclick " + Bag + "/Tabs/" + tab + "\n" +
 			"reply Tool.getList {\"toolList\":[" + item + "]}\nwait 0.5\nclick " + Bag + "/Grid/Item_0\n";
 	}
 

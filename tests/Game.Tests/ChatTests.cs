@@ -3,7 +3,7 @@ using Xunit;
 // F5 Chat and announcements: from the main screen's chat button through Chat.* requests and pushes to the chat window.
 public class ChatTests
 {
-	const string Chat = MailTests.MainScreen + "click UI Root/Main_UI/chat\nwait 1\n";
+	static readonly string Chat = CityTests.MainData() + "click UI Root/Main_UI/chat\nwait 1\n";
 
 	static string Line(int channel, string content, int userId, string name)
 	{
@@ -68,7 +68,7 @@ public class ChatTests
 	[Fact]
 	public void AnnouncementsScrollAndBubble()
 	{
-		string output = HostRun.InGame(MailTests.MainScreen +
+		string output = HostRun.InGame(CityTests.MainData() +
 			"reply Chat.chat {\"area\":[2],\"channel\":1,\"content\":\"今晚维护\"}\nreply Chat.chat {\"area\":[1,3],\"channel\":1,\"content\":\"欢迎\"}\n" +
 			"wait 0.5\nshow UI Root/Announcement\nwait 3\nshow UI Root/Announcement\nclick UI Root/Main_UI/chat\nwait 1\nshow UI Root/_Chat/List\n");
 		int later = output.LastIndexOf("> show UI Root/Announcement");

@@ -4,7 +4,8 @@ using Xunit;
 // lucky tree's drops and the world boss standing in the city.
 public class CityTests
 {
-	// The main data's reply to the signed-in player (as MainDataTests); the city loads every building (not a new player).
+	// The main data's reply to the signed-in player (MainDataTests: on the main screen); the city loads every building
+	// (not a new player). more adds keys.
 	internal static string MainData(string more = "", string worldBoss = "{\"worldBossState\":2}") =>
 		"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":12,\"gold\":1234,\"assets\":2500000," +
 		"\"reputation\":30,\"jianghun\":5,\"curExperience\":40,\"maxExperience\":100,\"contryId\":1,\"avataId\":\"1\"," +

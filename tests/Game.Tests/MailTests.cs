@@ -4,17 +4,11 @@ using Xunit;
 public class MailTests
 {
 	// signed in (HostRun.InGame), the main data answered: the main screen is up
-	internal const string MainScreen =
-		"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":12,\"gold\":1234,\"assets\":2500000," +
-		"\"reputation\":30,\"jianghun\":5,\"curExperience\":40,\"maxExperience\":100,\"contryId\":1,\"avataId\":\"1\"," +
-		"\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
-		"\"newbidGuideData\":{\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}}}\nwait 1\n";
-
-	const string Mail = MainScreen + "click UI Root/Main_UI/tool/tool_h/mail\nwait 1\n";
+	static readonly string Mail = CityTests.MainData() + "click UI Root/Main_UI/tool/tool_h/mail\nwait 1\n";
 	const string Inbox = "UI Root/Mail/Inbox_UI";
 
 	// the inbox holds a system mail with 100 gold and 2 经验丹 attached, and the player reads it
-	const string SystemMailRead = Mail +
+	static readonly string SystemMailRead = Mail +
 		"reply Email.getMailListReceive {\"maxMailCount\":50,\"mailList\":[{\"senderName\":\"\",\"EmailTitle\":\"开服奖励\",\"EmailId\":5,\"EmailType\":1,\"IsOpen\":0}]}\nwait 0.5\n" +
 		"click " + Inbox + "/Mails_List/Item_0\n" +
 		"reply Email.readMail {\"type\":0,\"EmailId\":5,\"EmailContent\":\"恭喜主公\",\"time\":\"2024-01-01\",\"IsReceiveToolList\":0," +

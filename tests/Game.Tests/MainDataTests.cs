@@ -7,13 +7,8 @@ public class MainDataTests
 	[Fact]
 	public void MainDataReplyReachesGameDateAndTheMainScreen()
 	{
-		string output = HostRun.InGame(
-			"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":12,\"gold\":1234,\"assets\":2500000," +
-			"\"reputation\":30,\"jianghun\":5,\"curExperience\":40,\"maxExperience\":100,\"contryId\":1,\"avataId\":\"1\"," +
-			"\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
-			"\"newbidGuideData\":{\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}}}\n" +
-			"wait 1\n" +
-			"show UI Root/Main_UI\n");
+		// LiuBei, level 12, 40/100 exp, 1234 gold, 2500000 silver, country 1
+		string output = HostRun.InGame(CityTests.MainData() + "show UI Root/Main_UI\n");
 		Assert.Contains("request: User.mainData {}", output);
 		Assert.Contains("UI Root/Main_UI/name: \"LiuBei\"", output);
 		Assert.Contains("UI Root/Main_UI/level: \"12\"", output);
