@@ -15,7 +15,7 @@ public class BattleTests
 	[Fact]
 	public void BattleIsPlayedBackToItsResult()
 	{
-		string output = HostRun.InGame(LoginTests.MainData + "wait 1\n" + Battle(1, "{\"score\":2,\"exp\":20,\"asset\":500,\"goodsindex\":[\"jingyandan\"],\"goodscount\":[2]}") +
+		string output = HostRun.InGame(CityTests.MainData() + Battle(1, "{\"score\":2,\"exp\":20,\"asset\":500,\"goodsindex\":[\"jingyandan\"],\"goodscount\":[2]}") +
 			"wait 1.2\nshow UI Root/BattlerUI\ntap BattlerManager/Enemy/0/Role\nshow UI Root/CombatWindow\n" +
 			"wait 1.5\nshow UI Root/BattlerUI/Battleinfo(Clone)/round\nwait 1.5\nshow UI Root/BattleReward\n" +
 			"click UI Root/BattleReward/Playback\nwait 0.5\nshow UI Root/BattleReward\nwait 3.5\nshow UI Root/BattleReward/result\n");
@@ -37,7 +37,7 @@ public class BattleTests
 	[Fact]
 	public void LostBattleShowsLoseAndCloseSkipsToIt()
 	{
-		string output = HostRun.InGame(LoginTests.MainData + "wait 1\n" + Battle(0, "{\"score\":0,\"exp\":5}") +
+		string output = HostRun.InGame(CityTests.MainData() + Battle(0, "{\"score\":0,\"exp\":5}") +
 			"wait 1\nclick UI Root/BattlerUI/Battleinfo(Clone)/Close\nwait 0.5\nshow UI Root/BattleReward\n");
 		Assert.Contains("UI Root/BattleReward/result: [Lose]", output);
 		Assert.Contains("UI Root/BattleReward/stars/star1: [icon_star1]", output);

@@ -4,13 +4,10 @@ using Xunit;
 // recast, seal and compound pages; each reply goes through the router to the page.
 public class BlacksmithTests
 {
-	// the main screen, reached as MainDataTests does (HostRun.InGame signs in)
-	internal const string Main = "reply User.mainData {\"level\":12,\"gold\":1234," +
-		"\"assets\":2500000,\"avataId\":\"1\",\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2},\"newbidGuideData\":{\"openBuilding\":{}}}\nwait 1\n";
 	internal const string Sword = "{\"myToolId\":11,\"toolIndexName\":\"tiejian\",\"name\":\"铁剑\",\"quality\":1,\"subType\":1," +
 		"\"strengthenLevel\":5,\"attack\":30,\"fengmoValues\":{}}";
 	// the lord wears what lordEquipments gives; a leather armour lies in the bag
-	const string Open = Main + "reply Blacksmith.getHeroList {\"heroList\":[{\"heroId\":0,\"level\":12,\"quality\":2,\"equipments\":{\"1\":" + Sword +
+	static readonly string Open = CityTests.MainData() + "reply Blacksmith.getHeroList {\"heroList\":[{\"heroId\":0,\"level\":12,\"quality\":2,\"equipments\":{\"1\":" + Sword +
 		"}}],\"toolList\":[{\"myToolId\":21,\"toolIndexName\":\"pijia\",\"name\":\"皮甲\",\"quality\":1,\"subType\":8,\"defense\":12,\"fengmoValues\":{}}]}\nwait 1\n";
 
 	[Fact]

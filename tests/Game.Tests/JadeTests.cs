@@ -7,7 +7,7 @@ public class JadeTests
 	// a blue (quality 3: at most 4 holes) sword with holes as given
 	static string Sword(int holeCount, string holes) => "{\"myToolId\":11,\"toolIndexName\":\"tiejian\",\"name\":\"铁剑\",\"quality\":3," +
 		"\"subType\":1,\"attack\":30,\"fengmoValues\":{},\"holeCount\":" + holeCount + ",\"holes\":[" + holes + "]}";
-	static readonly string Open = BlacksmithTests.Main + "reply Jade.getHeroList {\"heroList\":[{\"heroId\":0,\"level\":12,\"quality\":2," +
+	static readonly string Open = CityTests.MainData() + "reply Jade.getHeroList {\"heroList\":[{\"heroId\":0,\"level\":12,\"quality\":2," +
 		"\"equipments\":{\"1\":" + Sword(1, "null") + "}}],\"toolList\":[],\"mountCostParam\":100}\nwait 1\n";
 	const string Gem = "{\"myToolId\":31,\"toolIndexName\":\"gongjiyushi\",\"name\":\"攻击玉石\",\"subType\":1,\"tooDesc\":\"攻击+10\",\"count\":";
 	const string NoStone = "reply Jade.getMakeHoleInfo {\"toolIndexName\":\"dakongzuan\",\"randomType\":2,\"ownStoneCount\":0,\"costAssets\":300,\"costGold\":10}\nwait 0.3\n";

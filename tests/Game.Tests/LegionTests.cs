@@ -10,9 +10,7 @@ public class LegionTests
 	// legion (and as what: 1 member, 3 leader).
 	static string Hall(bool inLegion, int memberLevel = 3)
 	{
-		string s = "reply User.mainData {\"userId\":7,\"userRoleId\":1,\"gold\":1234,\"contryId\":1,\"avataId\":\"1\",\"finishTaskTipsList\":[]," +
-			"\"worldBoss\":{\"worldBossState\":2},\"newbidGuideData\":{\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}}}\n" +
-			"wait 1\nclick UI Root/Main_UI/tool/tool_h/legion\nreply Legion.isInLegion {\"isInLegion\":" + (inLegion ? "true" : "false") + "}\n";
+		string s = CityTests.MainData() + "click UI Root/Main_UI/tool/tool_h/legion\nreply Legion.isInLegion {\"isInLegion\":" + (inLegion ? "true" : "false") + "}\n";
 		if (inLegion)
 			s += "reply Legion.getMyLegionInfo {\"legionName\":\"桃园\",\"legionNotice\":\"同心\",\"ownMemberCount\":3,\"maxMemberCount\":20," +
 				"\"experience\":30,\"maxExperience\":100,\"memberLevel\":" + memberLevel + ",\"legionExitCooldownHour\":24,\"upgradeTips\":[]}\n";

@@ -9,10 +9,6 @@ public class LoginTests
 	public const string QuickGame = "wait 2\nclick UI Root/SdkInit/Login/LoginUI/NoAccount/fastGame\nwait 1\n" +
 		"show UI Root/Update/NeedDownTips\nclick UI Root/Update/NeedDownTips/ConfirmBtn\nwait 2\n";
 
-	public const string MainData = "reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"刘备\",\"level\":12," +
-		"\"contryId\":1,\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," +
-		"\"newbidGuideData\":{\"isNewbie\":false,\"newbieGuideType\":2,\"openBuilding\":{}}}\n";
-
 	// also: the game scene's scripts start with the inspector values the scene gives them and run without an exception
 	[Fact]
 	public void QuickGameUpdatesAndListsTheServer()
@@ -94,7 +90,7 @@ public class LoginTests
 	[Fact]
 	public void SettingsSwitchMusicAndTilt()
 	{
-		string output = HostRun.InGame(MainData + "wait 1\nclick UI Root/Main_UI/up_tool/Seting\nwait 1\n" +
+		string output = HostRun.InGame(CityTests.MainData() + "click UI Root/Main_UI/up_tool/Seting\nwait 1\n" +
 			"click UI Root/Set/Music/MusicClose\nclick UI Root/Set/Gro/GroOpen\nshow UI Root/Set\nclick UI Root/Set/close_set\nwait 1\nshow UI Root/Set\n");
 		Assert.Contains("Set/Music/MusicClose/Checkmark: [music_close]", output);
 		Assert.Contains("Set/Gro/GroOpen/Checkmark: [gro_open]", output);

@@ -4,15 +4,13 @@ using Xunit;
 // buttons, the reward toasts and level-up, the guide book and its jumps, as the player sees them.
 public class MainTests
 {
-	// User.mainData for player LiuBei; newbie is the newbidGuideData part, more adds keys
+	// User.mainData for player LiuBei (CityTests) with the first pay open; newbie is the newbidGuideData part, more adds keys
 	const string NotNew = "\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}";
 
 	static string MainData(int level, int gold, string newbie = NotNew, string more = "")
 	{
-		return "reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":" + level + ",\"gold\":" + gold +
-			",\"assets\":2500000,\"reputation\":30,\"jianghun\":5,\"curExperience\":40,\"maxExperience\":100,\"contryId\":1," +
-			"\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," + more +
-			"\"firstRecharge\":true,\"newbidGuideData\":{" + newbie + "}}\nwait 1\n";
+		return CityTests.MainData(more + "\"firstRecharge\":true,").Replace("\"level\":12,\"gold\":1234", "\"level\":" + level + ",\"gold\":" + gold)
+			.Replace(NotNew, newbie);
 	}
 
 	[Fact]

@@ -5,12 +5,9 @@ using Xunit;
 public class PalaceTests
 {
 	// signed in, the main screen of a level 12 player with 100 gold
-	public const string MainScreen =
-		"reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":12,\"gold\":100,\"assets\":2500," +
-		"\"reputation\":30,\"jianghun\":5,\"avataId\":\"1\",\"finishTaskTipsList\":[],\"worldBoss\":{}," +
-		"\"newbidGuideData\":{\"isNewbie\":false,\"openBuilding\":{}}}\nwait 1\n";
+	public static readonly string MainScreen = CityTests.MainData().Replace("\"gold\":1234", "\"gold\":100");
 	// the palace open on its salary page
-	const string Palace = MainScreen +
+	static readonly string Palace = MainScreen +
 		"reply Palace.getPalacePage {\"Postion\":\"县令\",\"CurReputation\":50,\"CanGetSalary\":true,\"CanForce\":true,\"Coin\":3000," +
 		"\"UseGold\":10,\"UseGold10\":100,\"UseGold20\":200,\"Event\":\"风调雨顺\",\"qiangzheng_money\":500}\nwait 1\n";
 	const string Page = "UI Root/Ground/FengLu_UI/";
