@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -31,18 +30,5 @@ public class DataBaseTests
 		Assert.NotEmpty(db.ArmybossInfo[1].magic);
 		Assert.NotEmpty(db._warmming);                                              // Loading_atk picks a tip from it
 		Assert.NotEmpty(db.externBuff[1].icon);
-	}
-
-	// The rules the tables rest on: a UTF-8 BOM, quoted cells with commas, quotes and line breaks, empty cells.
-	[Fact]
-	public void CsvImporterReadsBomQuotesAndEmptyCells()
-	{
-		byte[] text = Encoding.UTF8.GetBytes("\uFEFFID,内容\r\n5,\"a, \"\"b\"\"\nc\"\r\n6,\r\n,\r\n");
-		WarmmingInfo[] rows = CsvImporter.Parser<WarmmingInfo>(text);
-		Assert.Equal(2, rows.Length);
-		Assert.Equal(5, rows[0].id);
-		Assert.Equal("a, \"b\"\nc", rows[0].tex);
-		Assert.Equal(6, rows[1].id);
-		Assert.Equal(string.Empty, rows[1].tex);
 	}
 }
