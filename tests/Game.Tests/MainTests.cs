@@ -63,13 +63,13 @@ public class MainTests
 		Assert.Contains("UI Root/Main_UI/main_instruct: [main_instruct]", output);
 	}
 
-	// during the strong guide the main screen's buttons do nothing
+	// during the strong guide the main screen's buttons do nothing (the button is there and active)
 	[Fact]
 	public void ClicksAreIgnoredDuringTheGuide()
 	{
 		string output = HostRun.InGame(MainData(12, 1234, "\"isNewbie\":true,\"newbieGuideType\":1,\"newbieGuideStrongStageId\":3,\"openBuilding\":{}") +
-			"click UI Root/Main_UI/tool/tool_s/task\n");
-		Assert.Contains("> click UI Root/Main_UI/tool/tool_s/task", output);
+			"click UI Root/Main_UI/tool/tool_s/task\nshow UI Root/Main_UI/tool/tool_s/task\n");
+		Assert.Contains("UI Root/Main_UI/tool/tool_s/task: [task0]", output);
 		Assert.DoesNotContain("request: Task.getTaskList", output);
 	}
 
