@@ -15,8 +15,8 @@ public class ArenaTests
 		",\"currentKeepWin\":" + keepWin + ",\"maxKeepWin\":20,\"keepWinRewardCount\":1,\"challengeChestActTime\":0," +
 		"\"myReward\":{\"reputation\":50,\"jianghun\":10},\"dailyReward\":true,\"leftTime\":0,\"ranking\":{" + rivals + "}}\nwait 1\n";
 
-	static string Page(string more, string gold = "1234") =>
-		HostRun.InGame(CityTests.MainData().Replace("\"gold\":1234", "\"gold\":" + gold) + Tap + Ranking(3, 0, 12, CaoCao + "," + SunQuan) + more);
+	static string Page(string more) =>
+		HostRun.InGame(CityTests.MainData() + Tap + Ranking(3, 0, 12, CaoCao + "," + SunQuan) + more);
 
 	[Fact]
 	public void ArenaShowsRivalsRefreshesAndChallenges()
