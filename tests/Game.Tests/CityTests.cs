@@ -41,9 +41,7 @@ public class CityTests
 	[Fact]
 	public void TapsWhileAScreenIsOpenAreIgnored()
 	{
-		string output = HostRun.InGame(MainData() + "tap Scence/Building/luckyTree/LuckyTreeUI\nwait 1\n" +
-			"reply LuckyTree.getLuckyTreeMainInfo " + LuckyTreeTests.OwnTree(2) + "\nwait 1\n" +
-			"tap Scence/Building/hero/DJT\nwait 1\n");
+		string output = HostRun.InGame(LuckyTreeTests.Open(2) + "tap Scence/Building/hero/DJT\nwait 1\n");
 		Assert.Contains("request: LuckyTree.getLuckyTreeMainInfo {}", output);
 		Assert.DoesNotContain("request: Hero.getRecruitHeroList", output);
 	}

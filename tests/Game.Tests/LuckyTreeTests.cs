@@ -4,12 +4,13 @@ using Xunit;
 public class LuckyTreeTests
 {
 	// LuckyTree.getLuckyTreeMainInfo's reply: one lucky fruit, one record line, the player (row 0) and one friend
-	internal static string OwnTree(int waterTime) =>
+	static string OwnTree(int waterTime) =>
 		"{\"waterReward\":500,\"waterTime\":" + waterTime + ",\"experience\":40,\"maxExperience\":100,\"level\":3,\"roleName\":\"LiuBei\"," +
 		"\"ruyiguoCount\":1,\"ruyiguo\":[{\"count\":2,\"toolName\":\"精铁\",\"toolIndexName\":\"jingtie\"}],\"waterRecord\":[\"关羽给你浇了水\"]," +
 		"\"friendList\":[{},{\"country\":2,\"level\":20,\"name\":\"CaoCao\",\"userId\":12,\"userRoleId\":3,\"waterAble\":true,\"avataId\":\"2\",\"pickAble\":false}]}";
 
-	static string Open(int waterTime) => CityTests.MainData() + "tap Scence/Building/luckyTree/LuckyTreeUI\nwait 1\n" +
+	// the main screen, then the city's tree tapped and its reply: the own tree's screen
+	internal static string Open(int waterTime) => CityTests.MainData() + "tap Scence/Building/luckyTree/LuckyTreeUI\nwait 1\n" +
 		"reply LuckyTree.getLuckyTreeMainInfo " + OwnTree(waterTime) + "\nwait 1\n";
 
 	const string Water = "click UI Root/LuckyTreeUI/Ground\nreply LuckyTree.waterTree ";

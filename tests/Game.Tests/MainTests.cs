@@ -105,8 +105,7 @@ public class MainTests
 	[Fact]
 	public void HelpShowsTheFeaturesInstruction()
 	{
-		string output = HostRun.InGame(CityTests.MainData() + "tap Scence/Building/luckyTree/LuckyTreeUI\nwait 1\n" +
-			"reply LuckyTree.getLuckyTreeMainInfo " + LuckyTreeTests.OwnTree(2) + "\nwait 1\nclick UI Root/LuckyTreeUI/LuckyTreeHelp\nwait 1\n" +
+		string output = HostRun.InGame(LuckyTreeTests.Open(2) + "click UI Root/LuckyTreeUI/LuckyTreeHelp\nwait 1\n" +
 			"show UI Root/LuckyTreeUI/instruction\nclick UI Root/LuckyTreeUI/instruction/black\nshow UI Root/LuckyTreeUI/instruction\n");
 		Assert.Contains("UI Root/LuckyTreeUI/instruction/_instruction/des: \"1.每天可为自己和好友的许愿树浇水。", output);
 		Assert.Contains("no object at UI Root/LuckyTreeUI/instruction", output);
