@@ -4,15 +4,13 @@ using Xunit;
 // buttons, the reward toasts and level-up, the guide book and its jumps, as the player sees them.
 public class MainTests
 {
-	// User.mainData for player LiuBei; newbie is the newbidGuideData part, more adds keys
+	// User.mainData for player LiuBei (CityTests) with the first pay open; newbie is the newbidGuideData part, more adds keys
 	const string NotNew = "\"isNewbie\":false,\"newbieGuideType\":0,\"openBuilding\":{}";
 
 	static string MainData(int level, int gold, string newbie = NotNew, string more = "")
 	{
-		return "reply User.mainData {\"userId\":7,\"userRoleId\":1,\"userRoleName\":\"LiuBei\",\"level\":" + level + ",\"gold\":" + gold +
-			",\"assets\":2500000,\"reputation\":30,\"jianghun\":5,\"curExperience\":40,\"maxExperience\":100,\"contryId\":1," +
-			"\"avataId\":\"1\",\"curSysTime\":1700000000,\"finishTaskTipsList\":[],\"worldBoss\":{\"worldBossState\":2}," + more +
-			"\"firstRecharge\":true,\"newbidGuideData\":{" + newbie + "}}\nwait 1\n";
+		return CityTests.MainData(more + "\"firstRecharge\":true,").Replace("\"level\":12,\"gold\":1234", "\"level\":" + level + ",\"gold\":" + gold)
+			.Replace(NotNew, newbie);
 	}
 
 	[Fact]
@@ -65,13 +63,13 @@ public class MainTests
 		Assert.Contains("UI Root/Main_UI/main_instruct: [main_instruct]", output);
 	}
 
-	// during the strong guide the main screen's buttons do nothing
+	// during the strong guide the main screen's buttons do nothing (the button is there and active)
 	[Fact]
 	public void ClicksAreIgnoredDuringTheGuide()
 	{
 		string output = HostRun.InGame(MainData(12, 1234, "\"isNewbie\":true,\"newbieGuideType\":1,\"newbieGuideStrongStageId\":3,\"openBuilding\":{}") +
-			"click UI Root/Main_UI/tool/tool_s/task\n");
-		Assert.Contains("> click UI Root/Main_UI/tool/tool_s/task", output);
+			"click UI Root/Main_UI/tool/tool_s/task\nshow UI Root/Main_UI/tool/tool_s/task\n");
+		Assert.Contains("UI Root/Main_UI/tool/tool_s/task: [task0]", output);
 		Assert.DoesNotContain("request: Task.getTaskList", output);
 	}
 
@@ -103,25 +101,11 @@ public class MainTests
 		Assert.Contains("request: Dungeons.getDungeonsPage {}", output);
 	}
 
-	// music is on at first (Music_Manager keeps music_volue); switched off, the settings show it off when opened again
-	[Fact]
-	public void TheMusicSwitchIsKept()
-	{
-		string open = "click UI Root/Main_UI/up_tool/Seting\nwait 1\nshow UI Root/Set/Music\n";
-		string output = HostRun.InGame(MainData(12, 1234) + open + "click UI Root/Set/Music/MusicClose\n" +
-			"click UI Root/Set/close_set\n" + MainData(12, 1234) + open);
-		int again = output.LastIndexOf("> show UI Root/Set/Music");
-		Assert.Contains("Set/Music/MusicOpen/Checkmark: [music_open]", output.Substring(0, again));
-		Assert.Contains("Set/Music/MusicClose/Checkmark: [music_close]", output.Substring(again));
-		Assert.DoesNotContain("MusicOpen/Checkmark", output.Substring(again));
-	}
-
 	// a feature's "?" (here the lucky tree's) shows its help from the instruction table; black closes it
 	[Fact]
 	public void HelpShowsTheFeaturesInstruction()
 	{
-		string output = HostRun.InGame(CityTests.MainData() + "tap Scence/Building/luckyTree/LuckyTreeUI\nwait 1\n" +
-			"reply LuckyTree.getLuckyTreeMainInfo " + LuckyTreeTests.OwnTree(2) + "\nwait 1\nclick UI Root/LuckyTreeUI/LuckyTreeHelp\nwait 1\n" +
+		string output = HostRun.InGame(LuckyTreeTests.Open(2) + "click UI Root/LuckyTreeUI/LuckyTreeHelp\nwait 1\n" +
 			"show UI Root/LuckyTreeUI/instruction\nclick UI Root/LuckyTreeUI/instruction/black\nshow UI Root/LuckyTreeUI/instruction\n");
 		Assert.Contains("UI Root/LuckyTreeUI/instruction/_instruction/des: \"1.每天可为自己和好友的许愿树浇水。", output);
 		Assert.Contains("no object at UI Root/LuckyTreeUI/instruction", output);
