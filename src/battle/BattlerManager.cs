@@ -18,7 +18,7 @@ public class BattlerManager : MonoBehaviour
         NetWorld net = _System.netWorld;
         actions = _actions;
         battle.isPlayBattle = true;
-        yield return StartCoroutine(actionInfo.InitBattlerInfo(net.attackInfo, net.GetDefendInfo(), net.effectTips));
+        yield return StartCoroutine(actionInfo.InitBattlerInfo(net.GetAttackInfo(), net.GetDefendInfo(), net.effectTips));
         GetComponent<BattleInputManager>().SetInit(true);
         yield return StartCoroutine(battle.PlayBattle(actions));
     }
@@ -27,7 +27,7 @@ public class BattlerManager : MonoBehaviour
     public IEnumerator SetPlayBack(Transform rewardUI)
     {
         NetWorld net = _System.netWorld;
-        if (net.attackInfo == null || net.GetDefendInfo() == null)
+        if (net.GetAttackInfo() == null || net.GetDefendInfo() == null)
         {
             yield break;
         }
@@ -44,7 +44,7 @@ public class BattlerManager : MonoBehaviour
         actionInfo.ClearScenceRole();
         battle.isPlayBattle = true;
         yield return null;
-        yield return StartCoroutine(actionInfo.InitBattleRoleInfo(net.attackInfo, net.GetDefendInfo()));
+        yield return StartCoroutine(actionInfo.InitBattleRoleInfo(net.GetAttackInfo(), net.GetDefendInfo()));
         GetComponent<BattleInputManager>().SetInit(true);
         yield return StartCoroutine(battle.PlayBattle(actions));
     }

@@ -42,8 +42,8 @@ public partial class NetWorld : MonoBehaviour
     }
 
     //当前战斗的攻方、守方和效果提示（战斗返回时填写，战斗界面和回放读取）
-    public MyActionInfo.CBattlerRoleInfo attackInfo;
-    public MyActionInfo.CBattlerRoleInfo defendInfo;
+    MyActionInfo.CBattlerRoleInfo attackInfo;
+    MyActionInfo.CBattlerRoleInfo defendInfo;
     public string effectTips = string.Empty;
 
     ArrayList dicMsgList = new ArrayList();//收到还没处理的返回 {cmd, params}
