@@ -17,11 +17,6 @@ public class BuZhenClick : MonoBehaviour {
         listType = _type;
     }
 
-    public BuZhenManager.ListType GetListType()
-    {
-        return listType;
-    }
-
     void OnPress(bool isPressed)
     {
         mIsDragging = isPressed;

@@ -197,14 +197,7 @@ public class BuZhenManager : MonoBehaviour {
 
     CHero GetHero(int _id)
     {
-        foreach (CHero h in heroList.Values)
-        {
-            if (h.id == _id)
-            {
-                return h;
-            }
-        }
-        return null;
+        return heroList.ContainsKey(_id) ? heroList[_id] : null;
     }
 
     void ShowWarCount()
