@@ -47,18 +47,12 @@ public static class CsvImporter
 			{
 				if (columns[i] == null || cells[i].Trim() == string.Empty)
 					continue;
-				columns[i].SetValue(item, ToValue(cells[i], columns[i].FieldType));
+				Type type = columns[i].FieldType;
+				columns[i].SetValue(item, type == typeof(string) ? cells[i] : Convert.ChangeType(cells[i].Trim(), type, CultureInfo.InvariantCulture));
 			}
 			result.Add(item);
 		}
 		return result.ToArray();
-	}
-
-	static object ToValue(string cell, Type type)
-	{
-		if (type == typeof(string))
-			return cell;
-		return Convert.ChangeType(cell.Trim(), type, CultureInfo.InvariantCulture);
 	}
 
 	//拆分行和单元格: 引号内可有逗号, 换行和 "" (一个引号)
