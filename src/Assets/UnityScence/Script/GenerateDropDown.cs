@@ -29,7 +29,7 @@ public class GenerateDropDown : MonoBehaviour
                 if (items[i].toolIndexName != scence.dropDownItemCount[j].indexName)
                     continue;
 
-                var _item = Instantiate(scence.dropDownItemCount[j].item.gameObject) as GameObject;
+                GameObject _item = Instantiate(scence.dropDownItemCount[j].item.gameObject) as GameObject;
                 _item.transform.parent = scence.newDropDownList;
                 _item.transform.localScale = Vector3.one;
                 _item.transform.name = "item";
@@ -41,7 +41,7 @@ public class GenerateDropDown : MonoBehaviour
                 attribute.item.item = scence.dropDownItemCount[j].item;
                 attribute.item.type = DropItemType.tree;
 
-                var to = new Vector3(Random.Range(minPos.x, maxPos.x), Random.Range(minPos.y, maxPos.y), Random.Range(minPos.z, maxPos.z));
+                Vector3 to = new Vector3(Random.Range(minPos.x, maxPos.x), Random.Range(minPos.y, maxPos.y), Random.Range(minPos.z, maxPos.z));
                 attribute.ShowNewRes(_item.transform, startPos, to);
                 break;
             }
