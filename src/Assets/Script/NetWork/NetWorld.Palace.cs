@@ -58,23 +58,21 @@ public partial class NetWorld
         return sg;
     }
 
-    //官邸的分页（tab：标签序号，-1 不动标签）：不在就放上，和 UIManager.JumpToUI 一样
-    Transform GroundPage(string page, int tab)
+    //官邸的分页（tab：标签序号）：不在就放上，和 UIManager.JumpToUI 一样
+    void GroundPage(string page, int tab)
     {
         GDManager gd = UISystemManager.uiManager.gdUI;
-        Transform tran = gd.GetUI(page);
-        if (tran != null)
+        if (gd.GetUI(page) != null)
         {
-            return tran;
+            return;
         }
         gd.DeleteObject();
-        tran = UISystemManager.uiManager.GetLoadUI(gd.name, gd.transform, page, false);
+        UISystemManager.uiManager.GetLoadUI(gd.name, gd.transform, page, false);
         TabManager_h tabs = gd.GetComponent<TabManager_h>();
-        if (tabs != null && tab >= 0)
+        if (tabs != null)
         {
             tabs.set_first(tab);
         }
-        return tran;
     }
 
     //武将页：武将、武将身上的装备（HeroList），背包里的装备（toolList）
