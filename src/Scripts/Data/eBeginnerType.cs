@@ -1,5 +1,5 @@
 //新手教学类型
 public enum eBeginnerType
 {
-	_none
+    _none
 }

@@ -1,6 +1,6 @@
 //仙树动画状态
 public enum LuckyTreeStateType
 {
-	startState,
-	PlayState,
+    startState,
+    PlayState,
 }

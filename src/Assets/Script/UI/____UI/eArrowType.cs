@@ -1,7 +1,7 @@
 //引导箭头方向
 public enum eArrowType
 {
-	left,
-	right,
-	none
+    left,
+    right,
+    none
 }
