@@ -148,14 +148,7 @@ public class BagManager : MonoBehaviour
     //使用按钮：使用一个选中的道具（Tool.useTool）
     void OnClickUse()
     {
-        GoodsInfo info = GetCurSelectInfo();
-        if (info == null)
-        {
-            return;
-        }
-        SFSObject param = new SFSObject();
-        param.PutInt("myToolId", info.myToolId);
-        _System.netWorld.Sendqestion(Constants.Tool_use, param);
+        SendSelected(Constants.Tool_use);
     }
 
     //Tool.useTool 返回：用掉了一个
@@ -167,6 +160,12 @@ public class BagManager : MonoBehaviour
     //合成按钮：先要合成信息（Tool.getCompoundInfo），返回后打开合成框
     void OnClickCompound()
     {
+        SendSelected(Constants.Tool_getCompoundInfo);
+    }
+
+    //对选中的物品发请求（myToolId）
+    void SendSelected(string cmd)
+    {
         GoodsInfo info = GetCurSelectInfo();
         if (info == null)
         {
@@ -174,7 +173,7 @@ public class BagManager : MonoBehaviour
         }
         SFSObject param = new SFSObject();
         param.PutInt("myToolId", info.myToolId);
-        _System.netWorld.Sendqestion(Constants.Tool_getCompoundInfo, param);
+        _System.netWorld.Sendqestion(cmd, param);
     }
 
     //Tool.getCompoundInfo 返回：在背包下打开合成框，显示能合成多少
