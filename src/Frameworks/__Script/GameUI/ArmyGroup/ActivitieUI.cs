@@ -21,13 +21,11 @@ public class ActivitieUI : MonoBehaviour {
     [SerializeField]
     private UIInput notice;//公告，团长可修改
 
-    //活动入口：祭坛、摇钱树、军团战
+    //活动入口：祭坛、摇钱树
     [SerializeField]
     private Transform offeringGod;
     [SerializeField]
     private Transform waveMoney;
-    [SerializeField]
-    private Transform armywar;
 
     //团长才有的按钮（修改公告、移交、解散）
     [SerializeField]
@@ -56,7 +54,6 @@ public class ActivitieUI : MonoBehaviour {
         //还能参加的活动、有人申请时显示提示
         SetHint(offeringGod, _info.canOffer);
         SetHint(waveMoney, _info.canJoinMoney);
-        SetHint(armywar, _info.canSignWar);
         if (transform.parent != null)
         {
             SetHint(transform.parent.FindChild("Audit"), _info.hadApply);
