@@ -12,7 +12,7 @@ using Sfs2X.Entities.Data;
  *   登录返回的数据里有角色（userRoleId 大于 0）进主城，没有去创建角色
  *   发请求：SendQuestionScenceInfo / Sendqestion，每个命令一个 ExtensionRequest
  *   服务器返回：按到达顺序，先放好界面 Start 要读的数据（Prepare），再打开命令对应的界面，
- *   再交给界面的处理方法（Response）。两个 switch 都按功能区分段（// F1 Login ... // F27 Sound），
+ *   再交给界面的处理方法（Response）。两个 switch 都按功能区分段（// F1 Login ... // F26 Battle，没有命令的区不写），
  *   新命令写在自己区的标记下面；几个区共用的数据解析（getb_item ...）写在本文件最后，
  *   只有一个区用的可以写在 partial class NetWorld 的分区文件里。
  *
@@ -330,56 +330,10 @@ public partial class NetWorld : MonoBehaviour
     {
         switch (cmd)
         {
-            // F1 Login
-
             // F2 Main
             case "User.mainData":
                 _System.gamedate.SetMainDate(result);
                 break;
-
-            // F3 City
-
-            // F4 Mail
-
-            // F5 Chat
-
-            // F6 Friends
-
-            // F7 Legion
-
-            // F8 Legion boss and legion war
-
-            // F9 World boss
-
-            // F10 Lucky tree
-
-            // F11 Palace
-
-            // F12 Hero hall
-
-            // F13 Blacksmith
-
-            // F14 Jade
-
-            // F15 Dungeons
-
-            // F16 Hero trial
-
-            // F17 Arena and rankings
-
-            // F18 Relay
-
-            // F19 Treasure hunt
-
-            // F20 Tasks
-
-            // F21 Activities
-
-            // F22 Camp team war
-
-            // F23 Payment
-
-            // F24 Bag
 
             // F25 Guides and story
             case "Task.getTaskList":
@@ -402,8 +356,6 @@ public partial class NetWorld : MonoBehaviour
             case "Battle.getHeader":
                 SetBattleInfo(result);
                 break;
-
-            // F27 Sound
         }
     }
 
@@ -1133,8 +1085,6 @@ public partial class NetWorld : MonoBehaviour
                 ui.bagUI.SetCompoundTool(result);
                 break;
 
-            // F25 Guides and story
-
             // F26 Battle
             case "Challenge.challenge":
             case "Challenge.getFightReplay":
@@ -1155,8 +1105,6 @@ public partial class NetWorld : MonoBehaviour
                 }
                 _System.battle.StartCoroutine(_System.battle.StartBattle(result.GetSFSArray("actions")));
                 break;
-
-            // F27 Sound
 
             default:
                 Debug.Log("no handler for " + cmd);
