@@ -49,6 +49,7 @@ public partial class NetWorld : MonoBehaviour
     ArrayList dicMsgList = new ArrayList();//收到还没处理的返回 {cmd, params}
     bool isResponding = false;
     bool isAnswered = false;
+    int msgId = 0;                          //正在处理的返回的序号
 
     void Awake()
     {
@@ -280,8 +281,9 @@ public partial class NetWorld : MonoBehaviour
             string cmd = (string)msg[0];
             ISFSObject result = (ISFSObject)msg[1];
 
+            msgId++;
             isAnswered = false;
-            StartCoroutine(OpenAndAnswer(cmd, result));
+            StartCoroutine(OpenAndAnswer(msgId, cmd, result));
             float start = Time.time;
             while (!isAnswered && Time.time - start < 5f)
             {
@@ -296,7 +298,7 @@ public partial class NetWorld : MonoBehaviour
         isResponding = false;
     }
 
-    IEnumerator OpenAndAnswer(string cmd, ISFSObject result)
+    IEnumerator OpenAndAnswer(int id, string cmd, ISFSObject result)
     {
         try
         {
@@ -307,7 +309,11 @@ public partial class NetWorld : MonoBehaviour
             Debug.LogError(cmd + ": " + ex.GetType().Name + ": " + ex.Message);
         }
         yield return StartCoroutine(UISystemManager.uiManager.GetCurLoadUI(cmd));
-        Answer(cmd, result);
+        //界面超过 5 秒才打开：这条返回已经处理过，不再处理（也不动下一条的标记）
+        if (id == msgId && !isAnswered)
+        {
+            Answer(cmd, result);
+        }
     }
 
     void Answer(string cmd, ISFSObject result)
