@@ -26,7 +26,6 @@ namespace Sfs2X
 			if (connected) GameServer.Receive(this, request);
 		}
 
-		public void Disconnect() { Drop("manual"); }
 		public void KillConnection() { Drop("unknown"); }
 
 		// the connection ends (from this side or from the server's)
@@ -50,12 +49,6 @@ namespace Sfs2X
 			List<EventListenerDelegate> list;
 			if (!listeners.TryGetValue(eventType, out list)) listeners[eventType] = list = new List<EventListenerDelegate>();
 			list.Add(listener);
-		}
-
-		public void RemoveEventListener(string eventType, EventListenerDelegate listener)
-		{
-			List<EventListenerDelegate> list;
-			if (listeners.TryGetValue(eventType, out list)) list.Remove(listener);
 		}
 
 		public void RemoveAllEventListeners() { listeners.Clear(); }

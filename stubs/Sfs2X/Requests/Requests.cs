@@ -10,7 +10,6 @@ namespace Sfs2X.Requests
 		public string UserName, Password, ZoneName;
 		public ISFSObject Params;
 
-		public LoginRequest(string userName, string password, string zoneName) : this(userName, password, zoneName, null) { }
 		public LoginRequest(string userName, string password, string zoneName, ISFSObject parameters)
 		{
 			UserName = userName; Password = password; ZoneName = zoneName; Params = parameters;

@@ -14,7 +14,6 @@ namespace Sfs2X.Entities.Data
 		ISFSArray GetSFSArray(int index);
 		void AddInt(int val);
 		void AddSFSObject(ISFSObject val);
-		string ToJson();
 	}
 
 	public class SFSArray : ISFSArray

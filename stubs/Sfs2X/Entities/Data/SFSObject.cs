@@ -19,12 +19,8 @@ namespace Sfs2X.Entities.Data
 		ISFSObject GetSFSObject(string key);
 		ISFSArray GetSFSArray(string key);
 		void PutInt(string key, int val);
-		void PutLong(string key, long val);
-		void PutFloat(string key, float val);
-		void PutDouble(string key, double val);
 		void PutBool(string key, bool val);
 		void PutUtfString(string key, string val);
-		void PutSFSObject(string key, ISFSObject val);
 		void PutSFSArray(string key, ISFSArray val);
 		string ToJson();
 	}
@@ -56,9 +52,6 @@ namespace Sfs2X.Entities.Data
 		public ISFSArray GetSFSArray(string key) { return SFSValue.ToSFSArray(Get(key)); }
 
 		public void PutInt(string key, int val) { data[key] = val; }
-		public void PutLong(string key, long val) { data[key] = val; }
-		public void PutFloat(string key, float val) { data[key] = val; }
-		public void PutDouble(string key, double val) { data[key] = val; }
 		public void PutBool(string key, bool val) { data[key] = val; }
 		public void PutUtfString(string key, string val) { data[key] = val; }
 		public void PutSFSObject(string key, ISFSObject val) { data[key] = val; }

@@ -21,7 +21,7 @@ namespace Sfs2X.Entities.Data
 			if (v == null) return 0;
 			if (v is int) return (int)v;
 			if (v is long) return (long)v;
-			if (v is float || v is double) return (long)ToDouble(v);
+			if (v is double) return (long)(double)v;
 			throw new InvalidCastException("not a number: " + v.GetType().Name);
 		}
 
@@ -30,7 +30,6 @@ namespace Sfs2X.Entities.Data
 			if (v == null) return 0;
 			if (v is int) return (int)v;
 			if (v is long) return (long)v;
-			if (v is float) return (float)v;
 			if (v is double) return (double)v;
 			throw new InvalidCastException("not a number: " + v.GetType().Name);
 		}
@@ -145,7 +144,6 @@ namespace Sfs2X.Entities.Data
 			else if (v is string) w.WriteStringValue((string)v);
 			else if (v is bool) w.WriteBooleanValue((bool)v);
 			else if (v is int || v is long) w.WriteNumberValue(ToLong(v));
-			else if (v is float) w.WriteNumberValue((float)v);
 			else if (v is double) w.WriteNumberValue((double)v);
 			else if (v is IEnumerable)
 			{
