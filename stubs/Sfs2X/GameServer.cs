@@ -1,10 +1,10 @@
 // The game-server stand-in: the only server a SmartFox client here reaches (Host:Port, 127.0.0.1:9933 by default).
-// It keeps every ExtensionRequest it gets and answers only what its operator (the start's `reply`, a test) gives it;
-// a LoginRequest goes to LoginHandler (the sign-in stand-in's check). No game rules, no canned answers.
+// It hands every ExtensionRequest it gets to RequestReceived (the start prints it) and answers only what its operator
+// (the start's `reply`) gives it; a LoginRequest goes to LoginHandler (the sign-in stand-in's check). No game rules,
+// no canned answers.
 using System;
 using System.Collections.Generic;
 using Sfs2X.Core;
-using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 
@@ -33,8 +33,7 @@ namespace Sfs2X
 		// (user, password, zone, params) -> signed in with data, or an error message
 		public static Func<string, string, string, ISFSObject, LoginResult> LoginHandler;
 
-		// every ExtensionRequest received, oldest first
-		public static readonly List<Request> Requests = new List<Request>();
+		// each ExtensionRequest, as it comes
 		public static event Action<Request> RequestReceived;
 
 		static readonly List<SmartFox> clients = new List<SmartFox>();
@@ -42,10 +41,9 @@ namespace Sfs2X
 		public static bool IsClientConnected { get { return clients.Count > 0; } }
 
 		// Answers `cmd` with params built from JSON (SFSObject.NewFromJsonData), as an EXTENSION_RESPONSE to the connected client.
-		public static void Reply(string cmd, string json) { Reply(cmd, SFSObject.NewFromJsonData(json)); }
-
-		public static void Reply(string cmd, ISFSObject parameters)
+		public static void Reply(string cmd, string json)
 		{
+			ISFSObject parameters = SFSObject.NewFromJsonData(json);
 			foreach (SmartFox c in clients.ToArray()) c.Enqueue(SFSEvent.EXTENSION_RESPONSE, "cmd", cmd, "params", parameters);
 		}
 
@@ -53,15 +51,6 @@ namespace Sfs2X
 		public static void LoseConnection(string reason)
 		{
 			foreach (SmartFox c in clients.ToArray()) c.Drop(reason ?? "unknown");
-		}
-
-		// A fresh server (e.g. between tests): drops the clients, forgets requests, handler and RequestReceived listeners.
-		public static void Reset()
-		{
-			LoseConnection("unknown");
-			Requests.Clear();
-			LoginHandler = null;
-			RequestReceived = null;
 		}
 
 		internal static bool Accept(SmartFox client, string host, int port)
@@ -78,17 +67,14 @@ namespace Sfs2X
 			ExtensionRequest ext = request as ExtensionRequest;
 			if (ext != null)
 			{
-				// a copy, as the wire would give: later changes of the game's object do not reach it
-				Request r = new Request { Cmd = ext.Command, Params = SFSObject.NewFromJsonData(ext.Params.ToJson()) };
-				Requests.Add(r);
-				if (RequestReceived != null) RequestReceived(r);
+				if (RequestReceived != null) RequestReceived(new Request { Cmd = ext.Command, Params = ext.Params });
 				return;
 			}
 			LoginRequest login = request as LoginRequest;
 			if (login == null) return;
 			LoginResult result = LoginHandler == null ? LoginResult.Error("no sign-in service")
 				: LoginHandler(login.UserName, login.Password, login.ZoneName, login.Params ?? new SFSObject());
-			if (result.ErrorMessage == null) client.Enqueue(SFSEvent.LOGIN, "user", new User(login.UserName), "data", result.Data ?? new SFSObject());
+			if (result.ErrorMessage == null) client.Enqueue(SFSEvent.LOGIN, "data", result.Data);
 			else client.Enqueue(SFSEvent.LOGIN_ERROR, "errorMessage", result.ErrorMessage);
 		}
 	}

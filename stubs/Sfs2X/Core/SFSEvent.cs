@@ -21,7 +21,7 @@ namespace Sfs2X.Core
 	{
 		public const string CONNECTION = "connection";              // "success" (bool)
 		public const string CONNECTION_LOST = "connectionLost";     // "reason" (string)
-		public const string LOGIN = "login";                        // "user" (User), "data" (ISFSObject)
+		public const string LOGIN = "login";                        // "data" (ISFSObject)
 		public const string LOGIN_ERROR = "loginError";             // "errorMessage" (string)
 		public const string EXTENSION_RESPONSE = "extensionResponse"; // "cmd" (string), "params" (ISFSObject)
 
