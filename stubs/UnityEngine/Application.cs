@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum RuntimePlatform { Android, LinuxPlayer }
+	public enum TouchPhase { Began, Moved, Ended }
 	public enum KeyCode { None = 0, Escape = 27, A = 97 }
 
 	public static class Application
@@ -27,7 +27,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get; internal set; }
 	}
 
 	public static class Time
@@ -35,7 +34,6 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static int frameCount { get; internal set; }
-		public static float realtimeSinceStartup => time;
 	}
 
 	public static class Screen
@@ -45,14 +43,13 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId, tapCount;
+		public int tapCount;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
 
 	// The mouse rests at the screen centre; a tap from the start (Engine.Tap) presses and releases button 0 in one frame
-	// at the point it names,
-// a key from the start (Engine.Key) is down and up in one frame. No touches (not a phone here).
+	// at the point it names; a key from the start (Engine.Key) is down and up in one frame. No touches (not a phone here).
 	public static class Input
 	{
 		public static Vector3 mousePosition => Engine.tapped != null ? new Vector3(Engine.tapAt.x, Engine.tapAt.y, 0) : new Vector3(Screen.width / 2, Screen.height / 2, 0);
@@ -61,17 +58,13 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
 		public static bool GetMouseButtonDown(int button) => button == 0 && Engine.tapped != null;
 		public static bool GetMouseButtonUp(int button) => button == 0 && Engine.tapped != null;
-		public static bool GetMouseButton(int button) => button == 0 && Engine.tapped != null;
 		public static bool GetKeyUp(KeyCode key) => key != KeyCode.None && key == Engine.key;
-		public static bool GetKeyDown(KeyCode key) => key != KeyCode.None && key == Engine.key;
-		public static bool GetKey(KeyCode key) => key != KeyCode.None && key == Engine.key;
 	}
 
 	// Raycast hits what the start taps this frame (its collider, when the layer mask lets it through).
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, Mathf.Infinity, -1);
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) => Raycast(ray, out hit, distance, -1);
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
 		{
 			hit = new RaycastHit();
@@ -80,7 +73,6 @@ namespace UnityEngine
 			hit.collider = go.GetComponent<Collider>();
 			if (hit.collider == null || !hit.collider.enabled) return false;
 			hit.point = go.transform.position;
-			hit.distance = Vector3.Distance(ray.origin, hit.point);
 			return true;
 		}
 	}
@@ -91,17 +83,13 @@ namespace UnityEngine
 		static string file;   // the device's copy (Engine.PlayerPrefsFile): read when set, written by Save and at quit
 		static T Get<T>(string key, T def) => prefs.TryGetValue(key, out object v) && v is T t ? t : def;
 		public static int GetInt(string key) => Get(key, 0);
-		public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
 		public static float GetFloat(string key) => Get(key, 0f);
-		public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
 		public static string GetString(string key) => Get(key, "");
-		public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
 		public static void SetInt(string key, int value) => prefs[key] = value;
 		public static void SetFloat(string key, float value) => prefs[key] = value;
 		public static void SetString(string key, string value) => prefs[key] = value;
 		public static bool HasKey(string key) => prefs.ContainsKey(key);
 		public static void DeleteKey(string key) => prefs.Remove(key);
-		public static void DeleteAll() => prefs.Clear();
 		public static void Save()
 		{
 			if (file == null) return;
@@ -128,29 +116,16 @@ namespace UnityEngine
 	{
 		static string Text(object m) => m == null ? "Null" : m.ToString();
 		public static void Log(object message) => Console.WriteLine("log: " + Text(message));
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Console.WriteLine("warning: " + Text(message));
 		public static void LogError(object message) => Console.WriteLine("error: " + Text(message));
-		public static void LogError(object message, Object context) => LogError(message);
-		public static void LogException(Exception ex) => Engine.Report(ex);
 	}
 
 	public static class Caching
 	{
 		public static long maximumAvailableDiskSpace = 4L << 30;
-		public static bool CleanCache() => true;
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	public sealed class ExecuteInEditMode : Attribute { }
-	public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public Type m_Type0, m_Type1;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-	}
 }

@@ -100,7 +100,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null && !go.kept) Kill(go);
 			Application.loadedLevelName = level;
 			if (SceneBuilder != null) SceneBuilder(level); else Debug.Log("no scene builder for level '" + level + "'");
-			if (levelOp != null) { levelOp.isDone = true; levelOp.progress = 1; levelOp = null; }
+			if (levelOp != null) { levelOp.isDone = true; levelOp = null; }
 		}
 
 		// Scripts of the scene that run: awake, enabled and in an active object.

@@ -94,7 +94,7 @@ namespace UnityEngine
 			return all.ToArray();
 		}
 
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1 };
+		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
 		public static void UnloadAsset(Object asset) { }
 	}
 
