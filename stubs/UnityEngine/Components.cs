@@ -6,9 +6,8 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float depth, fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000;
+		public float depth, fieldOfView = 60, orthographicSize = 5;
 		public bool orthographic;
-		public int cullingMask = -1;
 
 		// The first enabled camera tagged "MainCamera" in an active object.
 		public static Camera main
@@ -42,7 +41,7 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool enabled = true;
 	}
 	public class BoxCollider : Collider
 	{
@@ -55,83 +54,48 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material mat;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1;
-	}
+	public class AudioListener : Behaviour { }
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop;
 		public float volume = 1, pitch = 1;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
+		public void Play() { }
+		public void Stop() { }
 	}
 
-	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
-	public enum AnimationPlayMode { Stop, Queue, Mix }
-	public enum PlayMode { StopSameLayer, StopAll }
-
-	public class AnimationClip : Object
-	{
-		public float length;
-		public WrapMode wrapMode;
-	}
+	public enum WrapMode { Once = 1, Loop = 2 }
+	public enum AnimationPlayMode { Mix }
 
 	public class AnimationState
 	{
-		public string name;
-		public AnimationClip clip;
 		public WrapMode wrapMode;
-		public float speed = 1, time, weight;
-		public bool enabled;
 	}
 
-	// Clips are missing art: a state is made for any name asked for. Play marks it as the one playing.
+	// Clips are missing art: a state is made (and kept) for any name asked for; Play moves nothing.
 	public class Animation : Behaviour
 	{
-		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		string playing;
 
 		public AnimationState this[string name]
 		{
 			get
 			{
-				if (!states.TryGetValue(name, out AnimationState s))
-					states[name] = s = new AnimationState { name = name, clip = new AnimationClip { name = name }, wrapMode = wrapMode };
+				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState();
 				return s;
 			}
 		}
-		public bool isPlaying => playing != null;
-		public bool IsPlaying(string name) => playing == name;
-		public bool Play() => Play(clip != null ? clip.name : "");
-		public bool Play(string name) { this[name].enabled = true; playing = name; return true; }
-		public bool Play(string name, AnimationPlayMode mode) => Play(name);
-		public bool Play(string name, PlayMode mode) => Play(name);
-		public void CrossFade(string name) => Play(name);
-		public void Stop() { playing = null; }
-		public void Stop(string name) { if (playing == name) playing = null; }
-		public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
-		public void RemoveClip(string name) { states.Remove(name); }
-		public int GetClipCount() => states.Count;
+		public bool Play(string name) => true;
+		public bool Play(string name, AnimationPlayMode mode) => true;
 	}
 
 	public class GUIStyleState
 	{
 		public Color textColor;
-		public Texture2D background;
 	}
 
 	public class GUIStyle
@@ -145,7 +109,5 @@ namespace UnityEngine
 	public static class GUILayout
 	{
 		public static void Label(string text, params GUILayoutOption[] options) { }
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
-		public static bool Button(string text, params GUILayoutOption[] options) => false;
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Resources and the assets: views (<path>.prefab) come back as template GameObjects, data files as
-// TextAssets; missing art (textures, materials, fonts, audio and animation clips) is a blank placeholder, and so is
-// any name under the art folders Resources/art.txt lists.
+// TextAssets; missing art (textures, materials, audio clips) is a blank placeholder, and so is any name under the art
+// folders Resources/art.txt lists.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,9 +12,6 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 		static readonly string[] textExts = { ".txt", ".csv", ".bytes", ".json", ".xml" };
-		static readonly Dictionary<string, Type> artExts = new Dictionary<string, Type> {
-			{ ".png", typeof(Texture2D) }, { ".jpg", typeof(Texture2D) }, { ".mat", typeof(Material) }, { ".ttf", typeof(Font) },
-			{ ".ogg", typeof(AudioClip) }, { ".wav", typeof(AudioClip) }, { ".mp3", typeof(AudioClip) }, { ".anim", typeof(AnimationClip) } };
 
 		public static Object Load(string path) => Load(path, typeof(Object));
 		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
@@ -43,8 +40,6 @@ namespace UnityEngine
 			}
 			foreach (string ext in textExts)
 				if (File.Exists(file + ext)) return new TextAsset(File.ReadAllBytes(file + ext)) { name = name };
-			foreach (var art in artExts)
-				if (File.Exists(file + art.Key)) return Placeholder(art.Value, path);
 			return InArtFolder(path) ? Placeholder(typeof(Texture2D), path) : null;
 		}
 
@@ -66,9 +61,8 @@ namespace UnityEngine
 			return false;
 		}
 
-		// art: the engine's textures, materials, fonts, sounds and clips, and the asset types of outside libraries (e.g. sprite clips)
-		static bool IsArt(Type t) => typeof(Texture).IsAssignableFrom(t) || t == typeof(Material) || t == typeof(Font)
-			|| t == typeof(AudioClip) || t == typeof(AnimationClip)
+		// art: the engine's textures, materials and sounds, and the asset types of outside libraries (e.g. sprite clips)
+		static bool IsArt(Type t) => typeof(Texture).IsAssignableFrom(t) || t == typeof(Material) || t == typeof(AudioClip)
 			|| t.Assembly != typeof(Object).Assembly && typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t);
 
 		static Object Placeholder(Type type, string path)
@@ -136,8 +130,6 @@ namespace UnityEngine
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; name = source.name; }
 	}
-
-	public class Font : Object { }
 
 	public class AudioClip : Object
 	{
