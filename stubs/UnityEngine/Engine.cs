@@ -1,13 +1,13 @@
 /* Engine: the driver of the engine stand-in, used by the start (host/); not a Unity name.
  *   Engine.ResourcesRoot = dir      folder that Resources.Load reads: <dir>/<path>.prefab (views), .txt/.csv/.bytes/.json
  *   Engine.SceneBuilder = name=>..  builds the named scene; Application.LoadLevel calls it at the end of the frame,
- *                                   after destroying the scene objects not kept by DontDestroyOnLoad
+ *                                   after destroying the scene's objects
  *   Engine.Build(text[, source])    builds the objects of a view text (several roots allowed) straight into the scene,
  *                                   fields set as in views; Awake/OnEnable run once all of them exist; returns the roots
  *   Engine.Frame(dt)                runs one frame of dt seconds of game time
  *   Engine.Run(seconds)             runs frames of 1/30 s for that much game time
- *   Engine.Tap(go)                  the next frame has a mouse down and up at the screen centre and Physics.Raycast hits go
- *   Engine.Tap(go, at)              the same, with the mouse at that screen point (pixels from the bottom left)
+ *   Engine.Tap(go, at)              the next frame has a mouse down and up at that screen point (pixels from the bottom
+ *                                   left) and Physics.Raycast hits go
  *   Engine.Key(key)                 the next frame has that key pressed and released (e.g. KeyCode.Escape, the back button)
  *   Engine.QuitRequested            true once the game called Application.Quit
  *   Engine.PlayerPrefsFile = path   the device keeps PlayerPrefs in this file: read now, written by Save and at quit
@@ -43,7 +43,7 @@ namespace UnityEngine
 		internal static AsyncOperation levelOp;
 		static bool quitSent;
 
-		internal class Invocation { public MonoBehaviour who; public string method; public float at, every; }
+		internal class Invocation { public MonoBehaviour who; public string method; public float at; }
 
 		public static GameObject[] Build(string viewText, string source = "scene")
 		{
@@ -53,7 +53,6 @@ namespace UnityEngine
 			return roots.ToArray();
 		}
 
-		public static void Tap(GameObject go) { Tap(go, new Vector2(Screen.width / 2, Screen.height / 2)); }
 		public static void Tap(GameObject go, Vector2 at) { tapNext = go; tapAtNext = at; }
 		public static void Key(KeyCode k) { keyNext = k; }
 
@@ -79,8 +78,8 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToArray())
 			{
 				if (!invokes.Contains(i) || Time.time < i.at) continue;
-				if (!i.who) { invokes.Remove(i); continue; }
-				if (i.every < 0) invokes.Remove(i); else i.at += Math.Max(i.every, dt);
+				invokes.Remove(i);
+				if (!i.who) continue;
 				MethodInfo m = Method(i.who.GetType(), i.method, false);
 				if (m == null) Debug.LogError("Trying to Invoke method: " + i.who.GetType().Name + "." + i.method + " couldn't be called.");
 				else Call(i.who, m, null);
@@ -97,7 +96,7 @@ namespace UnityEngine
 		static void LoadLevelNow()
 		{
 			string level = levelToLoad; levelToLoad = null;
-			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null && !go.kept) Kill(go);
+			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) Kill(go);
 			Application.loadedLevelName = level;
 			if (SceneBuilder != null) SceneBuilder(level); else Debug.Log("no scene builder for level '" + level + "'");
 			if (levelOp != null) { levelOp.isDone = true; levelOp = null; }

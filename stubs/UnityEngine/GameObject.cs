@@ -13,17 +13,11 @@ namespace UnityEngine
 		internal readonly List<Component> comps = new List<Component>();
 		internal bool ownActive = true;
 		internal bool asset;    // a template (Resources.Load, views): not in the scene, its components do not run
-		internal bool kept;     // DontDestroyOnLoad
 		readonly Transform tr;
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
+		public GameObject() : this("New Game Object", false) { }
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name; this.asset = asset;
@@ -38,7 +32,7 @@ namespace UnityEngine
 		public Transform transform => tr;
 		public bool activeSelf => ownActive;
 		public bool activeInHierarchy => ownActive && (tr.parentT == null || tr.parentT.gameObject.activeInHierarchy);
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool active => activeInHierarchy;
 
 		public void SetActive(bool value)
 		{
@@ -68,12 +62,6 @@ namespace UnityEngine
 		}
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-		public Component AddComponent(string className)
-		{
-			Type t = Engine.FindType(className);
-			if (t == null) { Debug.LogError("AddComponent: no component type named '" + className + "'"); return null; }
-			return AddComponent(t);
-		}
 		public Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
@@ -89,11 +77,6 @@ namespace UnityEngine
 			foreach (Component c in comps) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in comps) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() where T : Component => Array.ConvertAll(GetComponents(typeof(T)), c => (T)c);
 		public Component[] GetComponents(Type type) => comps.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
 		public T GetComponentInChildren<T>() where T : Component => (T)GetComponentInChildren(typeof(T));
@@ -102,10 +85,8 @@ namespace UnityEngine
 			Component[] all = GetComponentsInChildren(type, false);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public T[] GetComponentsInChildren<T>() where T : Component => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component =>
 			Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)c);
-		public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
 			var list = new List<Component>();
@@ -121,13 +102,9 @@ namespace UnityEngine
 
 		public Collider collider => GetComponent<Collider>();
 		public AudioSource audio => GetComponent<AudioSource>();
-		public Renderer renderer => GetComponent<Renderer>();
-		public Animation animation => GetComponent<Animation>();
-		public Camera camera => GetComponent<Camera>();
 
 		// SendMessage: calls the named method (any visibility, 0 or 1 argument) on every script of this object;
 		// an IEnumerator result runs as a coroutine. Inactive objects get nothing.
-		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -135,18 +112,12 @@ namespace UnityEngine
 			if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
 		{
 			bool got = false;
 			for (Transform t = tr; t != null; t = t.parentT) got |= t.gameObject.Deliver(methodName, value);
 			if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object value) => BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Broadcast(methodName, value) && options == SendMessageOptions.RequireReceiver)

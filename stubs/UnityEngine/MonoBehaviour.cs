@@ -11,29 +11,17 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go?.transform;
 		public override string name { get { return go != null ? go.name : ""; } set { if (go != null) go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 
 		public T GetComponent<T>() where T : Component => go.GetComponent<T>();
 		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
 		public T[] GetComponents<T>() where T : Component => go.GetComponents<T>();
-		public Component[] GetComponents(Type type) => go.GetComponents(type);
 		public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
-		public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
-		public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component => go.GetComponentsInChildren<T>(includeInactive);
-		public Component[] GetComponentsInChildren(Type type) => go.GetComponentsInChildren(type);
 
 		public Collider collider => go.collider;
 		public AudioSource audio => go.audio;
-		public Renderer renderer => go.renderer;
-		public Animation animation => go.animation;
-		public Camera camera => go.camera;
 
-		public void SendMessage(string methodName) => go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(methodName, value, options);
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(methodName, value, options);
 	}
@@ -53,7 +41,6 @@ namespace UnityEngine
 		internal bool awoken, started, live; // live: OnEnable called and OnDisable not yet
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
@@ -65,11 +52,7 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
 		public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
 
-		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { who = this, method = methodName, at = Time.time + time, every = -1 });
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add(new Engine.Invocation { who = this, method = methodName, at = Time.time + time, every = repeatRate });
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.who == this);
-		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.who == this && i.method == methodName);
-		public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.who == this && i.method == methodName);
+		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { who = this, method = methodName, at = Time.time + time });
 
 		public static void print(object message) => Debug.Log(message);
 	}

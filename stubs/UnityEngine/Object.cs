@@ -15,7 +15,6 @@ namespace UnityEngine
 		string objName = "";
 
 		public virtual string name { get { return objName; } set { objName = value ?? ""; } }
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object o) => ReferenceEquals(this, o) || (o == null && destroyed);
 		public override int GetHashCode() => id;
@@ -58,14 +57,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) { if (obj) Engine.Later(obj, Time.time + t); }
-		public static void DestroyImmediate(Object obj) => Engine.Kill(obj);
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.Kill(obj);
-
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-			if (go) go.transform.root.gameObject.kept = true;
-		}
 
 		public static Object FindObjectOfType(Type type)
 		{

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -14,7 +13,6 @@ namespace UnityEngine
 		static readonly string[] textExts = { ".txt", ".csv", ".bytes", ".json", ".xml" };
 
 		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
 		public static Object Load(string path, Type type)
 		{
@@ -89,17 +87,13 @@ namespace UnityEngine
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
-		public static void UnloadAsset(Object asset) { }
 	}
 
 	public class TextAsset : Object
 	{
 		readonly byte[] data;
-		public TextAsset() : this(new byte[0]) { }
 		internal TextAsset(byte[] data) { this.data = data; }
 		public byte[] bytes => data;
-		public string text => new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF');
-		public override string ToString() => text;
 	}
 
 	public class Texture : Object
@@ -107,13 +101,7 @@ namespace UnityEngine
 		public int width, height;
 	}
 
-	public class Texture2D : Texture
-	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage(byte[] data) => true;
-		public void Apply() { }
-	}
+	public class Texture2D : Texture { }
 
 	public class Shader : Object
 	{
@@ -140,7 +128,6 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		public Object mainAsset { get; internal set; }
-		public Object Load(string name) => mainAsset != null && mainAsset.name == name ? mainAsset : null;
 		public void Unload(bool unloadAllLoadedObjects) { if (unloadAllLoadedObjects && mainAsset) Engine.Kill(mainAsset); }
 	}
 }
