@@ -10,24 +10,17 @@ namespace UnityEngine
 		public static int AttachCurrentThread() => 0;
 	}
 
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
-		public AndroidJavaObject(string className, params object[] args) { }
-		static T Answer<T>() => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("") : default(T);
 		public void Call(string methodName, params object[] args)
 		{
 			if (methodName == "pay" || methodName == "paySms") Console.WriteLine("billing: " + methodName + " " + string.Join(", ", args) + ": unpaid");
 		}
-		public T Call<T>(string methodName, params object[] args) => Answer<T>();
-		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) => Answer<T>();
-		public T Get<T>(string fieldName) => Answer<T>();
-		public T GetStatic<T>(string fieldName) => Answer<T>();
-		public void Dispose() { }
+		public T GetStatic<T>(string fieldName) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T);
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) : base(className) { }
+		public AndroidJavaClass(string className) { }
 	}
 }
