@@ -89,7 +89,12 @@ namespace UnityEngine
 			Resume(1);
 			foreach (var d in doomed.ToArray()) if (d.Value <= Time.time) { doomed.Remove(d); Kill(d.Key); }
 			if (levelToLoad != null) LoadLevelNow();
-			if (Application.quitting && !quitSent) { quitSent = true; Each("OnApplicationQuit"); PlayerPrefs.Save(); }
+			if (Application.quitting && !quitSent)
+			{
+				quitSent = true;
+				foreach (MonoBehaviour mb in Running()) if (mb.live) CallMessage(mb, "OnApplicationQuit");
+				PlayerPrefs.Save();
+			}
 			tapped = null; key = KeyCode.None;
 		}
 
@@ -115,7 +120,7 @@ namespace UnityEngine
 		static void Each(string message)
 		{
 			foreach (MonoBehaviour mb in Running())
-				if (mb.live && (message == "OnApplicationQuit" || mb.started) && Message(mb.GetType(), message) is MethodInfo m) Call(mb, m, null);
+				if (mb.live && mb.started) CallMessage(mb, message);
 		}
 
 		internal static void Enter(GameObject go)

@@ -100,7 +100,8 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Unity copies serialized fields; the engine's own components keep all of their state.
+		// Unity copies serialized fields; the engine's own components keep all of their state (a transform's place in the
+		// tree is not copied: it is not serialized).
 		static void CopyFields(object from, object to, Dictionary<object, object> map)
 		{
 			for (Type t = from.GetType(); t != null && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -109,7 +110,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-					if (engine ? f.FieldType == typeof(List<Transform>) || f.Name == "parentT" : !Serialized(f)) continue;
+					if (!engine && !Serialized(f)) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 			}

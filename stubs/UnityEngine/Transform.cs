@@ -1,13 +1,14 @@
 // Stand-in for UnityEngine.Transform: parent and children, Find by "a/b" path, local and world position,
 // rotation and scale as plain values.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class Transform : Component
 	{
-		internal Transform parentT;
-		internal List<Transform> kids = new List<Transform>();
+		[NonSerialized] internal Transform parentT;
+		internal readonly List<Transform> kids = new List<Transform>();
 		public Vector3 localPosition { get; set; }
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 		public Vector3 localScale { get; set; } = Vector3.one;
