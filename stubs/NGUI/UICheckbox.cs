@@ -1,6 +1,5 @@
 // Stand-in for NGUI's UICheckbox: a click toggles it; the check sprite shows the state by its alpha;
-// checkboxes under one radioButtonRoot form a radio group. A change sends functionName
-// (OnActivate) with the state to eventReceiver, with UICheckbox.current set.
+// checkboxes under one radioButtonRoot form a radio group (a click on the checked one keeps it checked).
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
@@ -10,9 +9,6 @@ public class UICheckbox : MonoBehaviour
 	public UISprite checkSprite;
 	public bool startsChecked = true;
 	public Transform radioButtonRoot;
-	public bool optionCanBeNone = false;
-	public GameObject eventReceiver;
-	public string functionName = "OnActivate";
 
 	bool mChecked = true;
 	bool mStarted = false;
@@ -23,7 +19,7 @@ public class UICheckbox : MonoBehaviour
 		set
 		{
 			if (!mStarted) { startsChecked = value; return; }
-			if (radioButtonRoot == null || value || optionCanBeNone || !mChecked) Set(value);
+			if (radioButtonRoot == null || value) Set(value);
 		}
 	}
 
@@ -50,8 +46,5 @@ public class UICheckbox : MonoBehaviour
 		}
 		mChecked = state;
 		if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
-		current = this;
-		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
-			eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
 	}
 }

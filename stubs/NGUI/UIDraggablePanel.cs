@@ -11,10 +11,6 @@ public class UIDraggablePanel : MonoBehaviour
 	UIPanel mPanel;
 	bool mPressed;
 
-	public UIPanel panel
-	{
-		get { if (mPanel == null) mPanel = GetComponent<UIPanel>(); return mPanel; }
-	}
 
 	public void Press(bool pressed)
 	{
@@ -36,11 +32,11 @@ public class UIDraggablePanel : MonoBehaviour
 	public void MoveRelative(Vector3 offset)
 	{
 		transform.localPosition += offset;
-		UIPanel p = panel;
-		if (p != null)
+		if (mPanel == null) mPanel = GetComponent<UIPanel>();
+		if (mPanel != null)
 		{
-			Vector4 c = p.clipRange;
-			p.clipRange = new Vector4(c.x - offset.x, c.y - offset.y, c.z, c.w);
+			Vector4 c = mPanel.clipRange;
+			mPanel.clipRange = new Vector4(c.x - offset.x, c.y - offset.y, c.z, c.w);
 		}
 	}
 }
@@ -62,10 +58,5 @@ public class UIDragPanelContents : MonoBehaviour
 	void OnDrag(Vector2 delta)
 	{
 		if (enabled && gameObject.activeInHierarchy && draggablePanel != null) draggablePanel.Drag(delta);
-	}
-
-	void OnScroll(float delta)
-	{
-		if (enabled && gameObject.activeInHierarchy && draggablePanel != null) draggablePanel.Scroll(delta);
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIGrid: lays the active children out in cells of cellWidth x cellHeight,
-// maxPerLine to a line (0: one line), in hierarchy order or sorted by name.
+// maxPerLine to a line (0: one line), in hierarchy order.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,8 +16,6 @@ public class UIGrid : MonoBehaviour
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool repositionNow = false;
-	public bool sorted = false;
-	public bool hideInactive = true;
 
 	void Start()
 	{
@@ -41,9 +39,8 @@ public class UIGrid : MonoBehaviour
 		for (int i = 0; i < t.childCount; i++)
 		{
 			Transform child = t.GetChild(i);
-			if (child != null && (!hideInactive || child.gameObject.activeSelf)) list.Add(child);
+			if (child.gameObject.activeSelf) list.Add(child);
 		}
-		if (sorted) list.Sort(delegate(Transform a, Transform b) { return string.CompareOrdinal(a.name, b.name); });
 
 		int x = 0, y = 0;
 		for (int i = 0; i < list.Count; i++)

@@ -1,12 +1,10 @@
-// Stand-in for NGUI's UIImageButton: shows normalSprite on its target sprite, pressedSprite while pressed.
+// Stand-in for NGUI's UIImageButton: shows normalSprite on its sprite when enabled and when a press ends.
 using UnityEngine;
 
 public class UIImageButton : MonoBehaviour
 {
 	public UISprite target;
 	public string normalSprite = "";
-	public string hoverSprite = "";
-	public string pressedSprite = "";
 
 	void OnEnable()
 	{
@@ -15,7 +13,7 @@ public class UIImageButton : MonoBehaviour
 
 	void OnPress(bool pressed)
 	{
-		if (enabled) Show(pressed ? pressedSprite : normalSprite);
+		if (enabled && !pressed) Show(normalSprite);
 	}
 
 	void Show(string name)

@@ -4,10 +4,7 @@ using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	public static UIInput current;
-
 	public UILabel label;
-	public int maxChars = 0;
 	public GameObject eventReceiver;
 	public string functionName = "OnSubmit";
 
@@ -19,7 +16,6 @@ public class UIInput : MonoBehaviour
 		set
 		{
 			mText = value ?? "";
-			if (maxChars > 0 && mText.Length > maxChars) mText = mText.Substring(0, maxChars);
 			UILabel l = FindLabel();
 			if (l != null) l.text = mText;
 		}
@@ -33,9 +29,7 @@ public class UIInput : MonoBehaviour
 
 	public void Submit()
 	{
-		current = this;
 		GameObject target = eventReceiver != null ? eventReceiver : gameObject;
 		if (!string.IsNullOrEmpty(functionName)) target.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
-		current = null;
 	}
 }

@@ -9,20 +9,14 @@ public class UILabel : UIWidget
 	public string text = "";
 	// Wrap width in pixels; 0 means no wrapping.
 	public int lineWidth = 0;
-	public bool supportEncoding = true;
-
-	string mProcessed, mMeasuredText;
-	Vector2 mSize;
-	int mMeasuredWidth = -1;
-	float mMeasuredScale;
 
 	static Regex sColorCode = new Regex(@"\[([0-9a-fA-F]{6}|-)\]");
 
 	// The text as it is printed: wrapped at lineWidth.
-	public string processedText { get { Process(); return mProcessed; } }
+	public string processedText { get { string p; Vector2 size; Process(out p, out size); return p; } }
 
 	// Printed size in units of the font size: x the widest line, y the number of lines.
-	public Vector2 relativeSize { get { Process(); return mSize; } }
+	public Vector2 relativeSize { get { string p; Vector2 size; Process(out p, out size); return size; } }
 
 	// The text with colour codes removed (what the screen shows).
 	public static string StripCodes(string s)
@@ -35,15 +29,10 @@ public class UILabel : UIWidget
 		return c >= 0x2E80 ? 1f : 0.5f;
 	}
 
-	void Process()
+	void Process(out string processed, out Vector2 size)
 	{
 		float scale = transform.localScale.x;
 		string s = text ?? "";
-		if (mProcessed != null && (object)mMeasuredText == (object)s && mMeasuredWidth == lineWidth && mMeasuredScale == scale) return;
-		mMeasuredText = s;
-		mMeasuredWidth = lineWidth;
-		mMeasuredScale = scale;
-
 		float maxUnits = (lineWidth > 0 && scale > 0f) ? lineWidth / scale : 0f;
 		StringBuilder sb = new StringBuilder();
 		float lineUnits = 0f, widest = 0f;
@@ -59,7 +48,7 @@ public class UILabel : UIWidget
 				lines++;
 				continue;
 			}
-			if (supportEncoding && c == '[')
+			if (c == '[')
 			{
 				Match m = sColorCode.Match(s, i);
 				if (m.Success && m.Index == i)
@@ -82,7 +71,7 @@ public class UILabel : UIWidget
 			lineUnits += w;
 		}
 		if (lineUnits > widest) widest = lineUnits;
-		mProcessed = sb.ToString();
-		mSize = s.Length == 0 ? Vector2.zero : new Vector2(widest, lines);
+		processed = sb.ToString();
+		size = s.Length == 0 ? Vector2.zero : new Vector2(widest, lines);
 	}
 }

@@ -5,8 +5,6 @@ using UnityEngine;
 
 public class UIPopupList : MonoBehaviour
 {
-	public static UIPopupList current;
-
 	public List<string> items = new List<string>();
 	public UILabel textLabel;
 	public GameObject eventReceiver;
@@ -22,10 +20,8 @@ public class UIPopupList : MonoBehaviour
 			if (mSelection == value) return;
 			mSelection = value;
 			if (textLabel != null) textLabel.text = value;
-			current = this;
 			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 				eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
-			current = null;
 		}
 	}
 }

@@ -1,27 +1,11 @@
-// Stand-in for NGUI's UISlider and UIScrollBar: keep their 0..1 values; the slider's foreground
-// is scaled to the value along x.
+// Stand-in for NGUI's UISlider and UIScrollBar: keep their 0..1 values. No drawing.
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	public Transform foreground;
-
 	[SerializeField] float mValue = 1f;
-	[SerializeField] Vector3 mFullScale = Vector3.zero;
 
-	public float sliderValue
-	{
-		get { return mValue; }
-		set
-		{
-			mValue = Mathf.Clamp01(value);
-			if (foreground != null)
-			{
-				if (mFullScale == Vector3.zero) mFullScale = foreground.localScale;
-				foreground.localScale = new Vector3(mFullScale.x * mValue, mFullScale.y, mFullScale.z);
-			}
-		}
-	}
+	public float sliderValue { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
 }
 
 public class UIScrollBar : MonoBehaviour

@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UITweener, TweenPosition, TweenScale and TweenColor: while enabled, a tween
-// moves its factor on the engine clock (Time.deltaTime / duration, after delay) and applies the
-// eased value. Once: it stops at the end, calls onFinished and sends callWhenFinished to
-// eventReceiver, then disables itself. Loop starts over; PingPong goes back and forth.
+// moves its factor on the engine clock (Time.deltaTime / duration) and applies the eased value.
+// Once: it stops at the end, sends callWhenFinished to eventReceiver, then disables itself;
+// PingPong goes back and forth.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -9,48 +9,26 @@ public abstract class UITweener : MonoBehaviour
 	public enum Method
 	{
 		Linear,
-		EaseIn,
-		EaseOut,
-		EaseInOut,
 		BounceIn,
-		BounceOut,
 	}
 
 	public enum Style
 	{
 		Once,
-		Loop,
 		PingPong,
 	}
 
-	public delegate void OnFinished(UITweener tween);
-
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
-	public float delay = 0f;
 	public float duration = 1f;
-	public int tweenGroup = 0;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
-	public OnFinished onFinished;
 
 	float mFactor = 0f;
 	float mDirection = 1f;
-	bool mStarted = false;
-	float mStartTime = 0f;
-
-	// Where the tween is, 0 (from) to 1 (to).
-	public float factor { get { return mFactor; } }
 
 	void Update()
 	{
-		if (!mStarted)
-		{
-			mStarted = true;
-			mStartTime = Time.time + delay;
-		}
-		if (Time.time < mStartTime) return;
-
 		float step = duration > 0f ? Time.deltaTime / duration : 1000f;
 		mFactor += mDirection * step;
 		// the clock's sums are not exact: within a hair of the end is the end
@@ -60,11 +38,7 @@ public abstract class UITweener : MonoBehaviour
 			else if (mDirection < 0f && mFactor < 0.0001f) mFactor = -0.0001f;
 		}
 
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f)
 			{
@@ -82,29 +56,19 @@ public abstract class UITweener : MonoBehaviour
 		if (style == Style.Once && (mFactor > 1f || mFactor < 0f))
 		{
 			mFactor = Mathf.Clamp01(mFactor);
-			Sample(mFactor, true);
-			if (onFinished != null) onFinished(this);
+			Sample(mFactor);
 			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 			enabled = false;
 		}
-		else Sample(mFactor, false);
+		else Sample(mFactor);
 	}
 
 	// Applies the tween at factor f (0..1) through the easing method.
-	public void Sample(float f, bool isFinished)
+	void Sample(float f)
 	{
 		f = Mathf.Clamp01(f);
-		float v = f;
-		switch (method)
-		{
-			case Method.EaseIn: v = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - f)); break;
-			case Method.EaseOut: v = Mathf.Sin(0.5f * Mathf.PI * f); break;
-			case Method.EaseInOut: v = f - Mathf.Sin(2f * Mathf.PI * f) / (2f * Mathf.PI); break;
-			case Method.BounceIn: v = 1f - Bounce(1f - f); break;
-			case Method.BounceOut: v = Bounce(f); break;
-		}
-		OnUpdate(v, isFinished);
+		OnUpdate(method == Method.BounceIn ? 1f - Bounce(1f - f) : f);
 	}
 
 	// The classic bounce-out curve: from 0 to 1, landing with three smaller bounces.
@@ -117,7 +81,7 @@ public abstract class UITweener : MonoBehaviour
 		return 7.5625f * t * t + 0.984375f;
 	}
 
-	protected abstract void OnUpdate(float factor, bool isFinished);
+	protected abstract void OnUpdate(float factor);
 }
 
 public class TweenPosition : UITweener
@@ -125,7 +89,7 @@ public class TweenPosition : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	protected override void OnUpdate(float f, bool isFinished)
+	protected override void OnUpdate(float f)
 	{
 		transform.localPosition = from * (1f - f) + to * f;
 	}
@@ -136,7 +100,7 @@ public class TweenScale : UITweener
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
 
-	protected override void OnUpdate(float f, bool isFinished)
+	protected override void OnUpdate(float f)
 	{
 		transform.localScale = from * (1f - f) + to * f;
 	}
@@ -150,7 +114,7 @@ public class TweenColor : UITweener
 
 	UIWidget mWidget;
 
-	protected override void OnUpdate(float f, bool isFinished)
+	protected override void OnUpdate(float f)
 	{
 		if (mWidget == null) mWidget = GetComponent<UIWidget>();
 		if (mWidget != null)

@@ -6,14 +6,8 @@ public class UIWidget : MonoBehaviour
 	public enum Pivot
 	{
 		TopLeft,
-		Top,
 		TopRight,
-		Left,
 		Center,
-		Right,
-		BottomLeft,
-		Bottom,
-		BottomRight,
 	}
 
 	public Color color = Color.white;
