@@ -1,4 +1,4 @@
-// Stand-in for EasyMotion2D's SpriteAnimation: keeps its clips as named states and which one plays; nothing is drawn.
+// Stand-in for EasyMotion2D's SpriteAnimation: keeps its clips as named states; Play makes one the clip; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,6 @@ namespace EasyMotion2D
 		public string name;
 		public SpriteAnimationClip clip;
 		public WrapMode wrapMode;
-		public bool playing;
 	}
 
 	public class SpriteAnimation : MonoBehaviour
@@ -47,25 +46,12 @@ namespace EasyMotion2D
 			SpriteAnimationState s = this[name];
 			if (s == null)
 				return false;
-			foreach (SpriteAnimationState o in states)
-				o.playing = false;
-			s.playing = true;
 			clip = s.clip;
 			return true;
 		}
 
-		public void Stop(string name)
-		{
-			SpriteAnimationState s = Find(name);
-			if (s != null)
-				s.playing = false;
-		}
-
-		public void StopAll()
-		{
-			foreach (SpriteAnimationState s in states)
-				s.playing = false;
-		}
+		public void Stop(string name) { }
+		public void StopAll() { }
 
 		// the state of that name; the default clip counts as one
 		public SpriteAnimationState this[string name]
