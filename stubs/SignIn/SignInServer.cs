@@ -44,8 +44,6 @@ namespace SignIn
 		static string baseAddress, newsFolder, updateFolder;
 		static int gamePort;
 
-		public static string BaseAddress { get { return baseAddress; } }
-
 		// Starts listening on 127.0.0.1 (a free port when port is 0) with no accounts; returns the base address ("http://127.0.0.1:n/").
 		// gamePort is the game server's port in the server list; updateFolder holds the update package (its update.txt gives the version md5).
 		public static string Start(string newsFolder, int gamePort = 9933, int port = 0, string updateFolder = null)
