@@ -71,9 +71,7 @@ namespace UnityEngine
 			GameObject go = Engine.tapped;
 			if (!go || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) return false;
 			hit.collider = go.GetComponent<Collider>();
-			if (hit.collider == null || !hit.collider.enabled) return false;
-			hit.point = go.transform.position;
-			return true;
+			return hit.collider != null && hit.collider.enabled;
 		}
 	}
 

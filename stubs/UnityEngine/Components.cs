@@ -23,13 +23,8 @@ namespace UnityEngine
 		float Aspect => (float)Screen.width / Screen.height;
 		float Half => orthographic ? orthographicSize : Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
 
-		public Ray ScreenPointToRay(Vector3 p)
-		{
-			float nx = p.x / Screen.width * 2 - 1, ny = p.y / Screen.height * 2 - 1;
-			Transform t = transform;
-			if (orthographic) return new Ray(t.position + t.rotation * new Vector3(nx * Half * Aspect, ny * Half, 0), t.forward);
-			return new Ray(t.position, t.rotation * new Vector3(nx * Half * Aspect, ny * Half, 1));
-		}
+		// The ray is not traced: Physics.Raycast hits what the start taps.
+		public Ray ScreenPointToRay(Vector3 p) => new Ray();
 
 		public Vector3 WorldToScreenPoint(Vector3 w)
 		{
