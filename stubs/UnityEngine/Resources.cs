@@ -70,8 +70,7 @@ namespace UnityEngine
 			return o;
 		}
 
-		public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-		public static Object[] LoadAll(string path, Type type)
+		public static Object[] LoadAll(string path)
 		{
 			var all = new List<Object>();
 			string dir = Path.Combine(Engine.ResourcesRoot, path);
@@ -80,7 +79,7 @@ namespace UnityEngine
 			foreach (string f in Directory.GetFiles(dir)) names.Add(Path.GetFileNameWithoutExtension(f));
 			foreach (string n in names)
 			{
-				Object o = Load(path.TrimEnd('/') + "/" + n, type);
+				Object o = Load(path.TrimEnd('/') + "/" + n);
 				if (o != null) all.Add(o);
 			}
 			return all.ToArray();
