@@ -15,7 +15,6 @@ namespace UnityEngine
 		string objName = "";
 
 		public virtual string name { get { return objName; } set { objName = value ?? ""; } }
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object o) => ReferenceEquals(this, o) || (o == null && destroyed);
 		public override int GetHashCode() => id;
@@ -58,14 +57,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) { if (obj) Engine.Later(obj, Time.time + t); }
-		public static void DestroyImmediate(Object obj) => Engine.Kill(obj);
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.Kill(obj);
-
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-			if (go) go.transform.root.gameObject.kept = true;
-		}
 
 		public static Object FindObjectOfType(Type type)
 		{
@@ -108,7 +100,8 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Unity copies serialized fields; the engine's own components keep all of their state.
+		// Unity copies serialized fields; the engine's own components keep all of their state (a transform's place in the
+		// tree is not copied: it is not serialized).
 		static void CopyFields(object from, object to, Dictionary<object, object> map)
 		{
 			for (Type t = from.GetType(); t != null && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -117,7 +110,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-					if (engine ? f.FieldType == typeof(List<Transform>) || f.Name == "parentT" : !Serialized(f)) continue;
+					if (!engine && !Serialized(f)) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 			}

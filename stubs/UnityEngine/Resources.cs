@@ -1,10 +1,9 @@
 // Stand-in for Resources and the assets: views (<path>.prefab) come back as template GameObjects, data files as
-// TextAssets; missing art (textures, materials, fonts, audio and animation clips) is a blank placeholder, and so is
-// any name under the art folders Resources/art.txt lists.
+// TextAssets; missing art (textures, materials, audio clips) is a blank placeholder, and so is any name under the art
+// folders Resources/art.txt lists.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -12,12 +11,8 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 		static readonly string[] textExts = { ".txt", ".csv", ".bytes", ".json", ".xml" };
-		static readonly Dictionary<string, Type> artExts = new Dictionary<string, Type> {
-			{ ".png", typeof(Texture2D) }, { ".jpg", typeof(Texture2D) }, { ".mat", typeof(Material) }, { ".ttf", typeof(Font) },
-			{ ".ogg", typeof(AudioClip) }, { ".wav", typeof(AudioClip) }, { ".mp3", typeof(AudioClip) }, { ".anim", typeof(AnimationClip) } };
 
 		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
 		public static Object Load(string path, Type type)
 		{
@@ -43,8 +38,6 @@ namespace UnityEngine
 			}
 			foreach (string ext in textExts)
 				if (File.Exists(file + ext)) return new TextAsset(File.ReadAllBytes(file + ext)) { name = name };
-			foreach (var art in artExts)
-				if (File.Exists(file + art.Key)) return Placeholder(art.Value, path);
 			return InArtFolder(path) ? Placeholder(typeof(Texture2D), path) : null;
 		}
 
@@ -66,9 +59,8 @@ namespace UnityEngine
 			return false;
 		}
 
-		// art: the engine's textures, materials, fonts, sounds and clips, and the asset types of outside libraries (e.g. sprite clips)
-		static bool IsArt(Type t) => typeof(Texture).IsAssignableFrom(t) || t == typeof(Material) || t == typeof(Font)
-			|| t == typeof(AudioClip) || t == typeof(AnimationClip)
+		// art: the engine's textures, materials and sounds, and the asset types of outside libraries (e.g. sprite clips)
+		static bool IsArt(Type t) => typeof(Texture).IsAssignableFrom(t) || t == typeof(Material) || t == typeof(AudioClip)
 			|| t.Assembly != typeof(Object).Assembly && typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t);
 
 		static Object Placeholder(Type type, string path)
@@ -78,8 +70,7 @@ namespace UnityEngine
 			return o;
 		}
 
-		public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-		public static Object[] LoadAll(string path, Type type)
+		public static Object[] LoadAll(string path)
 		{
 			var all = new List<Object>();
 			string dir = Path.Combine(Engine.ResourcesRoot, path);
@@ -88,24 +79,20 @@ namespace UnityEngine
 			foreach (string f in Directory.GetFiles(dir)) names.Add(Path.GetFileNameWithoutExtension(f));
 			foreach (string n in names)
 			{
-				Object o = Load(path.TrimEnd('/') + "/" + n, type);
+				Object o = Load(path.TrimEnd('/') + "/" + n);
 				if (o != null) all.Add(o);
 			}
 			return all.ToArray();
 		}
 
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1 };
-		public static void UnloadAsset(Object asset) { }
+		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
 	}
 
 	public class TextAsset : Object
 	{
 		readonly byte[] data;
-		public TextAsset() : this(new byte[0]) { }
 		internal TextAsset(byte[] data) { this.data = data; }
 		public byte[] bytes => data;
-		public string text => new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF');
-		public override string ToString() => text;
 	}
 
 	public class Texture : Object
@@ -113,13 +100,7 @@ namespace UnityEngine
 		public int width, height;
 	}
 
-	public class Texture2D : Texture
-	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage(byte[] data) => true;
-		public void Apply() { }
-	}
+	public class Texture2D : Texture { }
 
 	public class Shader : Object
 	{
@@ -131,13 +112,11 @@ namespace UnityEngine
 		public Shader shader;
 		public Texture mainTexture;
 		public Color color = Color.white;
-		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
+		public Vector2 mainTextureOffset;
 		public Material() { }
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; name = source.name; }
 	}
-
-	public class Font : Object { }
 
 	public class AudioClip : Object
 	{
@@ -148,7 +127,6 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		public Object mainAsset { get; internal set; }
-		public Object Load(string name) => mainAsset != null && mainAsset.name == name ? mainAsset : null;
 		public void Unload(bool unloadAllLoadedObjects) { if (unloadAllLoadedObjects && mainAsset) Engine.Kill(mainAsset); }
 	}
 }
