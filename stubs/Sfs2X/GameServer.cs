@@ -1,5 +1,5 @@
 // The game-server stand-in: the only server a SmartFox client here reaches (Host:Port, 127.0.0.1:9933 by default).
-// It hands every ExtensionRequest it gets to RequestReceived (the start prints it) and answers only what its operator
+// It keeps every ExtensionRequest it gets (Requests) and hands each to RequestReceived (the start prints it) and answers only what its operator
 // (the start's `reply`) gives it; a LoginRequest goes to LoginHandler (the sign-in stand-in's check). No game rules,
 // no canned answers.
 using System;
@@ -33,7 +33,8 @@ namespace Sfs2X
 		// (user, password, zone, params) -> signed in with data, or an error message
 		public static Func<string, string, string, ISFSObject, LoginResult> LoginHandler;
 
-		// each ExtensionRequest, as it comes
+		// every ExtensionRequest it got, in order; and each as it comes
+		public static readonly List<Request> Requests = new List<Request>();
 		public static event Action<Request> RequestReceived;
 
 		static readonly List<SmartFox> clients = new List<SmartFox>();
@@ -67,7 +68,9 @@ namespace Sfs2X
 			ExtensionRequest ext = request as ExtensionRequest;
 			if (ext != null)
 			{
-				if (RequestReceived != null) RequestReceived(new Request { Cmd = ext.Command, Params = ext.Params });
+				Request got = new Request { Cmd = ext.Command, Params = ext.Params };
+				Requests.Add(got);
+				if (RequestReceived != null) RequestReceived(got);
 				return;
 			}
 			LoginRequest login = request as LoginRequest;
