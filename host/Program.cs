@@ -1,12 +1,12 @@
 // The start: does Unity's part. It builds the root objects of each scene the engine asks for (Scenes/<name>.scene,
 // in the view format), from the opening ("Loading") as a player's copy starts, points the servers' addresses at this
 // machine, runs frames, and reads typed commands from stdin, one a line, until the input ends:
-//   click <path>        OnClick to that object (SendMessage, as NGUI's camera does)
+//   click <path>        OnClick to that object (SendMessage, as NGUI's camera does); not when its collider is disabled
 //   tap <path>          a 3D tap: the next frame's Physics.Raycast hits that object
 //   tap <path> at <x>,<y>  the same, touching that screen point (pixels from the bottom left; else the centre)
 //   type <path> <text>  types into the UIInput at path (then the enter key)
 //   write <path> <text> types into the UIInput at path without the enter key (the keyboard closed, another button hit)
-//   drag <from> <to>    a drag from one object dropped on another (OnPress, OnDrag, then OnPress(false) and OnDrop)
+//   drag <from> <to>    a drag from one object dropped on another (OnPress, OnDrag, then OnPress(false) and OnDrop); not from a disabled collider
 //   choose <path> <item> picks an item of the UIPopupList at path (its drop-down)
 //   key <name>          presses a key for one frame (Escape: the phone's back key)
 //   show [path]         prints the active labels and sprite names under path (every root without one)
@@ -137,7 +137,7 @@ static class Program
 		switch (parts[0])
 		{
 			case "click":
-				if (Find(arg) is GameObject target) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				if (Find(arg) is GameObject target && Touchable(target, arg)) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				break;
 			case "tap":
 				// "tap <path> at <x>,<y>": the touch at that screen point (pixels from the bottom left), else the centre
@@ -212,6 +212,7 @@ static class Program
 		{
 			GameObject from = GameObject.Find(arg.Substring(0, i)), to = GameObject.Find(arg.Substring(i + 1));
 			if (from == null || to == null) continue;
+			if (!Touchable(from, arg.Substring(0, i))) return;
 			from.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			from.SendMessage("OnDrag", Vector2.zero, SendMessageOptions.DontRequireReceiver);
 			Engine.Run(0.1f);
@@ -236,6 +237,14 @@ static class Program
 			return;
 		}
 		Console.WriteLine("note: choose takes the path of a popup list and an item");
+	}
+
+	// NGUI's camera only hits enabled colliders: the game disables a button's collider to refuse it
+	static bool Touchable(GameObject go, string path)
+	{
+		Collider c = go.GetComponent<Collider>();
+		if (c != null && !c.enabled) Console.WriteLine("note: " + path + " has its collider disabled, a touch cannot reach it");
+		return c == null || c.enabled;
 	}
 
 	static GameObject Find(string path)

@@ -6,7 +6,9 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-	public string text = "";
+	// NGUI ignores a null text and keeps the old one
+	public string text { get { return mText; } set { if (value != null) mText = value; } }
+	[SerializeField] string mText = "";
 	// Wrap width in pixels; 0 means no wrapping.
 	public int lineWidth = 0;
 

@@ -74,7 +74,7 @@ public class DungeonTests
 			"type UI Root/SaoDang/input 30\nshow UI Root/SaoDang\nclick UI Root/SaoDang/common_saodang\nwait 1.5\n" +
 			"reply Dungeons.clearStrongHoldOnce " + Reward + "\nclick UI Root/SaoDang/speed_up\nclick UI Root/SaoDang/GoldUseTips/Yes\nwait 1\n" +
 			"reply Dungeons.clearStrongHoldBatch {\"results\":[" + Reward + "," + Reward + "]}\nwait 1\nshow UI Root/SaoDang/list\n" +
-			ClearPage.Replace("RATION", "0") + "click UI Root/SaoDang/common_saodang\nwait 0.5\nshow UI Root/warm_object\n");
+			"click UI Root/SaoDang/close\nwait 1\n" + City(true) + "click UI Root/Duplicate/InnerCity/con_atk\nwait 1\n" + ClearPage.Replace("RATION", "0") + "click UI Root/SaoDang/common_saodang\nwait 0.5\nshow UI Root/warm_object\n");
 		Assert.Contains("request: Dungeons.getStrongHoldClearPage {\"mainId\":1,\"subId\":7}", output);
 		Assert.Contains("UI Root/SaoDang/input/Label: \"3\"", output);
 		Assert.Contains("UI Root/SaoDang/time: \"00:03\"", output);

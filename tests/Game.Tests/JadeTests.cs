@@ -16,7 +16,7 @@ public class JadeTests
 	[Fact]
 	public void PunchOnceThenToTheTopPayingGold()
 	{
-		string o = HostRun.InGame(Open + "show UI Root/YST/DK_UI/holes\n" + NoStone + "show UI Root/YST/DK_UI/drill_info\n" +
+		string o = HostRun.InGame(Open + "show UI Root/YST/DK_UI/holes\nclick UI Root/YST/DK_UI/weapon/weapon\nwait 0.2\nshow UI Root/YST/windows\n" + NoStone + "show UI Root/YST/DK_UI/drill_info\n" +
 			"click UI Root/YST/DK_UI/one_time\nwait 0.2\nshow UI Root/YST/DK_UI/GoldUseTips/Label2\nclick UI Root/YST/DK_UI/GoldUseTips/Yes\n" +
 			"reply Jade.makeHole {\"hole\":1,\"newEquipment\":" + Sword(2, "null,null") + "}\nwait 0.3\n" + NoStone +
 			"click UI Root/YST/DK_UI/max_time\nwait 0.2\nclick UI Root/YST/DK_UI/GoldUseTips/Yes\n" +
@@ -31,6 +31,8 @@ public class JadeTests
 		Assert.Contains("holes/hole4/lock_off: [lock_off]", o);
 		Assert.Contains("holes/hole6/nonactivated: [nonactivated]", o);
 		Assert.Contains("DK_UI/warm_tx: \"需要史诗品质装备\\n开启孔5，孔6\"", o);
+		// the sword's tooltip (its reply has no tooDesc)
+		Assert.Contains("YST/windows/area/shuxing: \"攻击+30\"", o);
 	}
 
 	[Fact]

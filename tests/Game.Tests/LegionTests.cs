@@ -36,7 +36,7 @@ public class LegionTests
 			"{\"legionId\":11,\"legionName\":\"蜀汉\",\"contryName\":\"蜀国\"},{\"legionId\":12,\"legionName\":\"魏武\",\"contryName\":\"魏国\"}]}\n" +
 			"show " + No + "\nclick " + No + "/Join/list/11\nclick " + No + "/Join/ApplyJoin\n" +
 			"reply Legion.sendLegionApply {\"isSuccess\":true,\"paramLegionId\":11}\nshow UI Root/warm_object\nshow " + No + "/Join/ApplyJoin\n" +
-			"click " + No + "/HasApplied\nreply Legion.getMyLegionApplyList {\"list\":[{\"legionApplyId\":501,\"legionName\":\"蜀汉\",\"leaveTime\":3600}]}\n" +
+			"click " + No + "/Join/ApplyJoin\nclick " + No + "/HasApplied\nreply Legion.getMyLegionApplyList {\"list\":[{\"legionApplyId\":501,\"legionName\":\"蜀汉\",\"leaveTime\":3600}]}\n" +
 			"show " + No + "\nclick " + No + "/HasAppliedUI/list/501\nclick " + No + "/HasAppliedUI/CancelApply\n" +
 			"reply Legion.cancelLegionApply {\"isSuccess\":true,\"paramLegionApplyId\":501}\nshow " + No + "\n");
 		Has(o, "request: Legion.isInLegion {}", "request: Legion.getLegionInfoList {}", "Join/list/11/legionName: \"蜀汉\"",
@@ -44,6 +44,8 @@ public class LegionTests
 			"HasAppliedUI/list/501/leaveTime: \"1:0:0\"", "request: Legion.cancelLegionApply {\"legionApplyId\":501}");
 		Assert.DoesNotContain("Join/list/12", o);
 		Assert.DoesNotContain("/501/", Last(o));
+		// the greyed button refuses a second apply
+		Assert.Equal(2, o.Split("request: Legion.sendLegionApply").Length);
 	}
 
 	[Fact]
