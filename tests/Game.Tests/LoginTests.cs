@@ -32,6 +32,15 @@ public class LoginTests
 		Assert.True(output.IndexOf("request: User.mainData") > output.IndexOf("> reply User.createUserRole"));
 	}
 
+	// after the empty name's warning ("请输入角色名"), StartGo sends the typed name
+	[Fact]
+	public void EmptyRoleNameIsWarnedThenTheTypedNameIsSent()
+	{
+		string output = HostRun.Run(QuickGame + "click UI Root/ChooseServer/confirm\nwait 1\nclick UI Root/Plot/skip\nwait 1\nclick UI Root/ChooseRole/StartGo\n" +
+			"wait 1\nwrite UI Root/ChooseRole/Name 张飞\nclick UI Root/ChooseRole/StartGo\n");
+		Assert.Contains("request: User.createUserRole {\"userRoleName\":\"张飞\"", output);
+	}
+
 	[Fact]
 	public void PlayerSignsInBehindTheLoadingCover()
 	{

@@ -29,8 +29,8 @@ public class ChooseRoleEvent : MonoBehaviour {
             case "StartGo":
                 if (isOK)
                 {
-                    UISystemManager.uiManager.transform.FindChild("ChooseRole").GetComponent<ChooseManager>().QueGoToGame();
                     isOK = false;
+                    UISystemManager.uiManager.transform.FindChild("ChooseRole").GetComponent<ChooseManager>().QueGoToGame();
                 }
                 break;
             default:
