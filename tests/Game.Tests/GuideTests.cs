@@ -21,12 +21,13 @@ public class GuideTests
 	{
 		string o = HostRun.InGame(MainData(1, 1, 0) + "wait 7\nshow UI Root/GuideDES\n" + Task +
 			"click UI Root/GuideDES/Steps0/next\nclick UI Root/GuideDES/Steps1/shu\nwait 1\nshow UI Root/GuideDES/Choose\n" +
-			"click UI Root/GuideDES/Choose/OK\nwait 1\nreply User.setUserRoleContry {}\nwait 1\n" + MainData(1, 1) +
+			"click UI Root/GuideDES/Choose/OK\nwait 1\nreply User.setUserRoleContry {}\nwait 1\n" + MainData(1, 1) + "show UI Root/Main_UI/contry\n" +
 			"click UI Root/GuideDES/Steps1/next\nclick UI Root/GuideDES/Steps2/start\nwait 2\nshow UI Root/StrongGuide\n" + Task +
 			"click UI Root/StrongGuide/arrow_task/arrow\n");
 		Assert.Contains("GuideDES/Steps0/Label: \"东汉末年，天下大乱，群雄并起。主公胸怀大志，欲在乱世中成就一番霸业！\"", o);
 		Assert.Contains("GuideDES/Choose/Label: \"主公要与蜀国的武将并肩征战吗？\"", o);
 		Assert.Contains("request: User.setUserRoleContry {\"contryId\":1}", o);
+		Assert.Contains("Main_UI/contry: [shu]", o);
 		Assert.Contains("StrongGuide/title/talking/Label: \"主公，先看看当前的任务吧！\"", o);
 		Assert.Contains("StrongGuide/arrow_task/Label: \"点击任务\"", o);
 		// the main screen's task button is ignored during the guides; the guide's arrow opens the task list

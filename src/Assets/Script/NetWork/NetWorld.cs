@@ -388,6 +388,7 @@ public partial class NetWorld : MonoBehaviour
                 if (ui.mainInfo != null)
                 {
                     ui.mainInfo.update_value();
+                    ui.mainInfo.set_contry(_System.gamedate.GetMainDate().contryId);
                     StartCoroutine(ui.mainInfo.Set_Main_Activitys(result));
                 }
                 break;
