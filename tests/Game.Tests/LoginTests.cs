@@ -79,10 +79,12 @@ public class LoginTests
 	public void NoticeBoardShowsTheNews()
 	{
 		string output = HostRun.Run(QuickGame + "click UI Root/ChooseServer/Top/notice\nwait 1\n" +
-			"click UI Root/ChooseServer/Notice/list/not(Clone)\nshow UI Root/ChooseServer/Notice\n");
+			"click UI Root/ChooseServer/Notice/list/not(Clone)\nshow UI Root/ChooseServer/Notice\nclick UI Root/ChooseServer/Notice/close\nwait 1\n");
 		Assert.Contains("Notice/list/not/Label: \"开服公告\"", output);
 		Assert.Contains("Notice/list/not(Clone)/choose: [notice_choose]", output);
 		Assert.Contains("Notice/content/tx: \"活动期间首次充值即得双倍元宝。\"", output);
+		// close reloads the game scene; its music starts again without an exception
+		Assert.DoesNotContain("exception:", output);
 	}
 
 	[Fact]

@@ -20,8 +20,8 @@ public class Music_Manager : MonoBehaviour
     public static float music_volume = 1.0f;
 	void Awake () 
     {
-        StartCoroutine(LoadMusic());
         music_source = new AudioSource[musicname.Length];
+        StartCoroutine(LoadMusic());
 	}
 
     IEnumerator Start2()
