@@ -71,10 +71,12 @@ public class ArenaTests
 	public void DailyAndStreakRewards()
 	{
 		string output = Page("show UI Root/_Ranking/daily\nclick UI Root/_Ranking/daily/gift\nreply Challenge.getDailyReward {\"leftTime\":86400}\n" +
+			"click UI Root/_Ranking/daily/gift\nshow UI Root/warm_object\n" +
 			"click UI Root/_Ranking/conwin/conwin_reward\nreply Challenge.getKeepWinRewards {\"keepWinRewardCount\":0}\nwait 1\n" +
 			"show UI Root/_Ranking/daily\nshow UI Root/_Ranking/conwin/conwin_reward\n");
 		Assert.Contains("UI Root/_Ranking/daily/gift: [icon_gift0]", output);
-		Assert.Contains("request: Challenge.getDailyReward {}", output);
+		Assert.Single(Regex.Matches(output, "request: Challenge.getDailyReward \\{\\}"));
+		Assert.Contains("warm_object/奖励冷却中/tx: \"奖励冷却中\"", output);
 		Assert.Contains("request: Challenge.getKeepWinRewards {}", output);
 		string after = output.Substring(output.LastIndexOf("> show UI Root/_Ranking/daily"));
 		Assert.Contains("UI Root/_Ranking/daily/gift: [icon_gift1]", after);

@@ -95,7 +95,7 @@ public class rankClick : UnityEngine.MonoBehaviour
 
 				break;
 			case "gift":
-				if(transform.GetComponent<UISprite>().spriteName == "icon_attack1")
+				if(transform.GetComponent<UISprite>().spriteName == "icon_gift1")
 				{
 					string words = "奖励冷却中";
 					uiManager.Load_Tx_Warming(words,2);
