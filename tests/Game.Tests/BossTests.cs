@@ -64,6 +64,7 @@ public class BossTests
 			"reply LegionBoss.useMyLegionBossAdditional {\"isSuccess\":true,\"maxUseCount\":5,\"costJianghun\":3,\"useCount\":5,\"effectTips\":\"伤害+25%\"}\n" +
 			"click " + Info + "/Support\nshow UI Root/warm_object\nshow " + Info + "/effectEx\n" +
 			"click " + Info + "/yes\nreply LegionBoss.autoChallageLegionBoss {\"isSuccess\":true,\"challageCooldownLeaveTime\":2}\nwait 3\n" +
+			"reply LegionBoss.autoChallageLegionBoss {\"isSuccess\":true,\"challageCooldownLeaveTime\":2}\nwait 3\n" +
 			LegionBossInfo.Replace("\"state\":1", "\"state\":3") + "show UI Root/PopUps(Clone)\nclick " + Info + "/Close\n");
 		Has(o, "request: LegionBoss.getLegionBossInfo {}", Info + "/percentage: \"(70.00%)\"", Info + "/DamgeRank/0/name: \"1.关羽\"",
 			Info + "/coolTime: \"冷却时间  1:4\"", "tx: \"挑战冷却中\"", "request: LegionBoss.accelerateLegionBossChallageCooldownTime {}",
@@ -71,7 +72,7 @@ public class BossTests
 			"request: LegionBoss.useMyLegionBossAdditional {}", "tx: \"助威次数已满\"", "effectEx: \"效果(5/5):\\n伤害+25%\"",
 			"PopUps(Clone)/strEx: \"军团Boss活动已结束\"", "request: Legion.isInLegion {}");
 		Assert.DoesNotContain("PopUps(Clone)/Chance", o);
-		Assert.Equal(2, o.Split("request: LegionBoss.autoChallageLegionBoss {}").Length - 1);
+		Assert.Equal(3, o.Split("request: LegionBoss.autoChallageLegionBoss {}").Length - 1);
 	}
 
 	// F8c, F9c: while the first pay is open (not yet paid) auto-challenge only offers the first pay

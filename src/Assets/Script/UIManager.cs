@@ -719,7 +719,6 @@ public class UIManager : MonoBehaviour
         if (legion_boss_time == 0)
         {
             _System.netWorld.SendQuestionScenceInfo("LegionBoss.autoChallageLegionBoss", false);
-            legiondboss_lock = false;
         }
         yield return new WaitForSeconds(1);
         legion_boss_time--;
