@@ -33,12 +33,13 @@ public class BlacksmithTests
 	[Fact]
 	public void RecastTheSwordPayingGoldForTheMissingIron()
 	{
-		string o = HostRun.InGame(Open + "click UI Root/SBF/Main_UI/ZZ_UI\nwait 0.2\n" +
+		string o = HostRun.InGame(Open + "click UI Root/SBF/Main_UI/ZZ_UI\nwait 0.2\nshow UI Root/SBF/ZZ_UI/DZ_UI\n" +
 			"reply Blacksmith.castMetal {\"aftEquipment\":{\"toolIndexName\":\"tiejian\",\"name\":\"精铁剑\",\"quality\":2,\"attack\":50}," +
 			"\"materialInfo\":[{\"name\":\"精铁\",\"requireCount\":5,\"count\":2}],\"cost\":30,\"info\":\"\"}\nwait 0.5\n" +
 			"show UI Root/SBF/ZZ_UI\nclick UI Root/SBF/ZZ_UI/DZ_UI\nwait 0.2\nshow UI Root/SBF/DZ_UI/cost\nclick UI Root/SBF/DZ_UI/btns/yes_dz\n" +
 			"reply Blacksmith.confirmCastMetal {\"newEquipment\":" + Sword.Replace("铁剑", "精铁剑") + "}\nwait 0.5\nshow UI Root/SBF/ZZ_UI/b_name\n");
 		Assert.Contains("request: Blacksmith.castMetal {\"myToolId\":11,\"heroId\":0}", o);
+		Assert.Contains("ZZ_UI/DZ_UI/Background: [btn_grey0]", o.Substring(0, o.IndexOf("> reply Blacksmith.castMetal")));
 		Assert.Contains("ZZ_UI/a_name: \"精铁剑\"", o);
 		Assert.Contains("ZZ_UI/cailiao1/num: \"(2/5)\"", o);
 		Assert.Contains("DZ_UI/cost: \"是否花费30元宝直接打造?\"", o);

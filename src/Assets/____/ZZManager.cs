@@ -106,6 +106,7 @@ public class ZZManager : MonoBehaviour {
             parameters.PutInt("myToolId", equip_id);
             parameters.PutInt("heroId", hero_id);
             _System.netWorld.Sendqestion("Blacksmith.castMetal", parameters, false);
+            can_DZ(false);
         }
         else {
             clear_a_tx();
