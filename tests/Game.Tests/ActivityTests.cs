@@ -38,7 +38,8 @@ public class ActivityTests
 	public void RechargeTiersShowTheirStateAndAClaimGreysTheButton()
 	{
 		string output = HostRun.InGame(List + "click UI Root/Activity_UI/list/10\nwait 1\nreply ActivityOpen.getActivityOpenRechargeInfo " +
-			Tiers("充值送好礼") + "\nwait 1\nshow UI Root/Recharge_present\nclick UI Root/Recharge_present/list/2/btn_get\nwait 1\nshow UI Root/Recharge_present\n");
+			Tiers("充值送好礼") + "\nwait 1\nshow UI Root/Recharge_present\nclick UI Root/Recharge_present/list/3/3\nshow UI Root/Recharge_present/list/3\n" +
+			"click UI Root/Recharge_present/list/2/btn_get\nwait 1\nshow UI Root/Recharge_present\n");
 		Assert.Contains("request: ActivityOpen.getActivityOpenRechargeInfo {}", output);
 		Assert.Contains("UI Root/Recharge_present/recharge_money: \"600元宝\"", output);
 		Assert.Contains("UI Root/Recharge_present/list/1/get: [get]\nUI Root/Recharge_present/list/1/btn_get/Background: [btn_grey]\n" +
@@ -46,6 +47,7 @@ public class ActivityTests
 		Assert.Contains("UI Root/Recharge_present/list/2/btn_get/Background: [btn_yellow0]", output);
 		Assert.Contains("UI Root/Recharge_present/list/3/btn_get/Background: [btn_grey]", output);
 		Assert.Contains("UI Root/Recharge_present/items/item(Clone)/name: \"免费boss挂机\"", output);
+		Assert.Contains("UI Root/Recharge_present/list/3/bg_light: [bg_light]", output);
 		Assert.Contains("request: ActivityOpen.getActivityOpenRechargeReward {\"numId\":2}", output);
 		Assert.Contains("UI Root/Recharge_present/list/2/get: [get]\nUI Root/Recharge_present/list/2/btn_get/Background: [btn_grey]\n" +
 			"UI Root/Recharge_present/list/2/btn_get/label: \"已领\"", output);
@@ -56,10 +58,13 @@ public class ActivityTests
 	public void LevelUpRewardIsClaimed()
 	{
 		string output = HostRun.InGame(List + "click UI Root/Activity_UI/list/13\nwait 1\nreply ActivityOpen.getActivityOpenUpgradeLevelInfo " +
-			Tiers("冲级送礼") + "\nwait 1\nshow UI Root/Upgrade_present/list/1\nclick UI Root/Upgrade_present/list/2/btn_get\n" +
+			Tiers("冲级送礼") + "\nwait 1\nshow UI Root/Upgrade_present/list/1\nclick UI Root/Upgrade_present/list/2/2\nshow UI Root/Upgrade_present\n" +
+			"click UI Root/Upgrade_present/list/2/btn_get\n" +
 			"click UI Root/Upgrade_present/back\nwait 1\nshow UI Root\n");
 		Assert.Contains("request: ActivityOpen.getActivityOpenUpgradeLevelInfo {}", output);
 		Assert.Contains("UI Root/Upgrade_present/list/1/day: \"第1重\"\nUI Root/Upgrade_present/list/1/name: \"一重礼包\"", output);
+		Assert.Contains("UI Root/Upgrade_present/list/2/bg_light: [bg_light]", output);
+		Assert.Contains("UI Root/Upgrade_present/items/item/name: \"精铁x10\"", output);
 		Assert.Contains("request: ActivityOpen.getActivityOpenUpgradeLevelReward {\"numId\":2}", output);
 		string after = output.Substring(output.LastIndexOf("> show"));
 		Assert.DoesNotContain("Upgrade_present", after);
