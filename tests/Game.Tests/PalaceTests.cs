@@ -93,12 +93,13 @@ public class PalaceTests
 		string output = HostRun.InGame(Palace + "click UI Root/Ground/Main_UI/Tab_buzhen\n" +
 			"reply Palace.getFormationPage {\"HeroList\":[{\"heroId\":1,\"name\":\"关羽\",\"head\":\"guanyu\",\"level\":10,\"quality\":4}," +
 			"{\"heroId\":2,\"name\":\"张辽\",\"head\":\"zhangliao\",\"level\":9,\"quality\":3}],\"Formation\":[-1,1,-1,-1,-1,-1,-1,-1,-1]," +
-			"\"maxWarCount\":3}\nwait 1\nshow " + Bz + "\nclick " + Bz + "/Save\n");
+			"\"maxWarCount\":3}\nwait 1\nshow " + Bz + "\ndrag " + Bz + "/buzhen_generalList/2/head " + Bz + "/pos/pos5\nclick " + Bz + "/Save\n");
 		Assert.Contains("request: Palace.getFormationPage {}", output);
 		Assert.Contains(Bz + "/warCount: \"1/3\"", output);
 		Assert.Contains(Bz + "/pos/pos2/head: [guanyu]", output);
 		Assert.Contains(Bz + "/buzhen_generalList/1/inwar: [inwar]", output);
 		Assert.Contains(Bz + "/buzhen_generalList/2/name: \"张辽\"", output);
-		Assert.Contains("request: Palace.saveFormation {\"Formation\":[-1,1,-1,-1,-1,-1,-1,-1,-1]}", output);
+		Assert.Contains("request: Palace.saveFormation {\"Formation\":[-1,1,-1,-1,2,-1,-1,-1,-1]}", output);
+		Assert.DoesNotContain("exception:", output);
 	}
 }
