@@ -17,7 +17,7 @@ public class PalaceTests
 	public void SalaryAndLevy()
 	{
 		string output = HostRun.InGame(Palace + "show UI Root/Ground\n" +
-			"click " + Page + "Panel/Lingqu_btn\n" +
+			"click " + Page + "Panel/Lingqu_btn\nreply Palace.getSalaryReply {}\nwait 1\n" +
 			"click " + Page + "ten\nclick " + Page + "Panel/Qiangzheng_btn\nshow " + Page + "GoldUseTips\nclick " + Page + "GoldUseTips/Yes\n" +
 			"reply Palace.getForceReplyBatch {\"UseGold\":12,\"UseGold10\":120,\"UseGold20\":240,\"CanForce\":false}\nwait 1\nshow " + Page + "Panel\n");
 		Assert.Contains(Page + "Panel/zhiwei: \"县令\"", output);
@@ -27,6 +27,7 @@ public class PalaceTests
 		Assert.Contains(Page + "GoldUseTips/Label2: \"你确定花费100元宝强征10次?\"", output);
 		Assert.Contains("request: Palace.getForceReplyBatch {\"times\":10}", output);
 		Assert.Contains(Page + "Panel/qiangzheng_yuanbao: \"当日强征次数已用完\"", output);
+		Assert.Contains(Page + "Panel/Lingqu_btn/Background: [btn_grey]", output);
 	}
 
 	[Fact]

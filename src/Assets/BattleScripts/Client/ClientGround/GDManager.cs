@@ -82,6 +82,7 @@ public class GDManager : MonoBehaviour {
 	{
 		FengluUI flui=GetUI(FengLu_UI).GetComponent<FengluUI>();
 		flui.Setmoney();
+		flui.SetLingqu(false);
 	}
 	//抢征系统
 	public void QZ_Event(FLManager.QZDate qz)

@@ -125,6 +125,7 @@ public class FengluUI : MonoBehaviour
         {
             warmming2.enabled = false;
         }
+        SetLingqu(lq);
     }
 
     public void SetLingqu(bool lq)
