@@ -111,6 +111,17 @@ public class MainTests
 		Assert.Contains("no object at UI Root/LuckyTreeUI/instruction", output);
 	}
 
+	// the mail's "?" shows its text from the instruction table; the palace's salary page's "?" its help
+	[Fact]
+	public void EachScreensHelpButtonShowsItsHelp()
+	{
+		string output = HostRun.InGame(PalaceTests.MainScreen + "click UI Root/Main_UI/tool/tool_h/mail\nwait 1\nclick UI Root/Mail/Mail\nwait 1\n" +
+			"show UI Root/Mail/instruction\nreply Palace.getPalacePage {\"Postion\":\"县令\",\"CanGetSalary\":true,\"Coin\":3000}\nwait 1\n" +
+			"click UI Root/Ground/FengLu_UI/GD_FL\nwait 1\nshow UI Root/Ground/instruction\n");
+		Assert.Contains("UI Root/Mail/instruction/_instruction/des: \"1.邮件保存7天。", output);
+		Assert.Contains("UI Root/Ground/instruction/black: [black]", output);
+	}
+
 	// the gold confirm (here the palace's levy): with "don't ask again today" checked, the next levy asks no more
 	[Fact]
 	public void GoldConfirmRemembersDontAskAgainToday()
