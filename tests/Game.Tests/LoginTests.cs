@@ -7,7 +7,7 @@ public class LoginTests
 {
 	// A new guest (quick game), the update's question, then the server list of the game scene.
 	public const string QuickGame = "wait 2\nclick UI Root/SdkInit/Login/LoginUI/NoAccount/fastGame\nwait 1\n" +
-		"show UI Root/Update/NeedDownTips\nclick UI Root/Update/NeedDownTips/ConfirmBtn\nwait 2\n";
+		"show UI Root/Update/NeedDownTips\nclick UI Root/Update/NeedDownTips/ConfirmBtn\nwait 3\n";
 
 	// also: the game scene's scripts start with the inspector values the scene gives them and run without an exception
 	[Fact]
@@ -35,7 +35,7 @@ public class LoginTests
 	[Fact]
 	public void PlayerSignsInBehindTheLoadingCover()
 	{
-		string output = HostRun.Run(HostRun.SignIn.Replace("wait 3\n", "show UI Root/BigLoading\nwait 3\nshow\n"), HostRun.Player);
+		string output = HostRun.Run(HostRun.SignIn.Replace("confirm\nwait 3\n", "confirm\nshow UI Root/BigLoading\nwait 3\nshow\n"), HostRun.Player);
 		Assert.Contains("UI Root/BigLoading/Tips:", output);
 		Assert.Contains("request: User.mainData {}", output);
 		Assert.DoesNotContain("UI Root/ChooseServer", output.Substring(output.IndexOf("> show\n")));

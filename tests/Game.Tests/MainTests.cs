@@ -111,7 +111,7 @@ public class MainTests
 		Assert.Contains("no object at UI Root/LuckyTreeUI/instruction", output);
 	}
 
-	// the mail's "?" shows its text from the instruction table; the palace's salary page's "?" its help
+	// the mail's "?" shows its text from the instruction table; the palace's salary page's "?" its picture
 	[Fact]
 	public void EachScreensHelpButtonShowsItsHelp()
 	{
@@ -119,7 +119,7 @@ public class MainTests
 			"show UI Root/Mail/instruction\nreply Palace.getPalacePage {\"Postion\":\"县令\",\"CanGetSalary\":true,\"Coin\":3000}\nwait 1\n" +
 			"click UI Root/Ground/FengLu_UI/GD_FL\nwait 1\nshow UI Root/Ground/instruction\n");
 		Assert.Contains("UI Root/Mail/instruction/_instruction/des: \"1.邮件保存7天。", output);
-		Assert.Contains("UI Root/Ground/instruction/black: [black]", output);
+		Assert.Contains("UI Root/Ground/instruction/_instruction/tex: <GD_FL>", output);
 	}
 
 	// the gold confirm (here the palace's levy): with "don't ask again today" checked, the next levy asks no more
