@@ -17,7 +17,7 @@ public class PalaceTests
 	public void SalaryAndLevy()
 	{
 		string output = HostRun.InGame(Palace + "show UI Root/Ground\n" +
-			"click " + Page + "Panel/Lingqu_btn\n" +
+			"click " + Page + "Panel/Lingqu_btn\nreply Palace.getSalaryReply {}\nwait 1\n" +
 			"click " + Page + "ten\nclick " + Page + "Panel/Qiangzheng_btn\nshow " + Page + "GoldUseTips\nclick " + Page + "GoldUseTips/Yes\n" +
 			"reply Palace.getForceReplyBatch {\"UseGold\":12,\"UseGold10\":120,\"UseGold20\":240,\"CanForce\":false}\nwait 1\nshow " + Page + "Panel\n");
 		Assert.Contains(Page + "Panel/zhiwei: \"县令\"", output);
@@ -27,6 +27,7 @@ public class PalaceTests
 		Assert.Contains(Page + "GoldUseTips/Label2: \"你确定花费100元宝强征10次?\"", output);
 		Assert.Contains("request: Palace.getForceReplyBatch {\"times\":10}", output);
 		Assert.Contains(Page + "Panel/qiangzheng_yuanbao: \"当日强征次数已用完\"", output);
+		Assert.Contains(Page + "Panel/Lingqu_btn/Background: [btn_grey]", output);
 	}
 
 	[Fact]
@@ -93,12 +94,13 @@ public class PalaceTests
 		string output = HostRun.InGame(Palace + "click UI Root/Ground/Main_UI/Tab_buzhen\n" +
 			"reply Palace.getFormationPage {\"HeroList\":[{\"heroId\":1,\"name\":\"关羽\",\"head\":\"guanyu\",\"level\":10,\"quality\":4}," +
 			"{\"heroId\":2,\"name\":\"张辽\",\"head\":\"zhangliao\",\"level\":9,\"quality\":3}],\"Formation\":[-1,1,-1,-1,-1,-1,-1,-1,-1]," +
-			"\"maxWarCount\":3}\nwait 1\nshow " + Bz + "\nclick " + Bz + "/Save\n");
+			"\"maxWarCount\":3}\nwait 1\nshow " + Bz + "\ndrag " + Bz + "/buzhen_generalList/2/head " + Bz + "/pos/pos5\nclick " + Bz + "/Save\n");
 		Assert.Contains("request: Palace.getFormationPage {}", output);
 		Assert.Contains(Bz + "/warCount: \"1/3\"", output);
 		Assert.Contains(Bz + "/pos/pos2/head: [guanyu]", output);
 		Assert.Contains(Bz + "/buzhen_generalList/1/inwar: [inwar]", output);
 		Assert.Contains(Bz + "/buzhen_generalList/2/name: \"张辽\"", output);
-		Assert.Contains("request: Palace.saveFormation {\"Formation\":[-1,1,-1,-1,-1,-1,-1,-1,-1]}", output);
+		Assert.Contains("request: Palace.saveFormation {\"Formation\":[-1,1,-1,-1,2,-1,-1,-1,-1]}", output);
+		Assert.DoesNotContain("exception:", output);
 	}
 }
