@@ -18,7 +18,7 @@ static class HostRun
 		"click UI Root/SdkInit/Login/LoginUI/NoAccount/start\n" +
 		"wait 1\n" +
 		"click UI Root/Update/NeedDownTips/ConfirmBtn\n" +
-		"wait 2\n" +
+		"wait 4\n" +
 		"click UI Root/ChooseServer/confirm\n" +
 		"wait 3\n";
 

@@ -7,7 +7,7 @@ public class LoginTests
 {
 	// A new guest (quick game), the update's question, then the server list of the game scene.
 	public const string QuickGame = "wait 2\nclick UI Root/SdkInit/Login/LoginUI/NoAccount/fastGame\nwait 1\n" +
-		"show UI Root/Update/NeedDownTips\nclick UI Root/Update/NeedDownTips/ConfirmBtn\nwait 2\n";
+		"show UI Root/Update/NeedDownTips\nclick UI Root/Update/NeedDownTips/ConfirmBtn\nwait 4\n";
 
 	// also: the game scene's scripts start with the inspector values the scene gives them and run without an exception
 	[Fact]
