@@ -208,7 +208,7 @@ public class MyBattlerCharantBeHaviour : MonoBehaviour
 		MyActionInfo.CBattlerRoleInfo side = isplayer ? _System.netWorld.GetAttackInfo() : _System.netWorld.GetDefendInfo();
 		info.name = side.roleInfo.name;
 		info.skillName = string.Empty;
-		int skillId = 0;
+		int skillId = id == 0 ? side.roleInfo.skill : 0;	//主公的技能在他那一方的 roleInfo 里
 		if(id != 0 && (isplayer || side.type == 1 || side.type == 5))
 		{
 			info.name = _System.dateBase.roleInfo[id].name;

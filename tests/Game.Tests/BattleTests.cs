@@ -4,12 +4,12 @@ using Xunit;
 // the rounds back (damage, morale, a tapped role's pop-up) to the result screen; Close skips, Playback replays, OK leaves.
 public class BattleTests
 {
-	// LiuBei (the player's role in armour, slot 0) and Guan Yu (hero 1, slot 1) against CaoCao (in armour, slot 9);
+	// LiuBei (the player's role in armour, slot 0) and Guan Yu (hero 1, slot 1) against CaoCao (in armour, skill 47; slot 9);
 	// two rounds. (Or, by cmd, a PvE battle: defender type 2 and a monster's id.)
 	internal static string Battle(int result, string reward, string cmd = "Challenge.challenge", int type = 1, int id = 0) =>
 		"reply " + cmd + " {\"attacker\":{\"type\":1,\"roleInfo\":{\"name\":\"LiuBei\",\"sex\":1,\"type\":1,\"level\":12,\"speed\":120,\"armor\":\"pijia\"}," +
 		"\"heros\":[{\"id\":0,\"htes\":100,\"maxhies\":100,\"fight\":50,\"quality\":2,\"pos\":0,\"level\":12},{\"id\":1,\"htes\":80,\"maxhies\":80,\"fight\":50,\"quality\":3,\"pos\":1,\"level\":10}]}," +
-		"\"defender\":{\"type\":" + type + ",\"roleInfo\":{\"name\":\"CaoCao\",\"sex\":2,\"type\":2,\"level\":11,\"speed\":100,\"armor\":\"yulinjia\"},\"heros\":[{\"id\":" + id + ",\"htes\":90,\"maxhies\":90,\"fight\":50,\"quality\":2,\"pos\":0,\"level\":11}]}," +
+		"\"defender\":{\"type\":" + type + ",\"roleInfo\":{\"name\":\"CaoCao\",\"sex\":2,\"type\":2,\"level\":11,\"speed\":100,\"armor\":\"yulinjia\",\"skill\":47},\"heros\":[{\"id\":" + id + ",\"htes\":90,\"maxhies\":90,\"fight\":50,\"quality\":2,\"pos\":0,\"level\":11}]}," +
 		"\"actions\":[{\"round\":1,\"pos\":0,\"fight\":75,\"hits\":[{\"pos\":9,\"hurt\":-30,\"fight\":60}]},{\"round\":1,\"pos\":9,\"fight\":75,\"hits\":[{\"pos\":1,\"hurt\":-20}]}," +
 		"{\"round\":2,\"pos\":1,\"skill\":1,\"fight\":0,\"hits\":[{\"pos\":9,\"hurt\":-60}]}],\"result\":" + result + ",\"reward\":" + reward + "}\n";
 
@@ -24,6 +24,7 @@ public class BattleTests
 		Assert.Contains("UI Root/BattlerUI/Battleinfo(Clone)/Name02: \"CaoCao\"", output);
 		Assert.Contains("UI Root/BattlerUI/Battleinfo(Clone)/round: \"第1回合\"", output);
 		Assert.Contains("UI Root/CombatWindow/t_blood: \"60/90\"", output);
+		Assert.Contains("UI Root/CombatWindow/skillName: \"火计\"", output);
 		Assert.Contains("UI Root/BattlerUI/Battleinfo(Clone)/round: \"第2回合\"", output);
 		Assert.Contains("UI Root/BattleReward/result: [Win]", output);
 		Assert.Contains("UI Root/BattleReward/stars/star2: [icon_star0]", output);
