@@ -22,14 +22,14 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void NewAccountCreatesARoleThenAsksForTheMainData()
+	public void NewAccountCreatesARole()
 	{
 		string output = HostRun.Run(QuickGame + "click UI Root/ChooseServer/confirm\nwait 1\nclick UI Root/Plot/skip\nwait 1\nclick UI Root/ChooseRole/Rang\nwait 1\n" +
 			"click UI Root/ChooseRole/2_3\nwait 1\nclick UI Root/ChooseRole/StartGo\nshow UI Root/ChooseRole/Name\nreply User.createUserRole {}\nwait 1\n");
 		string name = output.Substring(output.IndexOf("ChooseRole/Name/Label: \"") + 24).Split('"')[0];
 		Assert.NotEqual("", name);
 		Assert.Contains("request: User.createUserRole {\"userRoleName\":\"" + name + "\",\"gender\":2,\"avataId\":\"3\"}", output);
-		Assert.True(output.IndexOf("request: User.mainData") > output.IndexOf("> reply User.createUserRole"));
+		Assert.DoesNotContain("request: User.mainData", output);	// asked after the story battle (GuideTests)
 	}
 
 	[Fact]

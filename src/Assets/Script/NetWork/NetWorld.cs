@@ -373,8 +373,10 @@ public partial class NetWorld : MonoBehaviour
         {
             // F1 Login
             case "User.createUserRole":
-                //角色建好了：和登录时有角色一样，进主城（要主数据）；主城上先放第一场战斗前的剧情（Story）
-                _System.loadRes.LoadMain();
+                //角色建好了：进主城（战斗管理器、主城）；主城上先放第一场战斗前的剧情（Story）。主数据等剧情战斗结算的确定（jump_ui "story"）再要，新手引导从那里开始
+                Instantiate(Resources.Load("Battle/BattlerManager")).name = "BattlerManager";
+                Destroy(ui.transform.FindChild("ChooseRole").gameObject);
+                ui.jump_ui = "story";
                 StartCoroutine(_System.loadRes.LoadScencManager());
                 ui.GetLoadUI(ui.transform, "Story");
                 break;

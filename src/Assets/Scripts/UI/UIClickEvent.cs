@@ -644,6 +644,11 @@ public abstract class UIClickEvent : MonoBehaviour
                             ui.jump_ui = string.Empty;
                             _System.netWorld.SendQuestionScenceInfo("LegionBoss.getLegionBossInfo", false);
                             break;
+                        case "story"://剧情战斗：进主城（主数据），新手引导从这里开始
+                            ui.jump_ui = string.Empty;
+                            _System.netWorld.SendQuestionScenceInfo("User.mainData", false);
+                            _System.netWorld.SendQuestionScenceInfo("User.loginData", false);
+                            break;
                     }
 
                     if (_System.gamedate.level_up)
