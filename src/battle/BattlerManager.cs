@@ -19,6 +19,11 @@ public class BattlerManager : MonoBehaviour
 		actions = _actions;
 		battle.isPlayBattle = true;
 		yield return StartCoroutine(actionInfo.InitBattlerInfo(net.GetAttackInfo(), net.GetDefendInfo(), net.effectTips));
+		Transform tip = UISystemManager.uiManager.transform.FindChild("Loading_atk");	//双方摆好了：去掉“加载战斗”的提示
+		if (tip != null)
+		{
+			yield return StartCoroutine(tip.GetComponent<Loading_atk>().DeleteItself());
+		}
 		GetComponent<BattleInputManager>().SetInit(true);
 		yield return StartCoroutine(battle.PlayBattle(actions));
 	}

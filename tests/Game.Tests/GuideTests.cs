@@ -65,7 +65,7 @@ public class GuideTests
 	}
 
 	// A new account: the opening story's pictures and typed text (to role creation by itself after 23 s); after role
-	// creation the story before the first battle types itself and asks for the story battle;
+	// creation the story before the first battle types itself and asks for the story battle (its tip goes when it plays);
 	// the battle's OK asks for the main data, and the beginner guide starts there
 	[Fact]
 	public void NewAccountSeesTheOpeningStoryAndTheStoryBattle()
@@ -73,7 +73,7 @@ public class GuideTests
 		string o = HostRun.Run(LoginTests.QuickGame + "click UI Root/ChooseServer/confirm\nwait 1\nshow UI Root/Plot\nwait 15\n" +
 			"show UI Root/Plot\nwait 5\nshow UI Root/Plot/through\nwait 3\nclick UI Root/ChooseRole/Rang\nwait 1\nclick UI Root/ChooseRole/StartGo\n" +
 			"reply User.createUserRole {}\nwait 7\nshow UI Root/Story\nwait 5\nshow UI Root/Loading_atk\n" +
-			BattleTests.Battle(1, "{\"score\":3,\"exp\":10}", "Battle.show") + "wait 6.2\n" +
+			BattleTests.Battle(1, "{\"score\":3,\"exp\":10}", "Battle.show") + "wait 1.2\nshow UI Root/Loading_atk\nwait 5\n" +
 			"click UI Root/BattleReward/OK\nwait 1\n" + MainData(1, 1, 0) + "show UI Root/GuideDES\n");
 		Assert.Contains("UI Root/Plot/bg: <story2-1>", o);
 		Assert.Contains("UI Root/Plot/through/Label: \"董卓乱政，诸侯并起，天下三分之势已现。乱世之中，英雄辈出，主公的征程就此开始！\"", o);
@@ -83,6 +83,7 @@ public class GuideTests
 		Assert.Contains("UI Root/Story/go_0: [btn_fight]", o);
 		Assert.True(o.IndexOf("request: Battle.show {}") > o.LastIndexOf("> show UI Root/Story"));
 		Assert.Contains("UI Root/Loading_atk/Label:", o);
+		Assert.Contains("no object at UI Root/Loading_atk", o);
 		Assert.True(o.IndexOf("request: User.mainData") > o.IndexOf("> click UI Root/BattleReward/OK"));
 		Assert.Contains("UI Root/GuideDES/Steps0/next: [btn_next]", o);
 	}
