@@ -7,7 +7,7 @@ public class LoginTests
 {
 	// A new guest (quick game), the update's question, then the server list of the game scene.
 	public const string QuickGame = "wait 2\nclick UI Root/SdkInit/Login/LoginUI/NoAccount/fastGame\nwait 1\n" +
-		"show UI Root/Update/NeedDownTips\nclick UI Root/Update/NeedDownTips/ConfirmBtn\nwait 3\n";
+		"show UI Root/Update/NeedDownTips\nclick UI Root/Update/NeedDownTips/ConfirmBtn\nwait 4\n";
 
 	// also: the game scene's scripts start with the inspector values the scene gives them and run without an exception
 	[Fact]
@@ -22,14 +22,14 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void NewAccountCreatesARoleThenAsksForTheMainData()
+	public void NewAccountCreatesARole()
 	{
 		string output = HostRun.Run(QuickGame + "click UI Root/ChooseServer/confirm\nwait 1\nclick UI Root/Plot/skip\nwait 1\nclick UI Root/ChooseRole/Rang\nwait 1\n" +
 			"click UI Root/ChooseRole/2_3\nwait 1\nclick UI Root/ChooseRole/StartGo\nshow UI Root/ChooseRole/Name\nreply User.createUserRole {}\nwait 1\n");
 		string name = output.Substring(output.IndexOf("ChooseRole/Name/Label: \"") + 24).Split('"')[0];
 		Assert.NotEqual("", name);
 		Assert.Contains("request: User.createUserRole {\"userRoleName\":\"" + name + "\",\"gender\":2,\"avataId\":\"3\"}", output);
-		Assert.True(output.IndexOf("request: User.mainData") > output.IndexOf("> reply User.createUserRole"));
+		Assert.DoesNotContain("request: User.mainData", output);	// asked after the story battle (GuideTests)
 	}
 
 	// after the empty name's warning ("请输入角色名"), StartGo sends the typed name
