@@ -228,6 +228,7 @@ public class ChooseGeneralUI : MonoBehaviour
 
         SetHeroList(_list,true);
 
+        if (_list.Count <= 0) return;
         CHero c = list[0] as CHero;
         rlc.SetRolePos(c.id);
     }
