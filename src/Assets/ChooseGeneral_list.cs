@@ -93,22 +93,24 @@ public class ChooseGeneral_list : MonoBehaviour
 
             if (new_list == false)
             {
-                Destroy(list_panel.GetChild(count-1).gameObject);
+                for (int j = list_panel.childCount - 1; j >= count; j--)
+                    Destroy(list_panel.GetChild(j).gameObject);
+                length = count - list_panel.childCount;
             }
             else 
             {
                 new_list = false;
                 length = count - 6;
-                i = 0;
-                for (; i < length; i++) 
-                {
-                    GameObject go = Instantiate(copy.gameObject) as GameObject;
-                    go.layer = 8;
-                    go.transform.parent = list_panel;
-                    go.transform.localScale = copy.localScale;
-                    go.transform.localPosition = copy.localPosition ;
-                    go.transform.name = copy.name;
-                }
+            }
+            i = 0;
+            for (; i < length; i++) 
+            {
+                GameObject go = Instantiate(copy.gameObject) as GameObject;
+                go.layer = 8;
+                go.transform.parent = list_panel;
+                go.transform.localScale = copy.localScale;
+                go.transform.localPosition = copy.localPosition ;
+                go.transform.name = copy.name;
             }
 
             i = 0;

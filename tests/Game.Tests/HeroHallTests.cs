@@ -35,6 +35,18 @@ public class HeroHallTests
 		Assert.Contains("RoleHead/name: \"甘宁\"", output);
 	}
 
+	// the recruit list comes again, one hero longer than its seven: every hero gets a row
+	[Fact]
+	public void LongerRecruitListGetsItsRows()
+	{
+		string heroes = "";
+		for (int id = 2; id < 10; id++)
+			heroes += (id > 2 ? "," : "") + Zhangliao.Replace("\"heroId\":2,\"name\":\"张辽\"", "\"heroId\":" + id + ",\"name\":\"将" + id + "\"");
+		string output = HostRun.InGame(Hall(heroes.Substring(0, heroes.LastIndexOf(",{"))) +
+			"reply Hero.getRecruitHeroList {\"getRecruitHeroListResult\":[" + heroes + "]}\nwait 1\nshow UI Root/DJT/Choose_general_UI/general_list\n");
+		Assert.Contains("RoleHead/name: \"将9\"", output.Substring(output.LastIndexOf("> show")));
+	}
+
 	[Fact]
 	public void RecruitingNeedsTheHerosLevel()
 	{
