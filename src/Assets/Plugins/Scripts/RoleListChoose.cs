@@ -139,9 +139,9 @@ public class RoleListChoose : MonoBehaviour
 	
 	public void SetRolePos(int _id)//设置当前选择英雄
 	{
-        for (int i = 0; i < this.transform.GetChildCount(); i++)
+        for (int i = 0; i < this.transform.FindChild("Panel").GetChildCount(); i++)
         {
-            Transform role = this.transform.GetChild(i);
+            Transform role = this.transform.FindChild("Panel").GetChild(i);
             DJTClick hero = role.GetComponent<DJTClick>();
             if(hero == null)
                 continue;
