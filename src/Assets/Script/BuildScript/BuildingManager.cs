@@ -124,7 +124,7 @@ public class BuildingManager : MonoBehaviour {
 
     IEnumerator Create()
     {
-        foreach (string key_ in BuildList.Keys)
+        foreach (string key_ in new List<string>(BuildList.Keys))
         {
 			if (buildName.Contains(key_))
 			{
