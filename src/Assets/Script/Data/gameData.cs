@@ -231,7 +231,7 @@ public class GameDate : MonoBehaviour
 
     public void SetTaskTip() {
         
-        StartCoroutine(SetTaskTip(battle_task_fin, 0, 0, 0, 0, 0));
+        StartCoroutine(SetTaskTip(new SFSArray(), 0, 0, 0, 0, 0));
     }
     public IEnumerator SetTaskTip(ISFSArray list, long gold, long assets, long reputation, long jianghun, int curexp)
     {
