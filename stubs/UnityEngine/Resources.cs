@@ -85,6 +85,13 @@ namespace UnityEngine
 			return all.ToArray();
 		}
 
+		public static Object[] LoadAll(string path, Type type)
+		{
+			var all = new List<Object>();
+			foreach (Object o in LoadAll(path)) if (type.IsInstanceOfType(o)) all.Add(o);
+			return all.ToArray();
+		}
+
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
 	}
 

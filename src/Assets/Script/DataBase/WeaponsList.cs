@@ -46,7 +46,7 @@ public class WeaponsList : MonoBehaviour
     private void GetSpriteAnimationClipGroup(string _path)
     {
         list.Clear();
-        Object[] clip = Resources.LoadAll(_path);
+        Object[] clip = Resources.LoadAll(_path, typeof(SpriteAnimationClip));
         for (int i = 0, count = clip.Length; i < count; i++)
         {
             SpriteAnimationClip clone = Instantiate(clip[i]) as SpriteAnimationClip;
