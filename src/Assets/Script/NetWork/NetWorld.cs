@@ -323,11 +323,14 @@ public partial class NetWorld : MonoBehaviour
         {
             SetLoading(false);
             Response(cmd, result);
-            UISwitchLoading.StopLoading();
         }
         catch (System.Exception ex)
         {
             Debug.LogError(cmd + ": " + ex.GetType().Name + ": " + ex.Message);
+        }
+        finally
+        {
+            UISwitchLoading.StopLoading();
         }
     }
 
