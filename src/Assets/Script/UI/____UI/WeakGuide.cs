@@ -151,6 +151,7 @@ public class WeakGuide : MonoBehaviour{
     // 加载下一个指引
     void NextStrongGuide()
     {
+        isSet = false;
         Debug.Log(_type);
         switch (_type)
         {
