@@ -39,6 +39,17 @@ public class ArenaTests
 		Assert.Contains("request: Challenge.challenge {\"post\":2}", output);
 	}
 
+	// a rival's win streak goes with him when another takes his place
+	[Fact]
+	public void StreakBadgeLeavesWithTheRival()
+	{
+		string output = Page("show UI Root/_Ranking/list/top1/conwin\n" + Ranking(3, 0, 12, SunQuan.Replace("\"2\":", "\"1\":")) +
+			"show UI Root/_Ranking/list/top1/conwin\n");
+		Assert.Contains("UI Root/_Ranking/list/top1/conwin/Label: \"连胜3\"", output);
+		string after = output.Substring(output.LastIndexOf("> show"));
+		Assert.DoesNotContain("conwin/Label", after);
+	}
+
 	[Fact]
 	public void AttackChecksRivalChallengesAndGold()
 	{

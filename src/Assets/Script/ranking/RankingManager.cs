@@ -194,6 +194,9 @@ public class RankManager : MonoBehaviour
 			{
 				conwin.FindChild("Label").GetComponent<UILabel>().text="[ffe346]连胜[-]"+win;
 				UISystemManager.uiManager.set_enable(conwin,true,true);
+			}else
+			{
+				UISystemManager.uiManager.set_enable(conwin,false,true);
 			}
 			tran.FindChild("level").GetComponent<UILabel>().text = "Lv" + man.GetInt ("userLevel").ToString ();
 			UILabel names = tran.FindChild ("name").GetComponent<UILabel> ();
