@@ -134,7 +134,7 @@ public class Effect_Player : MonoBehaviour
         }
         yield return new WaitForSeconds(speed);
         count++;
-        StartCoroutine(Play());
+        StartCoroutine("Play");
 
     }
     
