@@ -69,6 +69,8 @@ public class BlacksmithTests
 		Assert.Contains("/tx: \"封魔成功\"", o);
 		Assert.Contains("/tx: \"请穿上装备后再进行封魔\"", o);
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "request: Blacksmith.confirmFengmo"));
+		// nor is the taken-off sword's seal asked for again
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "request: Blacksmith.getEquipmentFengmoStatus"));
 	}
 
 	// two gems: they show, but not lit for compounding (four are needed)

@@ -701,6 +701,12 @@ public class FMManager : MonoBehaviour
 			string quality_color = _System.pubElemt.GetQuali_Color(citem.quality);
 			name.text = quality_color+citem.name;
 		}
+		else
+		{
+			choose_type = 0;
+			equip_id = -1;
+			equip.enabled = false;
+		}
 	}
 	
 	Dictionary<equip_fm_type,double> get_eqment_info(ISFSObject effect)
