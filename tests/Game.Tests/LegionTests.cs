@@ -48,6 +48,15 @@ public class LegionTests
 		Assert.Equal(2, o.Split("request: Legion.sendLegionApply").Length);
 	}
 
+	// a player who has applied nowhere yet: the reply has no applied list, and the legions still show
+	[Fact]
+	public void ListShowsBeforeAnyApply()
+	{
+		string o = HostRun.InGame(Hall(false) + "reply Legion.getLegionInfoList {\"createRequireAssets\":100000,\"list\":[" +
+			"{\"legionId\":11,\"legionName\":\"蜀汉\",\"contryName\":\"蜀国\"}]}\nshow " + No + "/Join\n");
+		Assert.Contains("Join/list/11/legionName: \"蜀汉\"", o);
+	}
+
 	[Fact]
 	public void CreateWithANameOnly()
 	{

@@ -54,9 +54,7 @@ public class ArmyGroup : MonoBehaviour
         my_cooldown_time = _result.GetInt("legionExitCooldownLeaveTime");
 
         ISFSArray need_name = _result.GetSFSArray("userApplyLegionId");
-        if (need_name == null)
-            return;
-
+        if (need_name != null)
         for (int i = 0; i < need_name.Count; i++)
         {
             ApplyLegionId.Add(need_name.GetInt(i));
