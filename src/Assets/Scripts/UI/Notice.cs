@@ -106,7 +106,7 @@ public class NoticeManager : MonoBehaviour {
 				temp.FindChild("Label").GetComponent<UILabel>().text = _.NewsTitle;
 				temp.GetComponent<NoticeClick>().id = i;
 				#region 已登录
-				if(NetWorld.ingame){
+				if(NetWorld.ingame && i == 0){
 					set_effect(i);
 				}
 				#endregion
