@@ -37,6 +37,17 @@ public class RelayTests
 		Assert.Contains("MessageBox/Label: \"恭喜您获得商队奖励！\\n银两 +2100\\n精铁x2\"", o);
 	}
 
+	// the caravans' info again while one is on its way: its time still falls a second a second
+	[Fact]
+	public void SendingTimeFallsOnceASecondAfterARefresh()
+	{
+		string sending = "reply Relay.showCaravan {\"sendTime\":1,\"caravanType\":2,\"leftTime\":10,\"profit\":2000,\"increaseEach\":100," +
+			"\"caravanName\":\"马队\",\"receiveList\":[],\"rewards\":[]}\nwait 0.5\n";
+		string o = HostRun.InGame(CityTests.MainData() + "tap Scence/Building/relay/YZ\nwait 1\n" + sending + sending +
+			"wait 2\nshow UI Root/YZ/Shangdui_UI/Sending_UI/Time\n");
+		Assert.Contains("Sending_UI/Time: \"0:00:07\"", o);
+	}
+
 	[Fact]
 	public void ReceiveAFriendsCaravan()
 	{

@@ -103,6 +103,7 @@ public class SendingUI : MonoBehaviour
 
         }    
 
+        StopAllCoroutines();
         if(m_leftTime > 0)
         {
             transform.FindChild(GET_BTN).GetComponent<UIImageButton>().enabled = false; 
