@@ -577,22 +577,22 @@ public class StrongGuidanceManager : MonoBehaviour {
 			case "mainInfo":
 				_transfrom = UISystemManager.uiManager.mainInfo;
 				if(_transfrom != null){
-					isNull = false;
 					t_ = UISystemManager.uiManager.mainInfo.transform.FindChild(_path);
+					isNull = t_ == null;
 				}
 				break;
 			case "taskUI":
 				_transfrom = UISystemManager.uiManager.taskUI;
 				if(_transfrom != null){
-					isNull = false;
 					t_ = UISystemManager.uiManager.taskUI.transform.FindChild(_path);
+					isNull = t_ == null;
 				}
 				break;
 			case "Ground":
 				_transfrom = UISystemManager.uiManager.gdUI;
 				if(_transfrom != null){
-					isNull = false;
 					t_ = UISystemManager.uiManager.gdUI.transform.FindChild(_path);
+					isNull = t_ == null;
 				}
 				break;
 		case "Duplicate":
@@ -615,16 +615,16 @@ public class StrongGuidanceManager : MonoBehaviour {
 		case "SBF":
 			_transfrom = UISystemManager.uiManager.sbfUI;
 			if(_transfrom != null){
-				isNull = false;
 				t_ = UISystemManager.uiManager.sbfUI.transform.FindChild(_path);
+				isNull = t_ == null;
 			}
 			break;
 		case "DJT":
 			_transfrom = UISystemManager.uiManager.djtUI;
 			if(_transfrom != null){
-				isNull = false;
 				t_ = UISystemManager.uiManager.djtUI.transform.FindChild(_path);
-				if(t_.name == "RoleHead"){
+				isNull = t_ == null;
+				if(t_ != null && t_.name == "RoleHead"){
 					posY_ = -160;
 				}
 			}
