@@ -354,16 +354,29 @@ public class ScenceEffic : MonoBehaviour
         }
     }
 
+    private bool isFunctionRunning;
+
     void FunctionTip()
     {
+        if (isFunctionRunning)
+            return;
+        isFunctionRunning = true;
         StartCoroutine(Function(DamageType.plus));
+    }
+
+    private void OnDisable()
+    {
+        isFunctionRunning = false;
     }
 
 
     IEnumerator Function(DamageType type)
     {
         if (!isOpenEffect)
+        {
+            isFunctionRunning = false;
             yield break;
+        }
         for (int i = 0; i < building.Length; i++)
         {
             building[i].BuildingTip.transform.GetComponent<MeshRenderer>().enabled = building[i].isOpen;
