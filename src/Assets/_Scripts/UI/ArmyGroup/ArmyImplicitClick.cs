@@ -91,7 +91,7 @@ public class ArmyImplicitClick : MonoBehaviour {
 
 		int _id = System.Convert.ToInt32 (transform.name);
 
-		if (_id == chooseID) {
+		if (_id == chooseID && KuangImg != null && KuangImg.transform.parent == transform) {
 			return;
 		}
 
