@@ -170,6 +170,7 @@ public class XQManager : MonoBehaviour
 		if(yushi_list.Count == count && yushi_list.Count > 0)
 		{
 			count = count - 4;
+			yushi_info_count = count;
 		}
 		
 		if(yushi_list.Count > count)
