@@ -128,6 +128,18 @@ public class ChatDate : MonoBehaviour
         }
     }//如果数量过大移除第一个
 
+    //取最早加入的链接的键
+    private static int oldest_key(Dictionary<int, name_link> list)
+    {
+        int min = int.MaxValue;
+        foreach (int k in list.Keys)
+        {
+            if (k < min)
+                min = k;
+        }
+        return min;
+    }
+
     public string Debug_mes(ArrayList _mes)
     {
         string mes = string.Empty;
@@ -177,7 +189,7 @@ public class ChatDate : MonoBehaviour
         link_list = type_to_list(link_name.type);
 
         if (link_list.Count > _System.chatDate.max_num)
-            link_list.Remove(0);
+            link_list.Remove(oldest_key(link_list));
 
         //新加的消息
         link_list.Add(++_System.chatDate.mes_num, link_name);
@@ -231,7 +243,7 @@ public class ChatDate : MonoBehaviour
             link_list = type_to_list(link_name.type);
 
             if (link_list.Count > _System.chatDate.max_num)
-                link_list.Remove(0);
+                link_list.Remove(oldest_key(link_list));
 
             //新加的消息
             link_list.Add(++_System.chatDate.mes_num, link_name);
