@@ -113,10 +113,10 @@ public class CameraMove : MonoBehaviour
                                 pos.x = pos.x + (-distance_x * move * Time.deltaTime);
                                 worldPos.x = worldPos.x + (-distance_x * move * Time.deltaTime);
                             }
-                            else if ((pos.x > 0 && distance_x < 0) || (pos.x < 0 && distance_x > 0))
+                            else if ((pos.x > 0 && distance_x > 0) || (pos.x < 0 && distance_x < 0))
                             {
-                                pos.x = pos.x + (distance_x * move * Time.deltaTime);
-                                worldPos.x = worldPos.x + (distance_x * move * Time.deltaTime);
+                                pos.x = pos.x + (-distance_x * move * Time.deltaTime);
+                                worldPos.x = worldPos.x + (-distance_x * move * Time.deltaTime);
                             }
 
                             if (pos.z > right && pos.z < left)
@@ -124,10 +124,10 @@ public class CameraMove : MonoBehaviour
                                 pos.z = pos.z + (-distance_y * move * Time.deltaTime);
                                 worldPos.z = worldPos.z + (-distance_y * move * Time.deltaTime);
                             }
-                            else if ((pos.z > 0 && distance_y < 0) || (pos.z < 0 && distance_y > 0))
+                            else if ((pos.z > 0 && distance_y > 0) || (pos.z < 0 && distance_y < 0))
                             {
-                                pos.z = pos.z + (distance_y * move * Time.deltaTime);
-                                worldPos.z = worldPos.z + (distance_y * move * Time.deltaTime);
+                                pos.z = pos.z + (-distance_y * move * Time.deltaTime);
+                                worldPos.z = worldPos.z + (-distance_y * move * Time.deltaTime);
                             }
 
                         }
@@ -173,10 +173,10 @@ public class CameraMove : MonoBehaviour
                                 pos.z = pos.z + (-distance_x * move * Time.deltaTime);
                                 worldPos.z = worldPos.z + (-distance_x * move * Time.deltaTime);
                             }
-                            else if ((pos.z > 0 && distance_x < 0) || (pos.z < 0 && distance_x > 0))
+                            else if ((pos.z > 0 && distance_x > 0) || (pos.z < 0 && distance_x < 0))
                             {
-                                pos.z = pos.z + (distance_x * move * Time.deltaTime);
-                                worldPos.z = worldPos.z + (distance_x * move * Time.deltaTime);
+                                pos.z = pos.z + (-distance_x * move * Time.deltaTime);
+                                worldPos.z = worldPos.z + (-distance_x * move * Time.deltaTime);
                             }
                         }
                         else if (targer.eulerAngles.y > 45.0f && targer.eulerAngles.y < 135.0f)
@@ -186,10 +186,10 @@ public class CameraMove : MonoBehaviour
                                 pos.x = pos.x + (-distance_y * move * Time.deltaTime);
                                 worldPos.x = worldPos.x + (-distance_y * move * Time.deltaTime);
                             }
-                            else if ((pos.x > 0 && distance_y < 0) || (pos.x < 0 && distance_y > 0))
+                            else if ((pos.x > 0 && distance_y > 0) || (pos.x < 0 && distance_y < 0))
                             {
-                                pos.x = pos.x + (distance_y * move * Time.deltaTime);
-                                worldPos.x = worldPos.x + (distance_y * move * Time.deltaTime);
+                                pos.x = pos.x + (-distance_y * move * Time.deltaTime);
+                                worldPos.x = worldPos.x + (-distance_y * move * Time.deltaTime);
                             }
 
                             if (pos.z > up && pos.z < down)
