@@ -336,11 +336,11 @@ public class Main_Info : MonoBehaviour
 
         if (StrongGuidanceManager.isStrongGuide)
         { yield break; }
-        if (UISystemManager.uiManager.transform.FindChild("Main_UI") == null)
+        while (UISystemManager.uiManager.transform.FindChild("Main_UI") == null)
         {
             yield return new WaitForSeconds(0.1f);
-            StartCoroutine(Set_Main_Activitys(result));
-            yield break;
+            if (StrongGuidanceManager.isStrongGuide)
+            { yield break; }
         }
         yield return reset_activity_list();
         if(!result.ContainsKey("currentActivities"))
@@ -393,7 +393,7 @@ public class Main_Info : MonoBehaviour
 
             icon.spriteName = activity_id_to_icon(id);
             BoxCollider box = tran.GetComponent<BoxCollider>();
-            StartCoroutine(time_set(box, icon, tx, left_time, id));
+            tx.StartCoroutine(time_set(box, icon, tx, left_time, id));
             tran.FindChild("Effect_Activity").GetComponent<Effect_Player>().Play_Effect();
         }
 
@@ -421,6 +421,7 @@ public class Main_Info : MonoBehaviour
             Debug.Log("找不到activity_copy");
             return true;
         }
+        activity_copy.FindChild("tx").GetComponent<UILabel>().StopAllCoroutines();
         UISystemManager.uiManager.set_enable(activity_copy, false);
 
         return true;
@@ -494,7 +495,7 @@ public class Main_Info : MonoBehaviour
 		tex.text =((int)(_time / 60)).ToString () + ":" +((int)(_time % 60)).ToString ();
         yield return new WaitForSeconds(1);
         _time--;
-        StartCoroutine(time_set(box, icon, tex, _time,id));
+        tex.StartCoroutine(time_set(box, icon, tex, _time,id));
     }
 
     public void set_contry(int contryid)

@@ -38,6 +38,15 @@ public class MainTests
 		Assert.DoesNotContain("UI Root/Main_UI/pay: [pay]", output);
 	}
 
+	// new main data restarts an activity's countdown: only its new time counts down
+	[Fact]
+	public void ActivityCountdownRestartsWithNewMainData()
+	{
+		string output = HostRun.InGame(MainData(16, 1234, NotNew, "\"currentActivities\":[{\"id\":2,\"leftTime\":100}],").Replace("wait 1", "wait 0.5") +
+			MainData(16, 1234, NotNew, "\"currentActivities\":[{\"id\":2,\"leftTime\":50}],") + "wait 1.7\nshow UI Root/Main_UI/activity_list/2/tx\n");
+		Assert.Contains("UI Root/Main_UI/activity_list/2/tx: \"0:48\"", output);
+	}
+
 	// heroes the player can recruit pop up one by one: close shows the next, go opens the hero hall's recruiting
 	[Fact]
 	public void NewHeroesPopUpInTurn()
