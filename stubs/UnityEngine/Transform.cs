@@ -1,11 +1,12 @@
 // Stand-in for UnityEngine.Transform: parent and children, Find by "a/b" path, local and world position,
 // rotation and scale as plain values.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		[NonSerialized] internal Transform parentT;
 		internal readonly List<Transform> kids = new List<Transform>();
@@ -34,6 +35,7 @@ namespace UnityEngine
 		public int childCount => kids.Count;
 		public int GetChildCount() => kids.Count;
 		public Transform GetChild(int index) => kids[index];
+		public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 
 		// Finds a child by name or by a "a/b/c" path (inactive children too); null when not there.
 		public Transform Find(string name)

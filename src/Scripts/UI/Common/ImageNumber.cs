@@ -34,8 +34,8 @@ public class ImageNumber : MonoBehaviour
 
     public void SetNum(int value, bool useRank)
     {
-        SetNum(value);
         isUseRank = useRank;
+        SetNum(value);
     }
 
     Transform CreateItem(Transform parent, GameObject o, string prefix, int pos)
@@ -53,7 +53,11 @@ public class ImageNumber : MonoBehaviour
 
     public void UpdateNum()
     {
-        if (num > 0 && num <= 3)
+        foreach (Transform child in transform)
+        {
+            Destroy(child.gameObject);
+        }
+        if (isUseRank && num > 0 && num <= 3)
         {
             //显示奖状
             GameObject temp = Resources.Load(RANK_PATH) as GameObject;
