@@ -232,7 +232,8 @@ public class TaskManager : MonoBehaviour //任务
     IEnumerator set_info()
     {
         yield return SetTaskList();
-        SetTaskInfo(0);
+        if (tasklist.Count > 0)
+            SetTaskInfo(0);
     }
     bool SetTaskList()
     {
