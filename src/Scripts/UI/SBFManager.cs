@@ -128,6 +128,11 @@ public class SBFManager : MonoBehaviour
 			QHManager qh = transform.FindChild("QH_UI").GetComponent<QHManager>();
 			qh.SetHeroCount(_list);
 			int first_id = 0;
+			foreach(CHero hero in _list.Values)
+			{
+				first_id = hero.id;
+				break;
+			}
 			heroequip equip = UISystemManager.uiManager.sbfUI.getchoosec_heroequip(first_id);
 			qh.hero_id = first_id;
 			qh.equip_id = first_id;
