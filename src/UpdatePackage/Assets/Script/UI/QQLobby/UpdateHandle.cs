@@ -273,13 +273,15 @@ public class UpdateHandle : MonoBehaviour {
 		WWW www = new WWW(SdkInit.g_updateServer + m_md5ValuePath);
 		yield return www;
 
+		if(!string.IsNullOrEmpty(www.error)) yield break;
 		string wwwMd5 = System.Text.Encoding.Default.GetString(www.bytes);
 
 		if(!checkLocalMd5Match(wwwMd5)) {
 			m_labelDetail.text = "正在准备配置文件...";
 			www = new WWW(UpdateSystem.GetRemotePath(m_configFile));
 			yield return www;
-			WriteLocalFile(m_configFile, www.bytes);
+			if(string.IsNullOrEmpty(www.error))
+				WriteLocalFile(m_configFile, www.bytes);
 		}
 	}
 
