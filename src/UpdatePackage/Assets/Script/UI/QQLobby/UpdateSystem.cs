@@ -123,6 +123,11 @@ public class UpdateSystem : MonoBehaviour {
             
 			bundle = www.assetBundle;
 
+            if (bundle == null)
+            {
+                yield break;
+            }
+
             g_pathMapBundle[path] = bundle;
         }
 
