@@ -216,7 +216,7 @@ public class _System : MonoBehaviour {
         {
             goalTime = goalTime.AddDays(1.0);
         }
-        return goalTime.ToLocalTime().ToString();
+        return goalTime.ToString();
     }
 
 	void LateUpdate()
