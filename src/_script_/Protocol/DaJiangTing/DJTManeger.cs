@@ -140,11 +140,11 @@ using System.Collections.Generic;
 
 
 
+            l.GetComponent<ChooseGeneral_list>().DeleteRole(_hero.id);
             if (l.FindChild("Panel").GetChildCount() == 0)
             {
-                l.GetComponent<ChooseGeneralUI>().reset();
+                p.GetComponent<ChooseGeneralUI>().reset();
             }
-            l.GetComponent<ChooseGeneral_list>().DeleteRole(_hero.id);
         }
 
 
