@@ -389,7 +389,7 @@ public class BattleRewardManager :MonoBehaviour
 						p.atlas=yuanbao.GetComponent<UIAtlas>();
 						break;
 				default:
-						p.atlas=ItemIcon.GetComponent<UIAtlas>();
+						p.atlas=SetAtlas(index).GetComponent<UIAtlas>();
 						break;
 				}
 			p.spriteName=tools.tu_name;
