@@ -15,7 +15,7 @@ public class RouteTrack : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        childObj = transform.Find(sFlightObj);
     }
     public void FlightCoefficient(Vector3 _pos)
     {
