@@ -1,6 +1,6 @@
 using Xunit;
 
-// F21 Activities: the activity list from the main screen, a row opening its activity, and the open-server activities'
+// Activities: the activity list from the main screen, a row opening its activity, and the open-server activities'
 // windows (recharge tiers, level-up rewards, the recruit-hero reward, the gift code) filled by their ActivityOpen replies.
 public class ActivityTests
 {

@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// F17 Arena (Challenge) and leaderboards: the arena building's page, its buys, rewards, hero ranking and records, the
+// Arena (Challenge) and leaderboards: the arena building's page, its buys, rewards, hero ranking and records, the
 // chest activity's intro and the main screen's leaderboards, each through NetWorld's router.
 public class ArenaTests
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F24 Bag: from the main screen's bag button through the Tool.* replies to what the bag and its dialogs show.
+// Bag: from the main screen's bag button through the Tool.* replies to what the bag and its dialogs show.
 public class BagTests
 {
 	const string Bag = "UI Root/Bag", Sell = Bag + "/SellComfirmDlg", Compound = Bag + "/CompoundConfirmDlg";

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F26 Battle: a battle reply (here the arena's Challenge.challenge) opens the battle screen, places both sides and plays
+// Battle: a battle reply (here the arena's Challenge.challenge) opens the battle screen, places both sides and plays
 // the rounds back (damage, morale, a tapped role's pop-up) to the result screen; Close skips, Playback replays, OK leaves.
 public class BattleTests
 {

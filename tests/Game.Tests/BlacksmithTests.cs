@@ -1,6 +1,6 @@
 using Xunit;
 
-// F13 Blacksmith (神兵坊): the reply of its opening command opens SBF on the strengthening page; the tabs put the
+// Blacksmith (神兵坊): the reply of its opening command opens SBF on the strengthening page; the tabs put the
 // recast, seal and compound pages; each reply goes through the router to the page.
 public class BlacksmithTests
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F8 Legion boss and legion war, F9 World boss: opened from the main screen's activity icons (9 legion boss, 7 legion
+// Legion boss and legion war, World boss: opened from the main screen's activity icons (9 legion boss, 7 legion
 // war, 2 world boss) or the world boss standing in the city; each reply goes through NetWorld's router to the screen.
 public class BossTests
 {
@@ -32,7 +32,7 @@ public class BossTests
 		foreach (string p in parts) Assert.Contains(p, output);
 	}
 
-	// F8d, F8a: the open pop-up leads to the summon screen; the call needs the full contribution, which gold fills
+	// the open pop-up leads to the summon screen; the call needs the full contribution, which gold fills
 	[Fact]
 	public void LegionBossIsSummonedOnceTheContributionIsFull()
 	{
@@ -51,7 +51,7 @@ public class BossTests
 		Assert.DoesNotContain(Call + "/AddContribution/Background", o.Substring(o.LastIndexOf("> show")));
 	}
 
-	// F8b, F8c, F8d: the fight screen; no fight in the cooldown, which gold clears; the inspire asks for gold when jianghun
+	// the fight screen; no fight in the cooldown, which gold clears; the inspire asks for gold when jianghun
 	// is short, up to its limit; auto-challenge repeats after its cooldown; the end pop-up
 	[Fact]
 	public void LegionBossFightInspireAndAutoChallenge()
@@ -75,7 +75,7 @@ public class BossTests
 		Assert.Equal(3, o.Split("request: LegionBoss.autoChallageLegionBoss {}").Length - 1);
 	}
 
-	// F8c, F9c: while the first pay is open (not yet paid) auto-challenge only offers the first pay
+	// while the first pay is open (not yet paid) auto-challenge only offers the first pay
 	[Fact]
 	public void AutoChallengeIsAFirstPayPrivilege()
 	{
@@ -89,7 +89,7 @@ public class BossTests
 		Assert.DoesNotContain("request: WorldBoss.autoChallage", o);
 	}
 
-	// F8e: the legion war's sign-up, who has signed up, and the rival legions while it is on
+	// the legion war's sign-up, who has signed up, and the rival legions while it is on
 	[Fact]
 	public void LegionWarSignUpAndRivals()
 	{
@@ -107,7 +107,7 @@ public class BossTests
 			"list/11/kuang: [btn_choose0]", "list/12/legionName: \"江东\"", "list/12/kuang: [btn_choose1]", "request: Legion.isInLegion {}");
 	}
 
-	// F9a: the intro from the activity icon; "go" asks the boss's state: not open, or visit the city holding it
+	// the intro from the activity icon; "go" asks the boss's state: not open, or visit the city holding it
 	[Fact]
 	public void WorldBossIntroAndGoToTheBoss()
 	{
@@ -121,7 +121,7 @@ public class BossTests
 			"request: WorldBoss.getWorldBossState {}", "tx: \"活动还没开启！\"", "request: Friend.visitFriend {\"friendRoleId\":3,\"friendUserId\":9}");
 	}
 
-	// F9b, F9c: the boss in the city: ranking and inspire (gold asked when jianghun is short, up to its limit);
+	// the boss in the city: ranking and inspire (gold asked when jianghun is short, up to its limit);
 	// auto-challenge repeats after its cooldown
 	[Fact]
 	public void WorldBossRankingInspireAndAutoChallenge()

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F22 Camp team war (群雄逐鹿): the main screen's activity icon 16 asks CampTeamWar.getCampTeamWarInfo; NetWorld's router
+// Camp team war (群雄逐鹿): the main screen's activity icon 16 asks CampTeamWar.getCampTeamWarInfo; NetWorld's router
 // opens the screen of the stage the reply names (campTeamWarState / campTeamWarNowStage) and fills it.
 public class CampTeamWarTests
 {
@@ -24,7 +24,7 @@ public class CampTeamWarTests
 		return "{\"userRoleName\":\"" + name + "\",\"warState\":" + state + ",\"avataId\":\"2\",\"winCount\":2,\"warExploit\":20,\"userRoleLevel\":30}";
 	}
 
-	// F22a: the last winners (a box shows its reward), the winners' buff time; join signs up, then Update renews the data
+	// the last winners (a box shows its reward), the winners' buff time; join signs up, then Update renews the data
 	[Fact]
 	public void SignUpAndTheLastResult()
 	{
@@ -40,7 +40,7 @@ public class CampTeamWarTests
 		Assert.DoesNotContain(J + "/join", after);
 	}
 
-	// F22b: the audition (stage one) as a member of the passive team that lost this round; the round's countdown ends in "准备开战"
+	// the audition (stage one) as a member of the passive team that lost this round; the round's countdown ends in "准备开战"
 	[Fact]
 	public void AuditionShowsRecordRankingAndTeams()
 	{
@@ -59,7 +59,7 @@ public class CampTeamWarTests
 		"\"list\":[{\"teamName\":[\"蜀一队\",\"蜀二队\"],\"team\":[[{\"userRoleName\":\"关羽\",\"userRoleLevel\":40,\"supportCount\":9,\"campTeamWarInfoId\":101}]," +
 		"[{\"userRoleName\":\"张飞\",\"userRoleLevel\":38,\"supportCount\":4,\"campTeamWarInfoId\":102}]]}]";
 
-	// F22c: the final teams after the audition; a like goes to the server, which is asked again for the counts
+	// the final teams after the audition; a like goes to the server, which is asked again for the counts
 	[Fact]
 	public void AuditionOverLikesAPlayer()
 	{
@@ -71,7 +71,7 @@ public class CampTeamWarTests
 		Assert.Equal(2, o.Split("request: CampTeamWar.getCampTeamWarInfo {}").Length - 1);
 	}
 
-	// F22c check: at 3 likes no more is sent
+	// at 3 likes no more is sent
 	[Fact]
 	public void LikesAreCappedAtThree()
 	{
@@ -80,7 +80,7 @@ public class CampTeamWarTests
 		Assert.DoesNotContain("request: CampTeamWar.supportCampTeamWarStageOnePlayer", o);
 	}
 
-	// F22d: the final: countries' points and weakness buff, both teams; a flower to the other team updates both counts
+	// the final: countries' points and weakness buff, both teams; a flower to the other team updates both counts
 	[Fact]
 	public void FinalAndFlowers()
 	{

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F5 Chat and announcements: from the main screen's chat button through Chat.* requests and pushes to the chat window.
+// Chat and announcements: from the main screen's chat button through Chat.* requests and pushes to the chat window.
 public class ChatTests
 {
 	static readonly string Chat = CityTests.MainData() + "click UI Root/Main_UI/chat\nwait 1\n";

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F3 City scene: the player's taps on the 3D city (`tap`: ScenceManager's raycast), its camera, its ambience, the
+// City scene: the player's taps on the 3D city (`tap`: ScenceManager's raycast), its camera, its ambience, the
 // lucky tree's drops and the world boss standing in the city.
 public class CityTests
 {

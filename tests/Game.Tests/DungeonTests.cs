@@ -1,6 +1,6 @@
 using Xunit;
 
-// F15 Dungeons and F16 Hero trial: from the city's dungeon gate through the map, a city's strongholds, its master, the
+// Dungeons and Hero trial: from the city's dungeon gate through the map, a city's strongholds, its master, the
 // levy, the sweep, the hero dungeon and feast the army; the hero trial entered from the map, up to the attack requests.
 public class DungeonTests
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F6 Friends: the friend window (lists, requests, invite), the option boxes, visiting a friend's city, comparing heroes.
+// Friends: the friend window (lists, requests, invite), the option boxes, visiting a friend's city, comparing heroes.
 public class FriendTests
 {
 	const string CaoCao = "{\"roleId\":3,\"userId\":12,\"head\":\"2\",\"type\":1,\"sex\":1,\"name\":\"CaoCao\",\"level\":20,\"countryId\":2,\"isonlined\":true}";

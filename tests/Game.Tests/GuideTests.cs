@@ -1,6 +1,6 @@
 using Xunit;
 
-// F25 Guides and story: the beginner guide's start and its country, the strong guide (resumed at the server's stage),
+// Guides and story: the beginner guide's start and its country, the strong guide (resumed at the server's stage),
 // the weak guide (its new-building notice once, its dungeon tip), the opening story and the story before the first battle.
 public class GuideTests
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F12 Hero hall (点将台): recruiting, soul refining, passing growth on, fostering; the hall is opened by the reply of its
+// Hero hall (点将台): recruiting, soul refining, passing growth on, fostering; the hall is opened by the reply of its
 // opening command (the recruit list) and its other pages by their tabs, which ask for the owned heroes.
 public class HeroHallTests
 {

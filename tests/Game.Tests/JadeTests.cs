@@ -1,6 +1,6 @@
 using Xunit;
 
-// F14 Jade workshop (玉石台): the reply of its opening command opens YST on the punching page; the tabs put the inlay
+// Jade workshop (玉石台): the reply of its opening command opens YST on the punching page; the tabs put the inlay
 // and compound pages; each reply goes through the router to the page.
 public class JadeTests
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F7 Legion: the main screen's legion button opens the hall; each reply goes through NetWorld's router to ArmyGroup
+// Legion: the main screen's legion button opens the hall; each reply goes through NetWorld's router to ArmyGroup
 // and the hall's panels.
 public class LegionTests
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-// F1 Login and start-up, from the opening as a player starts the game.
+// Login and start-up, from the opening as a player starts the game.
 public class LoginTests
 {
 	// A new guest (quick game), the update's question, then the server list of the game scene.

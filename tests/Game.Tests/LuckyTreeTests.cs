@@ -1,6 +1,6 @@
 using Xunit;
 
-// F10 Lucky tree: the screen the city's tree opens (LuckyTreeManager): watering, the lucky fruit, the record, friends' trees.
+// Lucky tree: the screen the city's tree opens (LuckyTreeManager): watering, the lucky fruit, the record, friends' trees.
 public class LuckyTreeTests
 {
 	// LuckyTree.getLuckyTreeMainInfo's reply: one lucky fruit, one record line, the player (row 0) and one friend

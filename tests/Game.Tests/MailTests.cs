@@ -1,6 +1,6 @@
 using Xunit;
 
-// F4 Mail: from the main screen's mail button through the Email.* replies to what the mail window shows.
+// Mail: from the main screen's mail button through the Email.* replies to what the mail window shows.
 public class MailTests
 {
 	// signed in (HostRun.InGame), the main data answered: the main screen is up

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F2 Main screen: the player signs in and the game server answers User.mainData; then the main screen's
+// Main screen: the player signs in and the game server answers User.mainData; then the main screen's
 // buttons, the reward toasts and level-up, the guide book and its jumps, as the player sees them.
 public class MainTests
 {

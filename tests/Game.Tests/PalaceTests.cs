@@ -1,6 +1,6 @@
 using Xunit;
 
-// F11 Palace (官邸): salary and levy, promotion, heroes and equipment, formation; from the main screen, the palace is
+// Palace (官邸): salary and levy, promotion, heroes and equipment, formation; from the main screen, the palace is
 // opened by the reply of its opening command and its pages by their tabs.
 public class PalaceTests
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F23 Payment. The login scene's channel is selsaren (the game's own accounts) and this is no Android phone: a pay goes
+// Payment. The login scene's channel is selsaren (the game's own accounts) and this is no Android phone: a pay goes
 // to SdkInit.CallAndroidSdkObjFun, which reaches the channel's billing only on Android, so no purchase is made here.
 public class PayTests
 {
@@ -9,7 +9,7 @@ public class PayTests
 
 	static string After(string output, string command) => output.Substring(output.LastIndexOf("> " + command));
 
-	// F23c: the first-pay button opens the offer; paying 1000 closes it, the gold stays and nothing is asked of the game
+	// the first-pay button opens the offer; paying 1000 closes it, the gold stays and nothing is asked of the game
 	// server; the server's answer to the first-pay check opens the offer while it is open
 	[Fact]
 	public void FirstPayOfferPaysNothingHere()
@@ -25,7 +25,7 @@ public class PayTests
 		Assert.Contains("UI Root/FirstPay/left/Label: \"立即充值\"", After(o, "reply"));
 	}
 
-	// F23a: on this channel the pay button opens no recharge dialog (only the SDK channels have one) and sends nothing
+	// on this channel the pay button opens no recharge dialog (only the SDK channels have one) and sends nothing
 	[Fact]
 	public void PayButtonDoesNothingOnThisChannel()
 	{

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F18 Relay (驿站) and F19 Treasure hunt (寻宝): the station opens from the city (tap YZ: its first tab asks for the
+// Relay (驿站) and Treasure hunt (寻宝): the station opens from the city (tap YZ: its first tab asks for the
 // caravans again), the hunt from the main screen's treasure button; each reply goes through the router to the page.
 public class RelayTests
 {

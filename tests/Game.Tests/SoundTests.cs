@@ -1,6 +1,6 @@
 using Xunit;
 
-// F27a Music: Music_Manager loads its clips from the update package's Music bundles and plays each screen's music
+// Music: Music_Manager loads its clips from the update package's Music bundles and plays each screen's music
 // (the Game scene's story music, the main screen's) on the UI camera's listener; the settings switch it (Set_click sets
 // that listener's volume, so a switch throws if nothing plays there) and keep the switch (music_volue) for next time.
 public class SoundTests

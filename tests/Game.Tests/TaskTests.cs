@@ -1,6 +1,6 @@
 using Xunit;
 
-// F20 Tasks: the task list, its "go" and the way to the daily tasks, the daily tasks and their chests, the task-complete popup, the daily login
+// Tasks: the task list, its "go" and the way to the daily tasks, the daily tasks and their chests, the task-complete popup, the daily login
 // reward (User.loginData's keepLogin) and the first seven days' gift, from the main screen.
 public class TaskTests
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Sfs2X.Entities.Data;
 
-//F26 战斗返回的解析：攻守双方（attacker / defender）、效果提示、结算（result / reward）
+//战斗返回的解析：攻守双方（attacker / defender）、效果提示、结算（result / reward）
 //键名和 MyActionInfo、BattleReward 的字段同名
 public partial class NetWorld
 {

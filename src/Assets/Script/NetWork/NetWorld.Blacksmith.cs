@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 
 /*
- * F13 神兵坊（Blacksmith）：返回数据的解析
+ * 神兵坊（Blacksmith）：返回数据的解析
  *   键名同 Constants：heroList, toolList, toolType, aftStrength, cost, friendInfo, friendEffect, aftEquipment,
  *   materialInfo（name, requireCount, count）, newEquipment, newJadeList；Constants 里没有的用字段名：
  *   success（强化成功率）, info（铸造说明）

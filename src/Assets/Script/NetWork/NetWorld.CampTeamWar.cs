@@ -3,7 +3,7 @@ using System.Collections;
 using Sfs2X.Entities.Data;
 
 /*
- * 群雄逐鹿（F22）：CampTeamWar 不在 UIManager 的界面表里，界面在这里打开（UI/QXZL/ 下）。
+ * 群雄逐鹿：CampTeamWar 不在 UIManager 的界面表里，界面在这里打开（UI/QXZL/ 下）。
  * 打开哪个界面看 getCampTeamWarInfo 的 campTeamWarNowStage（1 海选 = StageOne，2 决战 = StageTwo）
  * 和 campTeamWarState（0 报名，1 这个阶段进行中，2 这个阶段已结束）：
  *   报名（或决战结束后看上届结果）QXZL_Join，海选中 QXZL_Audition，

@@ -2,7 +2,7 @@ using UnityEngine;
 using Sfs2X.Entities.Data;
 
 /*
- * 副本（F15）和英雄试炼（F16）的返回里用到的处理
+ * 副本和英雄试炼的返回里用到的处理
  */
 public partial class NetWorld
 {

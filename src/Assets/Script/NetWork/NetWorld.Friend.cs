@@ -2,7 +2,7 @@ using UnityEngine;
 using Sfs2X.Entities.Data;
 
 /*
- * F6 好友：选项框（Friend.getOptionInfo 返回时在 UIManager.OptionBox 存好的父节点下创建）
+ * 好友：选项框（Friend.getOptionInfo 返回时在 UIManager.OptionBox 存好的父节点下创建）
  *   和选项框私聊的对象（Chat.getPrivateChatInfo 返回的玩家，键名同私聊好友列表 Chat.getChatFriendList）
  */
 public partial class NetWorld

@@ -3,7 +3,7 @@ using System.Collections;
 using Sfs2X.Entities.Data;
 
 /*
- * F25 新手箭头（freshman_instrustion）：代码里没有打开它的地方。它按 UIManager.taskid / tips_step 指点，
+ * 新手箭头（freshman_instrustion）：代码里没有打开它的地方。它按 UIManager.taskid / tips_step 指点，
  *   这两个只有任务列表的 TaskManager.freshman_task(任务编号) 写，所以放在任务列表上：
  *   没有新手引导（强引导、弱引导）的新玩家打开任务列表时，按主线任务的编号定步骤，再放上箭头（随任务列表关掉）
  */

@@ -2,7 +2,7 @@ using UnityEngine;
 using Sfs2X.Entities.Data;
 
 /*
- * F12 点将台（hero / Hero）：返回数据的解析
+ * 点将台（hero / Hero）：返回数据的解析
  *   键名同 Constants：getRecruitHeroListResult, getHeroListResult, recruitHeroResult, changeValues,
  *   conFirmLianHunResult, heritageResult, heritageHero / heritagedHero；免费炼魂次数同寻宝用 freeCount
  */

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 
 /*
- * F14 玉石台（Jade）：返回数据的解析
+ * 玉石台（Jade）：返回数据的解析
  *   键名同 Constants：heroList, toolList, toolType, mountCostParam, hole, holeId, newEquipment, newJadeList；
  *   打孔信息、合成预览原样交给 DKManager.set_drillinfo、HCManager.show_msg
  *   打孔、镶嵌以后的返回带着改过的装备（newEquipment），镶嵌还带着新的玉石列表（newJadeList）

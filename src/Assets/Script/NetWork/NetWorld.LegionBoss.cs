@@ -1,7 +1,7 @@
 using Sfs2X.Entities.Data;
 
 /*
- * F8 军团Boss：LegionBoss.getLegionBossState（主界面活动图标、跳转）没有界面方法
+ * 军团Boss：LegionBoss.getLegionBossState（主界面活动图标、跳转）没有界面方法
  *   state（同 WorldBoss.getWorldBossState）：0 活动没开启，1 开启（召唤阶段：贡献、倒计时、已击杀），2 Boss 已出现
  *   1 弹出 PopUps（activityOpen：确定去召唤界面 LegionBoss.callLegionBossInfo），2 直接去 Boss 界面
  */

@@ -2,7 +2,7 @@ using UnityEngine;
 using Sfs2X.Entities.Data;
 
 /*
- * F2 主界面：连续登录奖励窗口（_Reward_DL，Continuous_log_in 或 Continuous_log_sp）
+ * 主界面：连续登录奖励窗口（_Reward_DL，Continuous_log_in 或 Continuous_log_sp）
  *   User.loginData 带着 keepLogin 到达时打开窗口并填好；User.getKeepLoginReward 返回时标记已领，飘出得到的道具
  */
 public partial class NetWorld

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 
 /*
- * F11 官邸（Palace）：返回数据的解析和官邸的分页
+ * 官邸（Palace）：返回数据的解析和官邸的分页
  *   俸禄、强征、升官的键名同 Constants（Postion, CanGetSalary, UseGold ...），类里没有常量的用字段名
  *   回复到达时官邸没打开对应的分页（主城、书、任务、竞技场直接发来的请求）就像点标签一样放上分页
  */

@@ -2,7 +2,7 @@ using UnityEngine;
 using Sfs2X.Entities.Data;
 
 /*
- * F18 驿站（Relay）赚银子：服务器推送
+ * 驿站（Relay）赚银子：服务器推送
  *   推送的命令名没有写在代码里，按处理方法的名字取（和 Relay.smartEarnBuy → OnResponseSmartEarnBuy 一样）：
  *   smartEarnNotifyBegin → YZSmartEarnUI.OnResponseNotifyBegin；smartEarnUpdateMarketPrice, smartEarnUpdateLeaveCount,
  *   smartEarnEnd, smartEarnUpdateBidPrice, smartEarnNotifyHighestInNotYou, smartEarnNotifyUpdateNewBid →

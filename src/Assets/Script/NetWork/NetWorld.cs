@@ -12,7 +12,7 @@ using Sfs2X.Entities.Data;
  *   登录返回的数据里有角色（userRoleId 大于 0）进主城，没有去创建角色
  *   发请求：SendQuestionScenceInfo / Sendqestion，每个命令一个 ExtensionRequest
  *   服务器返回：按到达顺序，先放好界面 Start 要读的数据（Prepare），再打开命令对应的界面，
- *   再交给界面的处理方法（Response）。两个 switch 都按功能区分段（// F1 Login ... // F26 Battle，没有命令的区不写），
+ *   再交给界面的处理方法（Response）。两个 switch 都按功能区分段（// Login ... // Battle，没有命令的区不写），
  *   新命令写在自己区的标记下面；几个区共用的数据解析（getb_item ...）写在本文件最后，
  *   只有一个区用的可以写在 partial class NetWorld 的分区文件里。
  *
@@ -339,18 +339,18 @@ public partial class NetWorld : MonoBehaviour
     {
         switch (cmd)
         {
-            // F2 Main
+            // Main
             case "User.mainData":
                 _System.gamedate.SetMainDate(result);
                 break;
 
-            // F25 Guides and story
+            // Guides and story
             case "Task.getTaskList":
                 //没有新手引导的新玩家：任务列表上放新手箭头（NetWorld.Guide.cs）
                 StartCoroutine(SetFreshmanArrow(result));
                 break;
 
-            // F26 Battle
+            // Battle
             case "Challenge.challenge":
             case "Challenge.getFightReplay":
             case "Dungeons.attackStrongHold":
@@ -374,7 +374,7 @@ public partial class NetWorld : MonoBehaviour
         UIManager ui = UISystemManager.uiManager;
         switch (cmd)
         {
-            // F1 Login
+            // Login
             case "User.createUserRole":
                 //角色建好了：进主城（战斗管理器、主城）；主城上先放第一场战斗前的剧情（Story）。主数据等剧情战斗结算的确定（jump_ui "story"）再要，新手引导从那里开始
                 Instantiate(Resources.Load("Battle/BattlerManager")).name = "BattlerManager";
@@ -388,7 +388,7 @@ public partial class NetWorld : MonoBehaviour
                 SendQuestionScenceInfo("User.mainData", false);
                 break;
 
-            // F2 Main
+            // Main
             case "User.mainData":
                 if (ui.mainInfo != null)
                 {
@@ -404,7 +404,7 @@ public partial class NetWorld : MonoBehaviour
                 SetKeepLoginReward(result);
                 break;
 
-            // F3 City
+            // City
             case "LuckyTree.getLuckyTreeInfo":
                 _System.scence.Resoure.SetGetLuckyTreeInfo(result);
                 break;
@@ -423,7 +423,7 @@ public partial class NetWorld : MonoBehaviour
                 }
                 break;
 
-            // F4 Mail
+            // Mail
             case "Email.getMailListReceive":
                 ui.mailUI.InboxSetList(result);
                 break;
@@ -446,7 +446,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.mailUI.OnSendMailSucc();
                 break;
 
-            // F5 Chat
+            // Chat
             case "Chat.chat":
                 //没有 content 的是自己发言的回执；有的是聊天推送：窗口开着交给窗口，关着存进 Chat_Date
                 if (!result.ContainsKey("content"))
@@ -469,7 +469,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.chatUI.set_chooselist(result);
                 break;
 
-            // F6 Friends
+            // Friends
             //Friend 的命令会先打开好友界面（拜访、比较、选项框、加好友除外）
             case "Friend.getFriendList":
                 ui.friendUI.SetFriendList(result);
@@ -530,7 +530,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.visitCompareUI.UpdateShowData();
                 break;
 
-            // F7 Legion
+            // Legion
             //军团的返回都交给军团大厅 ArmyGroup（Legion 的命令会先打开它）
             case "Legion.isInLegion":
                 ui.army.SetArmyGroup(result);
@@ -608,7 +608,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.army.SetCooldownTime(result);
                 break;
 
-            // F8 Legion boss and legion war
+            // Legion boss and legion war
             case "LegionBoss.getLegionBossState":
                 SetgetLegionBossState(result);
                 break;
@@ -644,7 +644,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.armyWar.SetLegionWarEnrollInfo(result);
                 break;
 
-            // F9 World boss
+            // World boss
             case "WorldBoss.getWorldBossActivityIntro":
                 ui.worldBossTip.SetgetWorldBossActivityIntro(result);
                 break;
@@ -664,7 +664,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.auto_boss(result.GetBool("isSuccess"), result.GetInt("challageCooldownLeaveTime"), "world");
                 break;
 
-            // F10 Lucky tree
+            // Lucky tree
             case "LuckyTree.getLuckyTreeMainInfo":
                 ui.lucktree.SetOneselfLuckTree(result);
                 break;
@@ -678,7 +678,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.lucktree.SetgetRuyiguo(result);
                 break;
 
-            // F11 Palace
+            // Palace
             case "Palace.getPalacePage":
                 GroundPage("FengLu_UI", 0);
                 ui.gdUI.SetFengluUI(getb_FLDate(result));
@@ -711,7 +711,7 @@ public partial class NetWorld : MonoBehaviour
                 //布阵已在界面上
                 break;
 
-            // F12 Hero hall
+            // Hero hall
             case "Hero.getRecruitHeroList":
                 ui.djtUI.SetChooseDate(getb_heroList(result.GetSFSArray("getRecruitHeroListResult")));
                 break;
@@ -740,7 +740,7 @@ public partial class NetWorld : MonoBehaviour
                 PeiYangPage().Return_Info(result);
                 break;
 
-            // F13 Blacksmith
+            // Blacksmith
             case "Blacksmith.getHeroList":
                 SetBlacksmithHeroList(result);
                 break;
@@ -789,7 +789,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.sbfUI.set_xq_warm();
                 break;
 
-            // F14 Jade
+            // Jade
             case "Jade.getHeroList":
                 SetJadeHeroList(result);
                 break;
@@ -821,7 +821,7 @@ public partial class NetWorld : MonoBehaviour
                 SetJadeCompounded(result);
                 break;
 
-            // F15 Dungeons
+            // Dungeons
             case "Dungeons.getDungeonsPage":
                 ui.duplicate.SetDuplicate(result);
                 break;
@@ -872,7 +872,7 @@ public partial class NetWorld : MonoBehaviour
                 //领了军粮：主界面开着时点击的地方另要了主数据
                 break;
 
-            // F16 Hero trial
+            // Hero trial
             case "HeroQuest.getMainData":
             case "HeroQuest.startNewChallenge":
             case "HeroQuest.getBuff":
@@ -883,7 +883,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.transform.FindChild("Hero_ChallengeRank").GetComponent<Hero_ChallengeRank>().Set_ui(result);
                 break;
 
-            // F17 Arena and rankings
+            // Arena and rankings
             case "Challenge.getChallengeRanking":
                 ui.rankingUI.set_info(result);
                 break;
@@ -923,7 +923,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.Common_rank.Get_list(result);
                 break;
 
-            // F18 Relay
+            // Relay
             case "Relay.showCaravan":
                 ui.yzUI.SetShangduiInfoFromSfs(result);
                 break;
@@ -976,7 +976,7 @@ public partial class NetWorld : MonoBehaviour
                 SetSmartEarnPush(cmd, result);
                 break;
 
-            // F19 Treasure hunt
+            // Treasure hunt
             case "XunBao.showXunbao":
                 ui.xunbaoUI.set_startinfo(result);
                 break;
@@ -991,7 +991,7 @@ public partial class NetWorld : MonoBehaviour
                 }
                 break;
 
-            // F20 Tasks
+            // Tasks
             case "Task.getTaskList":
                 ui.taskUI.GetTask(result);
                 break;
@@ -1002,7 +1002,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.daytaskUI.Get_hydReward(result);
                 break;
 
-            // F21 Activities
+            // Activities
             case "Activities.getActivitiesList":
                 //活动列表由 Special_Activity 显示（行上的 present：有奖励可领，Activity_Click 打开 10-14 时去掉）
                 ui.activity.GetComponent<Special_Activity>().Set_Date(result);
@@ -1039,7 +1039,7 @@ public partial class NetWorld : MonoBehaviour
                 }
                 break;
 
-            // F22 Camp team war
+            // Camp team war
             case "CampTeamWar.getCampTeamWarInfo":
                 StartCoroutine(OpenCampTeamWar(result));
                 break;
@@ -1066,7 +1066,7 @@ public partial class NetWorld : MonoBehaviour
                 }
                 break;
 
-            // F23 Payment
+            // Payment
             case "ActivityOpen.checkFirstRecharge":
                 //渠道充值前先问首充（PayManager.PayRequest）：首充还在（firstRecharge），打开首充；否则按选好的金额充值
                 if (result.ContainsKey("firstRecharge") && result.GetBool("firstRecharge"))
@@ -1079,7 +1079,7 @@ public partial class NetWorld : MonoBehaviour
                 }
                 break;
 
-            // F24 Bag
+            // Bag
             //Tool 的命令会先打开背包（UIMessage: Tool -> Bag）
             case "Tool.getList":
                 ui.bagUI.SetBagList(result);
@@ -1097,7 +1097,7 @@ public partial class NetWorld : MonoBehaviour
                 ui.bagUI.SetCompoundTool(result);
                 break;
 
-            // F26 Battle
+            // Battle
             case "Challenge.challenge":
             case "Challenge.getFightReplay":
             case "Dungeons.attackStrongHold":
