@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// F17 Arena (Challenge) and leaderboards: the arena building's page, its buys, rewards, hero ranking and records, the
+// Arena (Challenge) and leaderboards: the arena building's page, its buys, rewards, hero ranking and records, the
 // chest activity's intro and the main screen's leaderboards, each through NetWorld's router.
 public class ArenaTests
 {
@@ -37,6 +37,17 @@ public class ArenaTests
 		Assert.Contains("UI Root/_Ranking/conwin/ge: [n3]", after);
 		Assert.DoesNotContain("conwin/shi", after);
 		Assert.Contains("request: Challenge.challenge {\"post\":2}", output);
+	}
+
+	// a rival's win streak goes with him when another takes his place
+	[Fact]
+	public void StreakBadgeLeavesWithTheRival()
+	{
+		string output = Page("show UI Root/_Ranking/list/top1/conwin\n" + Ranking(3, 0, 12, SunQuan.Replace("\"2\":", "\"1\":")) +
+			"show UI Root/_Ranking/list/top1/conwin\n");
+		Assert.Contains("UI Root/_Ranking/list/top1/conwin/Label: \"连胜3\"", output);
+		string after = output.Substring(output.LastIndexOf("> show"));
+		Assert.DoesNotContain("conwin/Label", after);
 	}
 
 	[Fact]

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F13 Blacksmith (神兵坊): the reply of its opening command opens SBF on the strengthening page; the tabs put the
+// Blacksmith (神兵坊): the reply of its opening command opens SBF on the strengthening page; the tabs put the
 // recast, seal and compound pages; each reply goes through the router to the page.
 public class BlacksmithTests
 {
@@ -69,6 +69,8 @@ public class BlacksmithTests
 		Assert.Contains("/tx: \"封魔成功\"", o);
 		Assert.Contains("/tx: \"请穿上装备后再进行封魔\"", o);
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "request: Blacksmith.confirmFengmo"));
+		// nor is the taken-off sword's seal asked for again
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "request: Blacksmith.getEquipmentFengmoStatus"));
 	}
 
 	// two gems: they show, but not lit for compounding (four are needed)

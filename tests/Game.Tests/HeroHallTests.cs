@@ -1,6 +1,6 @@
 using Xunit;
 
-// F12 Hero hall (点将台): recruiting, soul refining, passing growth on, fostering; the hall is opened by the reply of its
+// Hero hall (点将台): recruiting, soul refining, passing growth on, fostering; the hall is opened by the reply of its
 // opening command (the recruit list) and its other pages by their tabs, which ask for the owned heroes.
 public class HeroHallTests
 {
@@ -33,6 +33,18 @@ public class HeroHallTests
 		Assert.Contains("request: hero.recruitHero {\"heroId\":2}", output);
 		Assert.DoesNotContain("RoleHead/name: \"张辽\"", output.Substring(output.IndexOf("reply hero.recruitHero")));
 		Assert.Contains("RoleHead/name: \"甘宁\"", output);
+	}
+
+	// the recruit list comes again, one hero longer than its seven: every hero gets a row
+	[Fact]
+	public void LongerRecruitListGetsItsRows()
+	{
+		string heroes = "";
+		for (int id = 2; id < 10; id++)
+			heroes += (id > 2 ? "," : "") + Zhangliao.Replace("\"heroId\":2,\"name\":\"张辽\"", "\"heroId\":" + id + ",\"name\":\"将" + id + "\"");
+		string output = HostRun.InGame(Hall(heroes.Substring(0, heroes.LastIndexOf(",{"))) +
+			"reply Hero.getRecruitHeroList {\"getRecruitHeroListResult\":[" + heroes + "]}\nwait 1\nshow UI Root/DJT/Choose_general_UI/general_list\n");
+		Assert.Contains("RoleHead/name: \"将9\"", output.Substring(output.LastIndexOf("> show")));
 	}
 
 	[Fact]

@@ -1,6 +1,6 @@
 using Xunit;
 
-// F7 Legion: the main screen's legion button opens the hall; each reply goes through NetWorld's router to ArmyGroup
+// Legion: the main screen's legion button opens the hall; each reply goes through NetWorld's router to ArmyGroup
 // and the hall's panels.
 public class LegionTests
 {
@@ -46,6 +46,15 @@ public class LegionTests
 		Assert.DoesNotContain("/501/", Last(o));
 		// the greyed button refuses a second apply
 		Assert.Equal(2, o.Split("request: Legion.sendLegionApply").Length);
+	}
+
+	// a player who has applied nowhere yet: the reply has no applied list, and the legions still show
+	[Fact]
+	public void ListShowsBeforeAnyApply()
+	{
+		string o = HostRun.InGame(Hall(false) + "reply Legion.getLegionInfoList {\"createRequireAssets\":100000,\"list\":[" +
+			"{\"legionId\":11,\"legionName\":\"蜀汉\",\"contryName\":\"蜀国\"}]}\nshow " + No + "/Join\n");
+		Assert.Contains("Join/list/11/legionName: \"蜀汉\"", o);
 	}
 
 	[Fact]

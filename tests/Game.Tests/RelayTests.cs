@@ -1,6 +1,6 @@
 using Xunit;
 
-// F18 Relay (驿站) and F19 Treasure hunt (寻宝): the station opens from the city (tap YZ: its first tab asks for the
+// Relay (驿站) and Treasure hunt (寻宝): the station opens from the city (tap YZ: its first tab asks for the
 // caravans again), the hunt from the main screen's treasure button; each reply goes through the router to the page.
 public class RelayTests
 {
@@ -35,6 +35,17 @@ public class RelayTests
 		Assert.Contains("Sending_UI/Friend_1/Name: \"张飞\"", o);
 		Assert.Contains("request: Relay.getRewards {}", o);
 		Assert.Contains("MessageBox/Label: \"恭喜您获得商队奖励！\\n银两 +2100\\n精铁x2\"", o);
+	}
+
+	// the caravans' info again while one is on its way: its time still falls a second a second
+	[Fact]
+	public void SendingTimeFallsOnceASecondAfterARefresh()
+	{
+		string sending = "reply Relay.showCaravan {\"sendTime\":1,\"caravanType\":2,\"leftTime\":10,\"profit\":2000,\"increaseEach\":100," +
+			"\"caravanName\":\"马队\",\"receiveList\":[],\"rewards\":[]}\nwait 0.5\n";
+		string o = HostRun.InGame(CityTests.MainData() + "tap Scence/Building/relay/YZ\nwait 1\n" + sending + sending +
+			"wait 2\nshow UI Root/YZ/Shangdui_UI/Sending_UI/Time\n");
+		Assert.Contains("Sending_UI/Time: \"0:00:07\"", o);
 	}
 
 	[Fact]
