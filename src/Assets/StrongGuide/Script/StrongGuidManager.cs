@@ -571,28 +571,24 @@ public class StrongGuidanceManager : MonoBehaviour {
 	}
 	private IEnumerator FindTransform(Object _transfrom,string _transformName,string _path,Transform _arrow,eArrowType _type,string _text, GameObject[] _obj, bool[] _show){
 		Transform t_ = null;
-		bool isNull = true;
 		float posY_ = 0;
 		switch(_transformName){
 			case "mainInfo":
 				_transfrom = UISystemManager.uiManager.mainInfo;
 				if(_transfrom != null){
 					t_ = UISystemManager.uiManager.mainInfo.transform.FindChild(_path);
-					isNull = t_ == null;
 				}
 				break;
 			case "taskUI":
 				_transfrom = UISystemManager.uiManager.taskUI;
 				if(_transfrom != null){
 					t_ = UISystemManager.uiManager.taskUI.transform.FindChild(_path);
-					isNull = t_ == null;
 				}
 				break;
 			case "Ground":
 				_transfrom = UISystemManager.uiManager.gdUI;
 				if(_transfrom != null){
 					t_ = UISystemManager.uiManager.gdUI.transform.FindChild(_path);
-					isNull = t_ == null;
 				}
 				break;
 		case "Duplicate":
@@ -600,13 +596,11 @@ public class StrongGuidanceManager : MonoBehaviour {
 			if(_transfrom != null){
 				t_ = UISystemManager.uiManager.duplicate.transform.FindChild(_path);
 				if(t_ != null){
-					isNull = false;
 					UISystemManager.uiManager.duplicate.transform.FindChild("duplicateBG/Panel/BG").GetComponent<BoxCollider>().enabled = false;
 					if(t_.name == "Attack"){
 						if(!t_.GetComponent<BoxCollider>().enabled == true){
 							Debug.Log("===");
 							t_ =  null;
-							isNull = true;
 						}
 					}
 				}
@@ -616,14 +610,12 @@ public class StrongGuidanceManager : MonoBehaviour {
 			_transfrom = UISystemManager.uiManager.sbfUI;
 			if(_transfrom != null){
 				t_ = UISystemManager.uiManager.sbfUI.transform.FindChild(_path);
-				isNull = t_ == null;
 			}
 			break;
 		case "DJT":
 			_transfrom = UISystemManager.uiManager.djtUI;
 			if(_transfrom != null){
 				t_ = UISystemManager.uiManager.djtUI.transform.FindChild(_path);
-				isNull = t_ == null;
 				if(t_ != null && t_.name == "RoleHead"){
 					posY_ = -160;
 				}
@@ -632,9 +624,7 @@ public class StrongGuidanceManager : MonoBehaviour {
 		}
 		if(t_ == null){
 			yield return new WaitForSeconds(0.1f);
-			if(isNull){
-				StartCoroutine(FindTransform(_transfrom,_transformName,_path,_arrow,_type,_text,_obj,_show));
-			}
+			StartCoroutine(FindTransform(_transfrom,_transformName,_path,_arrow,_type,_text,_obj,_show));
 		}else{
 			if(_type != eArrowType.none){
 				if(posY_ == 0){
