@@ -906,6 +906,21 @@ public class SdkInit : MonoBehaviour {
                     jsonString = MakeWandoujiaJsonString(param);
                     break;
                 }
+            case LoginType.ld:
+                {
+                    jsonString = MakeLeDouJsonString(param);
+                    break;
+                }
+            case LoginType.cw:
+                {
+                    jsonString = MakeCwJsonString(param);
+                    break;
+                }
+            case LoginType.cmge:
+                {
+                    jsonString = MakeCmgeJsonString(param);
+                    break;
+                }
         }
 
         ServerLogin(param,jsonString);
@@ -1036,6 +1051,37 @@ public class SdkInit : MonoBehaviour {
         SdkJsonParam.WanDouJiaSdkLoginParam loginParam = new SdkJsonParam.WanDouJiaSdkLoginParam();
         loginParam.uid = strSplitInfo[0];
         loginParam.token = strSplitInfo[1];
+        string jsd = JsonMapper.ToJson(loginParam);
+        return jsd;
+    }
+    public string MakeLeDouJsonString(string param)
+    {
+        string[] strSplitInfo = param.Split(',');
+        SdkJsonParam.LeDouParam loginParam = new SdkJsonParam.LeDouParam();
+        loginParam.openId = strSplitInfo[0];
+        loginParam.session_id = strSplitInfo[1];
+        string jsd = JsonMapper.ToJson(loginParam);
+        return jsd;
+    }
+    public string MakeCwJsonString(string param)
+    {
+        string[] strSplitInfo = param.Split(',');
+        SdkJsonParam.CwLoginParam loginParam = new SdkJsonParam.CwLoginParam();
+        loginParam.openId = strSplitInfo[0];
+        loginParam.ip = strSplitInfo[1];
+        loginParam.port = strSplitInfo[2];
+        loginParam.timestamp = strSplitInfo[3];
+        loginParam.sign = strSplitInfo[4];
+        string jsd = JsonMapper.ToJson(loginParam);
+        return jsd;
+    }
+    public string MakeCmgeJsonString(string param)
+    {
+        string[] strSplitInfo = param.Split(',');
+        SdkJsonParam.CmgeLoginParam loginParam = new SdkJsonParam.CmgeLoginParam();
+        loginParam.userId = strSplitInfo[0];
+        loginParam.timestamp = strSplitInfo[1];
+        loginParam.sign = strSplitInfo[2];
         string jsd = JsonMapper.ToJson(loginParam);
         return jsd;
     }
